@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class EventLightManager : MonoBehaviour
+{
+
+}
+[System.Serializable]
+public class EventLightEntry
+{
+}

@@ -1,0 +1,4 @@
+namespace DentedPixel{
+	public class LeanDummy{
+	}
+}

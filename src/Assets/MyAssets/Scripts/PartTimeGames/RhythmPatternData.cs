@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using static GlobalEnum;
+
+[Serializable]
+public class RhythmPatternData
+{
+    [HideInInspector] public string inputID;
+    public float tickRate;
+    public MiniGameEnum.MiniGameInputID GetInputID
+    {
+        get
+        {
+            if (!Enum.TryParse(inputID, out MiniGameEnum.MiniGameInputID _id))
+                return MiniGameEnum.MiniGameInputID.NONE;
+            else
+                return _id;
+        }
+        set => inputID = value.ToString();
+    }
+}

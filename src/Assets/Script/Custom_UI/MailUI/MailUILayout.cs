@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MailUILayout : ChemistCustomListLayout
+{
+	#region METHOD
+	public void UpdateMailList()
+	{
+		
+	}
+	#endregion
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+namespace ChemistBattleAI
+{
+    [CreateAssetMenu(menuName = "Battle/AI Action/Attack Projectile Koblin Mage1", fileName = "AI_Action_Attack_Projectile_KoblinMage_1")]
+    public class AIActionAttack_ProjectileKoblinMage1 : AIAction
+    {
+        [SerializeField] private float nextTimeToSpawn = 0.2f;
+        [SerializeField] private GlobalEnum.BulletID projectileID;
+        [SerializeField] private int indexFrameToSpawn;
+        [SerializeField] private Vector2 offsetTop;
+        [SerializeField] private Vector2 offsetRight;
+        [SerializeField] private Vector2 offsetBottom;
+        [SerializeField] private Vector2 offsetLeft;
+
+        private bool isFinishSpawnAProjectile;
+        private Vector3 currentOffset;
+
+        public override void Init(Enemy _enemy)
+        {
+            base.Init(_enemy);
+
+            isFinishSpawnAProjectile = false;
+        }
+
+        public override void Setup()
+        {
+            base.Setup();
+        }
+
+        public override void Run(Enemy _enemy, PlayerCharacter _player)
+        {
+            Move(Vector2.zero);
+
+            float angle = Mathf.Atan2(_player.POSITION.y - enemy.POSITION.y, _player.POSITION.x - enemy.POSITION.x) * 180 / Mathf.PI;
+
+            dir = DegreeToVector2(angle);
+
+            SetDirection(dir);
+
+            if (enemy.IndexFrameAnimation == indexFrameToSpawn && !isFinishSpawnAProjectile)
+            {
+                isFinishSpawnAProjectile = true;
+                SpawnBullet(_enemy, _player);
+            }
+        }
+
+        private void SetOffset()
+        {
+            switch(enemy.CurrentDirection)
+            {
+                case GlobalEnum.Direction.Top:
+                    currentOffset = offsetTop;
+                    break;
+                case GlobalEnum.Direction.Right:
+                    currentOffset = offsetRight;
+                    break;
+                case GlobalEnum.Direction.Bottom:
+                    currentOffset = offsetBottom;
+                    break;
+                case GlobalEnum.Direction.Left:
+                    currentOffset = offsetLeft;
+                    break;
+            }
+        }
+
+        private void SpawnBullet(Enemy _enemy, PlayerCharacter _player)
+        {
+            SetOffset();
+            Vector2 vecDir = FungsiJagat.GetDirectionV2From2Position(enemy.POSITION + currentOffset, _player.POSITION);
+            BattleController.Instance.bulletPoolingController.SpawnBullet(CharacterIDEnum.CharacterType.ENEMY, projectileID, enemy.POSITION + currentOffset, GlobalEnum.Direction.None, vecDir, true);
+        }
+
+        public override void Reset()
+        {
+            isFinishSpawnAProjectile = false;
+        }
+    }
+}

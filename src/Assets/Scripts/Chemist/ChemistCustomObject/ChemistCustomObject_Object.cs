@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ChemistCustomObject_Object : ChemistCustomObject
+{
+
+    protected override void InitChemistCustomObject()
+    {
+        base.InitChemistCustomObject();
+    }
+
+}

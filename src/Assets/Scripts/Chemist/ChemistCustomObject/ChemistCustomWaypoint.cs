@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChemistCustomWaypoint : MonoBehaviour
+{
+    public WaypointEnum.WaypointType WAYPOINT_TYPE;
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using TMPro;
+using UnityEngine.UI;
+
+public class LanguageSettingButton : SettingButton
+{
+    [SerializeField] private TextMeshProUGUI languageSettingTxt;
+    
+    public override void SetSettings (int _x)
+	{
+		base.SetSettings (_x);
+        
+        SettingsManager.SET_LANGUAGE(_x);
+        LoadSettings();
+	}
+    
+    public override void LoadSettings ()
+    {
+        
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ControllerPool : MonoBehaviour
+{
+    public MainController[] _controllerList;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GlobalLightHelper : MonoBehaviour
+{
+    private void Awake() 
+    {
+        DontDestroyOnLoad(this);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WorldPrefabPool : MonoBehaviour
+{
+    public GameCamera gameCamera;
+
+    public MainCharacter playerCharacter;
+
+    public GameObject trainInterior;
+    public OpeningTrain openingTrain;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using InControl;
+
+public class CreditsUI : ChemistButtonLayoutData
+{
+
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+using GlobalEnum;
+
+namespace ChemistBattleAI
+{
+    [CreateAssetMenuAttribute(menuName = StaticText.BATTLE_AI_ACTION + "Walk1", fileName = StaticText.ASSET_AI_ACTION + "Walk1")]
+    public class AIActionRandom4Direction : AIAction
+    {
+        [SerializeField] private float rangeStartDelayFindNewDirection;
+        [SerializeField] private float rangeEndDelayFindNewDirection;
+        [HideInInspector] private float delay;
+
+        private float tmpDelay;
+        readonly private List<Direction> listDirectionCanMoved = new List<Direction>() { Direction.Top, Direction.Right, Direction.Bottom, Direction.Left };
+
+        public AIActionRandom4Direction() : base()
+        {
+            rangeStartDelayFindNewDirection = 0.5f;
+            rangeEndDelayFindNewDirection = 2f;
+        }
+
+        public override void Init(Enemy _enemy)
+        {
+            base.Init(_enemy);
+            delay = 0.1f;
+            SetListDirectionCanMoved(listDirectionCanMoved);
+        }
+
+        public override void Setup()
+        {
+            base.Setup();
+        }
+
+        public override void Run(Enemy _enemy, PlayerCharacter _player)
+        {
+            tmpDelay += Time.deltaTime;
+            if (enemy.raycastCharacterCircle.ListRestrictedToMoved.Contains(enemy.CurrentDirection))
+            {tmpDelay = delay + 1;}
+            
+            if (tmpDelay > delay)
+            {
+                dir = GetRandomMoveDirection();
+                tmpDelay = 0;
+                delay = Random.Range(rangeStartDelayFindNewDirection, rangeEndDelayFindNewDirection);
+            }
+            Move(dir);
+            SetDirection(dir);
+        }
+
+        public override void Reset()
+        {
+
+        }
+
+        protected override void ChangeNewDirectionMove()
+        {
+            delay = 1;
+        }
+    }
+}

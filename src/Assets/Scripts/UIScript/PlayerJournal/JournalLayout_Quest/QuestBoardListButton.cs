@@ -1,0 +1,9 @@
+using belderix.uimanager;
+using UnityEngine;
+
+public class QuestBoardListButton : JournalListButton
+{
+    public void CheckQuestState(QuestEnum.QuestState _questState)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FastTravelDummy : MonoBehaviour
+{
+    public GlobalEnum.FieldID fieldID;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class AreaCityButton : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ColorPalleteBank : MonoBehaviour
+{
+    public ColorPalleteSO defaultColorPallete;
+    public ColorPalleteSO shopColorPallete;
+}

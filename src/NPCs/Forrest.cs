@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Forrest : NPC
+{
+    [SerializeField]
+    NPCPlan prologPlan;
+}

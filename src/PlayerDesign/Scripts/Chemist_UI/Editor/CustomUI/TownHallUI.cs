@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ChemistGameLib;
+
+public class TownHallUI : UpgradeUI
+{
+}

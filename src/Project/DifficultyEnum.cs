@@ -1,0 +1,9 @@
+namespace DifficultyEnum
+{
+    public enum DifficultyLevel
+    {
+        EASY,
+        MEDIUM,
+        HARD,
+    }
+}

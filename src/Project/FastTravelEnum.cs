@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace FastTravelEnum
+{
+    public enum FastTravelID
+    {
+        NONE,
+        FAST_TRAVEL_MOONBURY_TOWN_01,
+        FAST_TRAVEL_MOONBURY_TOWN_02,
+        MC_HOUSE,
+        FAST_TRAVEL_MEADOW_RANGE_01,
+        FAST_TRAVEL_MEADOW_RANGE_02,
+        FAST_TRAVEL_MEADOW_RANGE_03,
+        FAST_TRAVEL_GLAZE_ICEBERG_01,
+        FAST_TRAVEL_GLAZE_ICEBERG_02,
+        FAST_TRAVEL_BARREN_WASTELAND_01,
+        FAST_TRAVEL_BARREN_WASTELAND_02,
+    }
+}

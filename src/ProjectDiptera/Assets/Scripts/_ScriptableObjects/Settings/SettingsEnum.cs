@@ -1,0 +1,10 @@
+namespace SettingsEnum
+{
+    public enum AudioSettingsType
+    {
+        MASTER,
+        MUSIC,
+        AMBIENCE,
+        SFX
+    }
+}

@@ -1,0 +1,12 @@
+namespace TownEnum
+{
+    public enum TownAreaID
+    {
+        NORTH,
+        NORTH_EAST,
+        EAST,
+        SOUTH,
+        PLAZA,
+        WEST
+    }
+}

@@ -1,0 +1,68 @@
+namespace UpgradeEnum
+{
+    public enum UpgradeID
+    {
+        NONE,
+        /*CAULDRON*/
+        CAULDRON_00,
+        CAULDRON_01,
+        CAULDRON_02,
+        CAULDRON_03,
+        CAULDRON_04,
+        CAULDRON_05,
+        /*HP_UPGRADE*/
+        HP_01,
+        HP_02,
+        HP_03,
+        HP_04,
+        HP_05,
+        /*TOOL_AXE*/
+        TOOL_AXE_01,
+        TOOL_AXE_02,
+        TOOL_AXE_03,
+        /*TOOL_HAMMER*/
+        TOOL_HAMMER_01,
+        TOOL_HAMMER_02,
+        TOOL_HAMMER_03,
+        /*TOOL_SICKLE*/
+        TOOL_SICKLE_01,
+        TOOL_SICKLE_02,
+        TOOL_SICKLE_03,
+        /*BLACKSMITH*/
+        BLACKSMITH_01,
+        BLACKSMITH_02,
+        /*CLINIC*/
+        CLINIC_00,
+        CLINIC_01,
+        CLINIC_02,
+        CLINIC_03,
+        /*POST DROP*/
+        POST_DROP_00,
+        POST_DROP_01,
+        POST_DROP_02,
+        POST_DROP_03,
+        POST_DROP_04,
+        /*POTION HOUSE*/
+        POTION_HOUSE_01,
+        POTION_HOUSE_02,
+        POTION_HOUSE_03,
+        /*CARPENTER*/
+        CARPENTER_01,
+        CARPENTER_02,
+        /*TUESKI FOREST*/
+        GEYSER_REACTOR,
+        IRE_LANDSLIDE,
+        MANGLED_BRIDGE,
+        MINING_LIFT,
+        OIL_FACTORY,
+        SNOW_GONDOLA,
+        SPIDER_NEST,
+        /*TOWN*/
+        TAILOR_SHOP,
+        TRAIN_TICKET_MACHINE,
+        PART_TIME_CHURCH,
+        PART_TIME_POLICE_STATION,
+        PART_TIME_POST_OFFICE,
+        QUEST_BOARD,
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class DogieAction : ScriptableObject
+{
+    public abstract void DogieAct(DogieStateController controller);
+    public abstract void OnEnterAction(DogieStateController controller);
+}

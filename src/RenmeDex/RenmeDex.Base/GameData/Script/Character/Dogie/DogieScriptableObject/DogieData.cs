@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DogieData : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

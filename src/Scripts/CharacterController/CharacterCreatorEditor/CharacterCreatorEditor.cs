@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CharacterChemist
+{
+   public class CharacterCreatorEditor : MonoBehaviour
+   {
+      
+   }
+}

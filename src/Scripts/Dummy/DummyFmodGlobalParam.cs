@@ -1,0 +1,16 @@
+using FMODUnity;
+using UnityEngine;
+
+public class DummyFmodGlobalParam : MonoBehaviour
+{
+    public string param;
+
+    [Range(0, 1)]
+    public float val;
+
+    [ContextMenu("change")]
+    public void asdasd()
+    {
+        RuntimeManager.StudioSystem.setParameterByName(param, val);
+    }
+}

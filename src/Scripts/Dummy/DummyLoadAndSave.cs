@@ -1,0 +1,6 @@
+using UnityEngine;
+using RotaryHeart.Lib.SerializableDictionary;
+
+public class DummyLoadAndSave : MonoBehaviour
+{
+}

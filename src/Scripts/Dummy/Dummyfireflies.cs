@@ -1,0 +1,30 @@
+using UnityEngine;
+using ChemistBattleAI;
+
+public class dummyfireflies : MonoBehaviour
+{
+    public FirefliesData data;
+
+    public FirefliesObject obj;
+
+    bool hasInit;
+
+    void Awake()
+    {
+        hasInit = false;
+    }
+
+    [ContextMenu("Play")]
+    void aklsdjaklsdksajdkasdjajsdkalsadklsdasdasdlasdkasdkljaklsdjalskdjdklaasdasdsdasdasdasdasdasdsadasdasdasanfhlaksjdhjkadskasdhaklsdhaskldjasds()
+    {
+        obj.Init(data, Vector3.zero);
+        hasInit = true;
+    }
+
+    [ContextMenu("Stop")]
+    void aklsdjakdsflsdksajdkasdjajsdkalsadklsdasdasdlasdkasdkljaklsdjalskdjdklaasdasdsdasdasdasdasdasdsadasdasdasanfhlaksjdhjkadskasdhaklsdhaskldjasds()
+    {
+        hasInit = false;
+        obj.Reset();
+    }
+}

@@ -1,0 +1,375 @@
+using UnityEngine;
+
+namespace ItemEnum{
+    
+    public enum OldItemID {
+        EMPTY,
+
+        //CURRENCY//
+        CURRENCY_WOOD_PIECE_A = 1,
+        CURRENCY_WOOD_PIECE_B = 2,
+        CURRENCY_WOOD_PIECE_C = 3,
+
+        CURRENCY_STONE_PIECE_A = 6,
+        CURRENCY_STONE_PIECE_B = 7,
+        CURRENCY_STONE_PIECE_C = 8,
+
+        //FOOD_//ID 
+        FOOD_WHITE_MEAT = 94,
+        FOOD_STMJ,
+        FOOD_SATAY,
+        FOOD_JAMU,
+        FOOD_CORN_ICE_CREAM,
+        FOOD_COCONUT,
+        FOOD_BLUE_MEAT,
+        FOOD_MUSHROOM,
+        FOOD_EGG,
+        FOOD_TENDER_MEAT,
+        FOOD_APPLE = 104, 
+        FOOD_CORN,
+        FOOD_MILK,
+        FOOD_HONEY,
+
+        FOOD_PINK_MEAT = 109, 
+        FOOD_GINGER,
+        FOOD_SNOW_BERRY,
+        FOOD_GARLIC,
+
+        FOOD_JUICY_MEAT = 114,
+        FOOD_POTATO,
+        FOOD_FAIRY_BERRY,
+        FOOD_TRUFFLE = 119,
+        FOOD_GINSENG = 120,
+
+        FOOD_GRILLED_FISH = 122, 
+        FOOD_MUSHROOM_SOUP,
+        FOOD_ROASTED_CORN, //124
+        FOOD_MILKSHAKE,
+        FOOD_OMELET,
+        FOOD_APPLE_JUICE,
+        FOOD_PANCAKE,
+        FOOD_VERY_BERRY_SHAKE,
+        FOOD_MEAT_STEW, //130
+        FOOD_DESERT_PUNCH,
+        FOOD_GRILLED_TENDERLOIN,
+        FOOD_FAIRY_JUICE,
+        FOOD_MAC_AND_CHEESE,
+        FOOD_BEEF_PLATTER,
+        FOOD_BABY_BACK_RIBS,
+        FOOD_GINSENG_TONIC,
+        FOOD_BLACK_TRUFFLE_PASTA,
+        FOOD_MISTERY_DRINK,
+
+        FOOD_CACTUS_FRUIT = 141,
+
+        //MATERIAL//ID
+        //First 100 of material ID is for board result
+        MATERIAL_CONTAMINATED_DUST = 201,
+        MATERIAL_GREY_PLASMA,
+        MATERIAL_BITTER_TASTING_SAP,
+        MATERIAL_SATURATED_FAT,
+        MATERIAL_STICKY_JELLY,
+        MATERIAL_LARVA,
+        MATERIAL_THICK_JELLY,
+        MATERIAL_DIM_CRYSTAL,
+        MATERIAL_ROUGH_SKIN,
+        MATERIAL_TASTELESS_SAP,
+        MATERIAL_ODORLESS_FAT,
+        MATERIAL_GLUTINOUS_JELLY,
+        MATERIAL_BRIGHT_CRYSTAL,
+        MATERIAL_RIGID_SKIN,
+        MATERIAL_SMOOTH_DUST,
+        MATERIAL_SOUR_TASTING_SAP,
+        MATERIAL_NUTRITIOUS_FAT,
+        MATERIAL_NERVOUS_TISSUE,
+        MATERIAL_RED_SPICE,
+        MATERIAL_BLUE_SPICE,
+        MATERIAL_YELLOW_SPICE,
+        MATERIAL_GREEN_SPICE,
+        MATERIAL_TRANSLUCENT_JELLY,
+        MATERIAL_LUMINUOUS_CRYSTAL,
+        MATERIAL_LUXURIOUS_SKIN,
+        MATERIAL_ENCHANTED_DUST,
+        MATERIAL_SWEET_TASTING_SAP,
+        MATERIAL_CREAMY_FAT,
+        MATERIAL_MUSCLE_TISSUE,
+        MATERIAL_JAWBONE,
+        MATERIAL_TAILBONE,
+        MATERIAL_RIB_CAGE,
+        MATERIAL_DAZZLING_CRYSTAL,
+        MATERIAL_PREMIUM_SKIN,
+        MATERIAL_MYTHICAL_DUST,//235
+        MATERIAL_SAVOURY_TASTING_SAP,
+        MATERIAL_GLUTTONOUS_FAT,
+
+        //Second 45 ID Of material is for smithing and booth
+        MATERIAL_COPPER_NUGGET = 238,
+        MATERIAL_SILVER_NUGGET,
+        MATERIAL_GOLD_NUGGET,
+        MATERIAL_STEEL, //Iron
+        MATERIAL_DAMASCUS,
+        MATERIAL_ADAMANTIUM,
+        MATERIAL_WOOD_JOINT,
+        MATERIAL_HIGH_QUALITY_DYE,
+        MATERIAL_LUXURIOUS_FEATHER,
+        MATERIAL_SAPPHIRE_PIECE,
+        MATERIAL_EMERALD_PIECE,
+        MATERIAL_TOPAZ_PIECE,
+        MATERIAL_PLATINUM_NUGGET = 251,
+        MATERIAL_SOFT_FEATHER,
+        MATERIAL_BEAR_CLAW,
+        MATERIAL_WING_BONE,
+        MATERIAL_BUG_LEG, //255
+
+        MATERIAL_BASIL = 301,
+        MATERIAL_JASMINE,
+        MATERIAL_DAISY,
+        MATERIAL_FEVERFEW,
+        MATERIAL_LEMON_BALM,
+        MATERIAL_LAVENDER,
+        MATERIAL_MARIGOLD,
+        MATERIAL_YOUNG_STEM,
+        MATERIAL_RAINBOW_DEW,
+        MATERIAL_ROSEMARY,
+        MATERIAL_SAGE,
+        MATERIAL_PRIMROSE,
+        MATERIAL_DESERT_DATURA,
+        MATERIAL_LACRIMA,
+        MATERIAL_THYME,
+        MATERIAL_ADULT_STEM, //316
+        MATERIAL_KONJAC,
+        MATERIAL_SUNFLOWER,
+        MATERIAL_ORCHID,
+        MATERIAL_ROSE,
+        MATERIAL_HOSTAS,
+        MATERIAL_HIBISCUS,
+        MATERIAL_BLACK_LOTUS,
+        MATERIAL_ITCHWEED,
+        MATERIAL_ELIGO_GRASS,
+        MATERIAL_ELDER_STEM,
+        MATERIAL_YGGDRASIL,
+        MATERIAL_DESERT_FLARE,
+        MATERIAL_COLD_BLOOM,
+
+        MATERIAL_ARNOLDI = 331,
+        MATERIAL_FOREST_HAZE,
+        MATERIAL_FERNASSUS_GRASS,
+        MATERIAL_ARTICHOKE,
+        MATERIAL_SNOWDROP,
+        MATERIAL_WINTER_ENDER,
+        MATERIAL_TOOTHWORT,
+        MATERIAL_SAND_CLOVE,
+        MATERIAL_DRAKE_ALOE,
+        MATERIAL_ELIGO_FLOWER,
+        MATERIAL_EYEBALL,
+        MATERIAL_FOUR_LEAF_CLOVER,
+        MATERIAL_FOXGLOVE,
+        MATERIAL_NIPPER,
+
+        //POTION ID
+        POTION_WOUND_CLEANSER = 501,
+        POTION_NEUTRALIZING_HERBAL,
+        POTION_RELAXING_BALM,
+        POTION_SUN_DROPS,
+        POTION_VIOLET_MOIST,
+        POTION_PEPPERS_OINTMENT,
+        POTION_CERULEAN_SCRUB,
+        POTION_TWIRL_SOLUTION,
+        POTION_POPPING_AID,
+        POTION_ALACRITY_CONCOCTION,
+        POTION_COOLING_SPRAY,
+        POTION_FREEZING_DRAUGHT,
+        POTION_THUNDER_KISS,
+        POTION_VISION_WARD,
+        POTION_REJUVENATING_TEARS,
+        POTION_MINTY_GOBLET,
+        POTION_DARK_TRANQUILLISER,
+        POTION_BEAT_REAGENT,
+        POTION_CALMING_WIND,
+        POTION_CLOUD_FAIRY,
+
+        GIFT_MOON_CLOVE = 601,
+        GIFT_MOON_BREW,
+        GIFT_MOON_INCENSE,
+
+        KEY_ITEM_TOKEN_FP1 = 604, //Used To Unlock Shortcuts In Plains
+            KEY_ITEM_TOKEN_FP2 = 605, //Used To Unlock Ghost Notes
+
+        KEY_ITEM_MOONBRINE = 701, //***Plains Cutscene 01
+        KEY_ITEM_BASIC_FISHING_ROD,
+        KEY_ITEM_INTERMEDIATE_FISHING_ROD,
+        KEY_ITEM_ADVANCED_FISHING_ROD,
+
+        KEY_ITEM_CASSANDRA_FP1_01 = 801,
+        KEY_ITEM_DAN_FP2_01,
+        KEY_ITEM_DEAN_FP1_01,
+        KEY_ITEM_DEV_FP2_01,
+        KEY_ITEM_GARRET_FP2_01,
+        KEY_ITEM_HANNAH_FP1_01,
+        KEY_ITEM_HELEN_FP2_01,
+        KEY_ITEM_KIPPS_FP2_01,
+        KEY_ITEM_LEANO_FP2_01,
+        KEY_ITEM_LUCKE_FP1_01,
+        KEY_ITEM_MARIELE_FP1_01,
+        KEY_ITEM_MARIELE_FP2_01,
+        KEY_ITEM_MARTHA_FP2_01,
+        KEY_ITEM_MATHEO_FP1_01,
+        KEY_ITEM_MATHEO_FP2_01,
+        KEY_ITEM_MERCY_FP1_01,
+        KEY_ITEM_MERCY_FP1_02,
+        KEY_ITEM_OLIVE_FP2_01,
+        KEY_ITEM_OTTMAR_FP1_01,
+        KEY_ITEM_REYNER_FP1_01,
+        KEY_ITEM_RUE_FP1_01,
+        KEY_ITEM_RUE_FP2_01,
+        KEY_ITEM_RUSSO_FP1_01,
+        KEY_ITEM_RUSSO_FP1_02,
+        KEY_ITEM_SOCELLIA_FP2_01,
+        KEY_ITEM_YORN_FP1_01,
+        KEY_ITEM_ZEKE_FP2_01,
+        KEY_ITEM_SUN_ELIXIR,
+        KEY_ITEM_HELENE_FP2_01,
+        KEY_ITEM_MATHEO_FP2_02,
+        KEY_ITEM_RUSSO_FP2_01,
+        KEY_ITEM_XIAO_FP1_01,
+        KEY_ITEM_XIAO_FP3_01,
+            KEY_ITEM_PURE_MOONBRINE,
+        KEY_ITEM_FISH_NET,
+        KEY_ITEM_RUE_CURE_01,
+
+        KEY_ITEM_POTION_TRIAL_01,
+        KEY_ITEM_SLIME_KISSER,
+        KEY_ITEM_BLADE_TONIC,
+
+        KEY_ITEM_APPROVAL_A = 840,
+        KEY_ITEM_APPROVAL_B,
+        KEY_ITEM_APPROVAL_C,
+        KEY_ITEM_APPROVAL_D,
+        KEY_ITEM_APPROVAL_E,
+        KEY_ITEM_UNFINISHED_SCARF,
+
+        KEY_ITEM_WORM = 846,
+        KEY_ITEM_SUPER_WORM = 847,
+        KEY_ITEM_HYPER_WORM = 848,
+        KEY_ITEM_PENDANT_BOX = 849,
+        KEY_ITEM_IRIS_VIAL = 850,
+
+        NOTE_CHEMIST_JOURNAL_PLAINS = 851,
+
+        NOTE_PLAINS_DUMMY = 852,
+
+        FURNITURE_OBJECT_BED = 900,
+        FURNITURE_OBJECT_TABLE_01,
+        FURNITURE_OBJECT_TABLE_02,
+        FURNITURE_OBJECT_CHAIR_01,
+
+        FURNITURE_ACCESSORY_VASE_01,
+
+        FURNITURE_WALL_PAINTING_01,
+
+        PUBLIC_SERVICE_ANIMAL_FECES = 1001,
+        PUBLIC_SERVICE_DRIFTED_TRASH,
+        PUBLIC_SERVICE_GARBAGE,
+        PUBLIC_SERVICE_BROCHURES,
+        PUBLIC_SERVICE_WILD_BEEHIVE
+    }
+ }
+
+namespace MiniGameEnum{
+   
+   public enum MiniGameID{
+        NONE,
+        RHYTHM, //InGame 1 : Cooking
+        MEMORY, //InGame 2 : Magic Book
+        
+        DODGE,
+        MINI_GAME_4,
+        MINI_GAME_5,
+        MINI_GAME_6,
+
+        //SIDE_QUEST
+        MASH, //InGame 1 : Grand Father Leano
+        SEPARATE, //InGame 1 : Finz Separate
+        SEQUENCE //InGame 1 : Quest Library result
+    }
+
+    public enum MiniGameScoreID{
+        FAIL,
+        SUCCESS,
+        GREAT_SUCCESS
+    }
+
+    public enum MiniGameInputID{
+        NONE,
+        //MEMORY
+        LEFT,
+        RIGHT,
+        TOP,
+        DOWN,
+        //DODGE
+        SILANG,
+        BULAT,
+        SEGITIGA,
+        PETAK
+    }
+
+    //FISHING
+    public enum FishingState{
+        START,
+        MOVE_BAIT,
+        STRUGGLE,
+        FINISH
+    }
+    
+    public enum FishType{
+        FISH,
+        CHEST
+    }
+    
+   public enum  FishID{
+        //LEVEL 1
+        FISH_ANCHOVY = 1,
+        FISH_CRAYFISH,
+        FISH_EEL,
+        FISH_MACKEREL,
+        FISH_SARDINE,
+        FISH_SHRIMP,
+        //LEVEL 2
+        FISH_BLUE_MARLIN = 11,
+        FISH_CATFISH,
+        FISH_GOLDFISH,
+        FISH_SEABASS,
+        FISH_SQUID,
+        FISH_STURGEON,
+        //LEVEL 3
+        FISH_CRAB = 21,
+        FISH_FAIRY,
+        FISH_OCTOPUS,
+        FISH_SALMON,
+        FISH_SEA_CUCUMBER,
+        FISH_SHELLFISH,
+        FISH_TUNA,
+        //LEVEL 4
+        FISH_COD = 31,
+        FISH_LOBSTER,
+        FISH_MUSSEL,
+        FISH_RAINBOW_TROUT,
+        //SPECIAL
+        FISH_FLYING_DRAGON_FISH = 40,
+        //CHEST
+        FISH_SMALL_CHEST = 51,
+        FISH_BIG_CHEST = 52
+    }
+
+    //FISHING MINI
+
+    public enum FishBehavior{
+        IDLE,
+        COUNTER
+    }
+
+    public enum FishCombat{
+        ROLL,
+        RELEASE
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PartTimeReward{
+    public enum PartTimeRewardID{
+        GOLD,
+        WOOD,
+        STONE
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "InteractibleSO", menuName = "Temp/Interactible SO")]
+public class InteractiblePersistentSO : ScriptableObject
+{
+}

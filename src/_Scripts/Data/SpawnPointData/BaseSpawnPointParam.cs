@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class BaseSpawnPointParam : ScriptableObject
+{
+    public abstract bool IsFullfiled();
+}
