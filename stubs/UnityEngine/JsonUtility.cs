@@ -1,0 +1,144 @@
+// Stand-in for Unity's JsonUtility: reads and writes the fields that Unity serializes (public and
+// [SerializeField]), with ISerializationCallbackReceiver. In data/ files an enum may be written by name and
+// a reference to an asset by its path under data/.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class JsonUtility
+    {
+        public static string ToJson(object obj) => ToJson(obj, false);
+        public static string ToJson(object obj, bool prettyPrint)
+        {
+            if (obj == null) return "";
+            using var stream = new MemoryStream();
+            using (var w = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+                WriteObject(w, obj, 0);
+            return Encoding.UTF8.GetString(stream.ToArray());
+        }
+
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type)
+        {
+            if (string.IsNullOrEmpty(json)) return null;
+            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
+            var obj = Serialized.New(type);
+            using var doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
+            return ReadInto(doc.RootElement, obj, 0);
+        }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
+            using var doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
+            ReadInto(doc.RootElement, objectToOverwrite, 0);
+        }
+
+        static void WriteObject(Utf8JsonWriter w, object obj, int depth)
+        {
+            if (obj is ISerializationCallbackReceiver r) r.OnBeforeSerialize();
+            w.WriteStartObject();
+            if (depth <= 10)
+                foreach (var f in Serialized.Fields(obj.GetType()))
+                {
+                    if (!Writable(f.FieldType)) continue;
+                    w.WritePropertyName(f.Name);
+                    WriteValue(w, f.GetValue(obj), f.FieldType, depth);
+                }
+            w.WriteEndObject();
+        }
+
+        static bool Writable(Type t) => Serialized.IsSerializableType(t);
+
+        static void WriteValue(Utf8JsonWriter w, object v, Type t, int depth)
+        {
+            if (t.IsEnum) { w.WriteNumberValue(Convert.ToInt64(v)); return; }
+            switch (v)
+            {
+                case bool b: w.WriteBooleanValue(b); return;
+                case float f: w.WriteNumberValue(float.IsFinite(f) ? f : 0f); return;
+                case double d: w.WriteNumberValue(double.IsFinite(d) ? d : 0d); return;
+                case int or long or short or byte or sbyte or uint or ushort or ulong or decimal:
+                    w.WriteNumberValue(Convert.ToDecimal(v, CultureInfo.InvariantCulture)); return;
+                case char c: w.WriteNumberValue(c); return;
+                case string s: w.WriteStringValue(s); return;
+            }
+            if (t == typeof(string)) { w.WriteStringValue(""); return; }
+            if (typeof(Object).IsAssignableFrom(t))
+            {
+                w.WriteStartObject();
+                w.WriteNumber("instanceID", v is Object o && o ? o.GetInstanceID() : 0);
+                w.WriteEndObject();
+                return;
+            }
+            if (t.IsArray || Serialized.IsList(t))
+            {
+                var et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+                w.WriteStartArray();
+                if (v is IEnumerable list) foreach (var e in list) WriteValue(w, e ?? Default(et), et, depth + 1);
+                w.WriteEndArray();
+                return;
+            }
+            WriteObject(w, v ?? Serialized.New(t), depth + 1);
+        }
+
+        static object Default(Type t) => t == typeof(string) ? "" : t.IsValueType ? Activator.CreateInstance(t) : typeof(Object).IsAssignableFrom(t) ? null : Serialized.New(t);
+
+        static object ReadInto(JsonElement e, object target, int depth)
+        {
+            if (e.ValueKind != JsonValueKind.Object) return target;
+            foreach (var f in Serialized.Fields(target.GetType()))
+            {
+                if (!e.TryGetProperty(f.Name, out var v)) continue;
+                try { f.SetValue(target, ReadValue(v, f.FieldType, f.GetValue(target), depth)); }
+                catch (Exception x) when (x is FormatException || x is InvalidOperationException || x is OverflowException)
+                {
+                    Debug.LogWarning("JsonUtility: field " + target.GetType().Name + "." + f.Name + ": " + x.Message);
+                }
+            }
+            if (target is ISerializationCallbackReceiver r) r.OnAfterDeserialize();
+            return target;
+        }
+
+        static object ReadValue(JsonElement v, Type t, object existing, int depth)
+        {
+            if (t == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.ValueKind == JsonValueKind.Null ? "" : v.GetRawText();
+            if (t == typeof(bool)) return v.ValueKind == JsonValueKind.True || (v.ValueKind == JsonValueKind.Number && v.GetDouble() != 0);
+            if (t.IsEnum)
+                return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64());
+            if (t.IsPrimitive || t == typeof(decimal))
+            {
+                if (t == typeof(char)) return (char)v.GetInt32();
+                double d = v.ValueKind == JsonValueKind.String ? double.Parse(v.GetString(), CultureInfo.InvariantCulture) : v.GetDouble();
+                return Convert.ChangeType(t == typeof(float) || t == typeof(double) ? d : Math.Round(d), t, CultureInfo.InvariantCulture);
+            }
+            if (typeof(Object).IsAssignableFrom(t))
+            {
+                if (v.ValueKind == JsonValueKind.String) return AssetStore.Load(t, v.GetString());
+                if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty("instanceID", out var id))
+                    return AssetStore.ById(id.GetInt32());
+                return null;
+            }
+            if (t.IsArray || Serialized.IsList(t))
+            {
+                var et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+                if (v.ValueKind == JsonValueKind.Array)
+                    foreach (var item in v.EnumerateArray()) list.Add(ReadValue(item, et, null, depth + 1));
+                if (!t.IsArray) return list;
+                var arr = Array.CreateInstance(et, list.Count);
+                list.CopyTo(arr, 0);
+                return arr;
+            }
+            if (v.ValueKind != JsonValueKind.Object) return existing ?? Default(t);
+            var obj = existing ?? Serialized.New(t);
+            return ReadInto(v, obj, depth + 1);
+        }
+    }
+}
