@@ -12,9 +12,21 @@ namespace UnityEngine
     /// <summary>What the host program (start/) and the tests set and read of the stand-in.</summary>
     public static class Host
     {
-        public static string DataFolder { get; set; } = "data";
+        static string dataFolder = "data";
+        public static string DataFolder { get => dataFolder; set { dataFolder = value; AssetStore.Clear(); } }
         public static string SaveFolder { get; set; } = Path.Combine(Path.GetTempPath(), "chemist-save");
         public static bool QuitRequested { get; set; }
+
+        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run.</summary>
+        public static void Reset()
+        {
+            foreach (var go in GameObject.live.Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
+            SceneManagement.SceneManager.Reset();
+            PlayerLoop.Reset();
+            PlayerPrefs.Reload();
+            Time.timeScale = 1f;
+            QuitRequested = false;
+        }
 
         /// <summary>The screen as text: what the active text objects show, one a line, in hierarchy order.</summary>
         public static string Screen()
@@ -40,6 +52,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
+        internal static void Clear() { lock (cache) cache.Clear(); }
         static string Normalize(string path) => path.Replace('\\', '/').Trim('/');
         static string FileFor(string path)
         {

@@ -173,6 +173,12 @@ namespace UnityEngine
         /// <summary>Per-frame work of the package stand-ins (tweens, animators), run after the scripts' Update.</summary>
         internal static event Action onUpdate;
 
+        internal static void Reset()
+        {
+            invokes.Clear(); timers.Clear(); endOfFrame.Clear();
+            lock (destroyQueue) destroyQueue.Clear();
+        }
+
         internal static void QueueDestroy(Object o) { lock (destroyQueue) destroyQueue.Add(o); }
         internal static void After(float seconds, Action action) => timers.Add(new Timer { at = Time.time + seconds, action = action });
         internal static void AtEndOfFrame(Action action) => endOfFrame.Add(action);

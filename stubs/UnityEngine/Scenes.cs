@@ -51,6 +51,13 @@ namespace UnityEngine.SceneManagement
             return active;
         }
 
+        internal static void Reset()
+        {
+            loaded.Clear(); pending.Clear(); pendingAwake.Clear();
+            active = default;
+            buildingScene = buildingAsset = false;
+        }
+
         /// <summary>The host names a scene and what builds its root objects.</summary>
         public static void Register(string sceneName, Action build) => registered[sceneName] = build;
 

@@ -242,10 +242,13 @@ namespace UnityEngine
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract && t != typeof(Component) || t.ContainsGenericParameters) return null;
             if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject))
             {
-                if (IsSingleton(t))
+                if (typeof(Component).IsAssignableFrom(t) && !Serialized.IsStandIn(t))
                 {
-                    // A scene's managers are referenced where they stand, never made twice.
-                    return scope.Concat(GameObject.live.Where(g => g.transform.parent == null)).Distinct()
+                    // The project's parts that the scene or prefab holds are referenced where they stand;
+                    // a manager (a class that keeps its own instance) is never made twice.
+                    var existing = scope.SelectMany(r => r.GetComponentsInChildren<Component>(true)).FirstOrDefault(t.IsInstanceOfType);
+                    if (existing != null) return existing;
+                    if (IsSingleton(t)) return GameObject.live.Where(g => g.transform.parent == null)
                         .SelectMany(r => r.GetComponentsInChildren<Component>(true)).FirstOrDefault(t.IsInstanceOfType);
                 }
                 if (depth >= MaxDepth || owner == null) return null;

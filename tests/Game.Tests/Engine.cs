@@ -26,8 +26,7 @@ public sealed class Engine : IDisposable
 
     public void Dispose()
     {
-        foreach (var go in UnityEngine.Object.FindObjectsOfType<Transform>(true))
-            if (go && go.parent == null) UnityEngine.Object.DestroyImmediate(go.gameObject);
+        Host.Reset();
         try { Directory.Delete(Data, true); } catch (IOException) { }
     }
 }
