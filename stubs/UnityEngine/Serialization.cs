@@ -145,7 +145,7 @@ namespace UnityEngine
         internal static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth = 0)
         {
             foreach (var f in Serialized.Fields(src.GetType()))
-                f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
+                if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
         }
 
         static object CloneValue(object v, Dictionary<object, object> map, int depth)
