@@ -37,17 +37,18 @@ namespace UnityEngine
                 var list = new List<FieldInfo>();
                 for (var t = type; t != null && t != typeof(object) && !engineBases.Contains(t); t = t.BaseType)
                 {
+                    var own = new List<FieldInfo>();
                     if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>)) break;
                     foreach (var fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (IsStandIn(t)) { list.Add(fi); continue; }
+                        if (IsStandIn(t)) { own.Add(fi); continue; }
                         if (fi.IsInitOnly || fi.IsNotSerialized) continue;
                         if (!fi.IsPublic && !fi.IsDefined(typeof(SerializeField), true)) continue;
                         if (!IsSerializableType(fi.FieldType)) continue;
-                        list.Add(fi);
+                        own.Add(fi);
                     }
+                    list.InsertRange(0, own);
                 }
-                list.Reverse();
                 return cache[type] = list.ToArray();
             }
         }
