@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
-public class DiseaseData
+public class DiseaseData : NPCDiseaseData
 {
     #region DEFFINE
     public NPCEnum.NpcID npcID;

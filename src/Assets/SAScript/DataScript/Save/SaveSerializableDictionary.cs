@@ -1,0 +1,7 @@
+using RotaryHeart.Lib.SerializableDictionary;
+
+public class SaveSerializableDictionary
+{
+    [System.Serializable]
+    public class TriggerDiseaseDict : SerializableDictionaryBase<NPCEnum.NpcID, TimeEnum.DayID> { }
+}

@@ -1,0 +1,4 @@
+using RotaryHeart.Lib.SerializableDictionary;
+
+[System.Serializable]
+public class AnimalSimpleDict : SerializableDictionaryBase<MonsterEnum.MonsterID, AIAnimationList> { }

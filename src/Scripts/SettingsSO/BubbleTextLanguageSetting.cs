@@ -1,0 +1,6 @@
+[System.Serializable]
+public class BubbleTextLanguageSetting
+{
+    public string languageCode;
+    public int maxCharacter;
+}

@@ -1,0 +1,29 @@
+using System;
+
+[Serializable]
+public class TempSave_RESOURCES_FIELD
+{
+    public GlobalEnum.FieldID FIELD_ID;
+    public GlobalEnum.SpawnPointType SPAWN_POINT_TYPE;
+    public ResourcesEnum.ResourcesID RESOURCES_ID;
+    public BaseStatus STATUS;
+    public int INDEX_POSITION;
+    public int CURRENT_SPAWN_TIME;
+    public int CURRENT_DELAY;
+    public CollectItems_Dict LOOTS;
+
+    public TempSave_RESOURCES_FIELD() { }
+
+    public TempSave_RESOURCES_FIELD(GlobalEnum.FieldID _fieldID, GlobalEnum.SpawnPointType _spawnPointType, ResourcesEnum.ResourcesID _resourcesID,
+        BaseStatus _status, int _indexPosition, int _currentSpawnTime, int _currentDelay, CollectItems_Dict _loots)
+    {
+        FIELD_ID = _fieldID;
+        SPAWN_POINT_TYPE = _spawnPointType;
+        RESOURCES_ID = _resourcesID;
+        STATUS = _status;
+        INDEX_POSITION = _indexPosition;
+        CURRENT_SPAWN_TIME = _currentSpawnTime;
+        CURRENT_DELAY = _currentDelay;
+        LOOTS = _loots;
+    }
+}
