@@ -27,7 +27,7 @@ namespace InControl
         public float StateThreshold { get; set; }
         public float Sensitivity { get; set; } = 1f;
 
-        public PlayerAction(string name, PlayerActionSet owner)
+        internal PlayerAction(string name, PlayerActionSet owner)
         {
             Name = name;
             Owner = owner;
@@ -78,7 +78,7 @@ namespace InControl
         // ---- Bindings
         public void AddDefaultBinding(Key key) => AddDefaultBinding(new KeyBindingSource(key));
         public void AddDefaultBinding(InputControlType control) => AddDefaultBinding(new DeviceBindingSource(control));
-        public void AddDefaultBinding(BindingSource binding)
+        void AddDefaultBinding(BindingSource binding)
         {
             if (binding is null || defaultBindings.Contains(binding)) return;
             defaultBindings.Add(binding);
