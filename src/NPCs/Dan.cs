@@ -3,7 +3,7 @@ using GlobalEnum;
 using System.Collections.Generic;
 using UnityEngine;
 
-using static NPCEnum;
+using NPCEnum;
 
 public class Dan : NPC
 {

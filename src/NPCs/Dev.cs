@@ -1,5 +1,5 @@
 using UnityEngine;
-using static NPCEnum;
+using NPCEnum;
 
 public class Dev : NPC
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
-using static NPCEnum;
+using NPCEnum;
+using GlobalEnum;
 
 public class Kipps : NPC
 {

@@ -1,6 +1,6 @@
 using GlobalEnum;
 using UnityEngine;
-using static NPCEnum;
+using NPCEnum;
 
 public class Myer : NPC
 {

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
 
-using static MiniGameEnum;
-using static GlobalEnum;
-using static LightEnum;
+using MiniGameEnum;
+using GlobalEnum;
 public class LightManager
 {
     static List<ChemistCustomLight> chemistCustomLightList;

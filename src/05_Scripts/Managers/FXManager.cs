@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using static GlobalEnum;
+using GlobalEnum;
 public static class FXManager
 {
     static List<ChemistFX> FX_LIST = new List<ChemistFX>();

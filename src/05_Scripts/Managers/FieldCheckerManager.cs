@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using static GlobalEnum;
+using GlobalEnum;
 
 public static class FieldCheckerManager
 {

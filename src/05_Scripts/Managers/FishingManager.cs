@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using static MiniGameEnum;
-using static ItemEnum;
+using MiniGameEnum;
+using ItemEnum;
 public static class FishingManager
 {
     static List<FishRecord> fishRecordList;

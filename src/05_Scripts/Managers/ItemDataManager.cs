@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using UnityEngine;
-using static ItemEnum;
+using ItemEnum;
 
 [System.Serializable]
 public class ItemDataManager : ISerializable

@@ -1,7 +1,7 @@
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 using UnityEngine;
-using static MapResourceEnum;
+using MapResourceEnum;
 using System.Collections.Generic;
 using System;
 

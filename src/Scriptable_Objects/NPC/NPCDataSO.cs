@@ -5,7 +5,7 @@ using UnityEngine;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 using I2.Loc;
-using static TimeEnum;
+using TimeEnum;
 
 [Serializable]
 [CreateAssetMenu(fileName = "New NPC Data", menuName = "Chemist/NPC/NPC Data SO")]

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 using System.Collections;
-using CharacterChemist.Axe;
 using InControl;
 using UnityEngine.UI;
 using Lean.Pool;
 using System;
-using static MenuController;
 using Pathfinding.Util;
 
 namespace CharacterChemist.Animation

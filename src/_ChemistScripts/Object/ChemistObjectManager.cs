@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using ItemEnum;
 using GlobalEnum;
-using SettingEnum;
 using UnityEngine;
 
 public class ChemistObjectManager

@@ -8,7 +8,6 @@ using UnityEngine.ResourceManagement.ResourceProviders;
 using UnityEngine.AddressableAssets;
 using System;
 using static UnityEngine.UI.CanvasScaler;
-using static FleetPool;
 using UnityEngine.Video;
 using UnityEngine.SceneManagement;
 using static UnityEngine.ParticleSystem;

@@ -1,6 +1,5 @@
 using System;
 using I2.Loc;
-using Evtevo;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using ChemistEnemy;
 using UnityEngine;
 
 public class ShopInteractObject : ChemistCustomObject, IInteractiveObject

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using I2.Loc;
-using static GlobalEnum;
+using GlobalEnum;
 
 public class HUD : MonoBehaviour
 {

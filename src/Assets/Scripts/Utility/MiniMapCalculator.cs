@@ -1,7 +1,7 @@
 using Pathfinding.RVO;
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 
 [System.Serializable]
 public class MapFieldLink

@@ -1,8 +1,6 @@
 using QuestEnum;
-using CollectibleEnum;
 using AudioEnum;
 using NPCEnum;
-using InteriorEnum;
 using UnityEngine;
 using Cinemachine;
 using I2.Loc;

@@ -1,5 +1,3 @@
-using ChemistNPC;
-using ChemistVillager;
 using System;
 using UnityEngine;
 using UnityEngine.AddressableAssets;

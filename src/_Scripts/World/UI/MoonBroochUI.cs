@@ -1,4 +1,3 @@
-using _CHEMIST;
 using AudioEnum;
 using ItemEnum;
 using UnityEngine;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CharacterChemist.Animation;
+using CharacterCreation;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

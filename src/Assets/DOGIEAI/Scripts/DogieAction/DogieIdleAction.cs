@@ -1,5 +1,6 @@
 using UnityEngine;
 using GlobalEnum;
+using DOGIE_ENUM;
 
 [CreateAssetMenu(menuName = "Chemist Animal/DogieAI/Dogie Actions/Dogie Idle")]
 public class DogieIdleAction : DogieAction

@@ -1,5 +1,6 @@
 using UnityEngine;
 using GlobalEnum;
+using DOGIE_ENUM;
 using AudioEnum;
 
 [CreateAssetMenu(menuName = "Chemist Animal/DogieAI/Dogie Actions/Dogie Sit Interact")]

@@ -1,4 +1,3 @@
-using Test;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "Chemist Animal/DogieAI/DogieDecision/Exit Interaction")]

@@ -1,4 +1,4 @@
-using Test;
+using DOGIE_ENUM;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "Chemist Animal/DogieAI/DogieDecision/Idle")]

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 
 public class SequenceGame : PartTimeGame, IControllable
 {

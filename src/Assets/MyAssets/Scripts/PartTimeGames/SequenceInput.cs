@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 
 public class SequenceInput : MonoBehaviour
 {

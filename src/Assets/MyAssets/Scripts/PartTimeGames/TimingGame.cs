@@ -1,7 +1,7 @@
 using Cynobex.SpritedowAnimator;
 using System;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 
 public class TimingGame : PartTimeGame, IControllable
 {

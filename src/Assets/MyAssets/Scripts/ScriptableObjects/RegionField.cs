@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 
 [Serializable]
 public class RegionField

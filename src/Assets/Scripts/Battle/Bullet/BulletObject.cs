@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SFW;
+using MonsterEnum;
 
 namespace ChemistBattleAI
 {

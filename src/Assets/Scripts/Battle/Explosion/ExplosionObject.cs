@@ -141,7 +141,7 @@ namespace ChemistBattleAI
                     _collider.radius = data.explosionDetails[index].radiusCollider;
                     _collider.offset = data.explosionDetails[index].offsetCollider;
 
-                    if (data.markID != MarkID.NONE && !markHasSpawned)
+                    if (data.markID != GlobalEnum.MarkID.NONE && !markHasSpawned)
                     {
                         if (index == data.markSpawnAtFrame)
                         {

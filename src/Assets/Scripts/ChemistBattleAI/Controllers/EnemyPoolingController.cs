@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GlobalEnum;
 using CharacterIDEnum;
-using UiWindowIDEnum;
-using static AudioEnum;
-using SkillsDataEnum;
-using StatusEffectEnum;
+using AudioEnum;
 using MonsterEnum;
 
 namespace ChemistBattleAI

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ChemistEnum;
 
 public class ReputationManager
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using InControl;
-using AssetManager;
 
 public class WorldMapUI : ChemistCustomUI
 {

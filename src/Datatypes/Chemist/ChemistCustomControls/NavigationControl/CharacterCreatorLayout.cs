@@ -1,4 +1,5 @@
 using UnityEngine;
+using CharacterCreation;
 using System;
 
 public class CharacterCreatorLayout : ChemistGridUILayout

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ChemistAddressable;
 using ChemistBattleAI;
 using GlobalEnum;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ChemistAddressable;
 using ChemistBattleAI;
 
 [CreateAssetMenu(menuName = "Battle/AI Animation Boss Nail", fileName = "AI_Animation_BossNail_")]

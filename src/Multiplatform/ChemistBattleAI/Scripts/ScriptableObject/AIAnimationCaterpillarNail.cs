@@ -1,5 +1,4 @@
 using UnityEngine;
-using ChemistAddressable;
 using ChemistBattleAI;
 
 [CreateAssetMenu(menuName = "Battle/AI Animation Caterpillar Nail", fileName = "AI_Animation_Caterpillar_")]

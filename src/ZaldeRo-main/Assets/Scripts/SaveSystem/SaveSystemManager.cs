@@ -3,7 +3,6 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Threading.Tasks;
-using SteamGalaxy;
 
 public static class SaveSystemManager
 {

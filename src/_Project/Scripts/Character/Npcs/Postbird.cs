@@ -1,7 +1,7 @@
 using UnityEngine;
-using static ChemistEventEnum;
-using static GlobalEnum;
-using static NPCEnum;
+using ChemistEventEnum;
+using GlobalEnum;
+using NPCEnum;
 
 public class Postbird : NPC
 {

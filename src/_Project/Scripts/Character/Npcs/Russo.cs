@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static GlobalEnum;
-using static NPCEnum;
+using GlobalEnum;
+using NPCEnum;
 
 public class Russo : NPC
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
-using static GlobalEnum;
-using static NPCEnum;
+using GlobalEnum;
+using NPCEnum;
 
 public class Yorn : NPC
 {

@@ -1,4 +1,3 @@
-using Chemist.ChemistGAME;
 using UnityEngine;
 
 namespace ChemistBattleAI

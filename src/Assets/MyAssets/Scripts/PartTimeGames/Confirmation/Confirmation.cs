@@ -1,6 +1,6 @@
 using TMPro;
 using UnityEngine;
-using static GlobalEnum;
+using GlobalEnum;
 
 public class PartTimeConfirmation : ChemistCustomUI
 {

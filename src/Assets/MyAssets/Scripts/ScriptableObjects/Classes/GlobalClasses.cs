@@ -3,8 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using static GlobalEnum;
-using static Monster;
+using GlobalEnum;
 
 [Serializable]
 public class LootChance

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using InControl;
 using UnityEngine.UI;
-using SolnoTo;
 
 public class DiagnoseUI : ChemistCustomUI
 {

@@ -1,4 +1,3 @@
-using belderix.uimanager;
 using UnityEngine;
 
 public class QuestBoardListButton : JournalListButton

@@ -1,8 +1,8 @@
 using UnityEngine;
-using static ChemistEventEnum;
+using ChemistEventEnum;
 using static ChemistEventManager;
-using static GlobalEnum;
-using static NPCEnum;
+using GlobalEnum;
+using NPCEnum;
 
 public class Rue : NPC
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ATTACK_STATE = DOGIE_ENUM.DOGIE_STATE;
 
 [CreateAssetMenu(menuName = "Chemist Animal/DogieAI/Dogie Actions/Dogie Chasing")]
 public class DogieChasingAction : DogieAction

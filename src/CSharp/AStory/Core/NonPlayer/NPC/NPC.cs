@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CharacterChemist.Animation;
 using Cynobex.SpritedowAnimator;
-using FieldOfViewAsset;
 using Pathfinding;
 using UnityEngine;
 

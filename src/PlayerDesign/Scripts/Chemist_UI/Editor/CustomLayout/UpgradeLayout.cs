@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ChemistGameLib;
 
 public class UpgradeLayout : ChemistGridUILayout
 {

@@ -4,7 +4,7 @@ using CharacterChemist.Animation;
 
 using UnityEngine;
 using UnityEngine.UI;
-using ChemistGameLib;
+using CharacterCreation;
 using AudioEnum;
 
 public class TailorUI : ChemistCustomUI

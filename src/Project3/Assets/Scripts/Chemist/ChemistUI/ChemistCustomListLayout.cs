@@ -1,4 +1,3 @@
-using Chemist;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;

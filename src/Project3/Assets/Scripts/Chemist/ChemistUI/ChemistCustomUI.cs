@@ -1,5 +1,3 @@
-using CinemachineExtension;
-using Chemist;
 using UnityEngine;
 using UnityEngine.Video;
 

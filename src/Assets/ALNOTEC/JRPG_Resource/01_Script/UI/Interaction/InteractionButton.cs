@@ -1,7 +1,6 @@
 using UnityEngine;
 using TMPro;
 using Cynobex.SpritedowAnimator;
-using FunctionUnity;
 using ItemEnum;
 using InteractionEnum;
 

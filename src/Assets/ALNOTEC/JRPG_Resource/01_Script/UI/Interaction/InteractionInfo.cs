@@ -1,4 +1,3 @@
-using FunctionUnity;
 using System;
 using TMPro;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using TMPro;
 using UnityEngine;
 using InteractionEnum;
-using FunctionUnity;
 
 public class InteractionTextInfo : MonoBehaviour
 {
