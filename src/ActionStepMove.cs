@@ -6,7 +6,7 @@ public class ActionStepMove : ActionStep
     {
         if (charaType == ActionCharacter.NPC)
         {
-            if (waypoint.WAYPOINT_DIRECTION == DirectionEnum.NPCWaypointDirection.DIRECTION_EMPTY)
+            if (waypoint.WAYPOINT_DIRECTION == GlobalEnum.Direction.None)
             {
                 npc.SetFacingDirection();
             }
@@ -29,7 +29,7 @@ public class ActionStepMove : ActionStep
         }
         else if (charaType == ActionCharacter.PLAYER)
         {
-            if (waypoint.WAYPOINT_DIRECTION == DirectionEnum.NPCWaypointDirection.DIRECTION_EMPTY)
+            if (waypoint.WAYPOINT_DIRECTION == GlobalEnum.Direction.None)
             {
                 player.SetFacingDirection();
             }

@@ -686,7 +686,7 @@ public class ChemistEventPlayer : MonoBehaviour, IControllable
 
         foreach (ChemistEventProps propsData in this.chemistEventProps)
         {
-            if (propsData.GetEventPropsType == ChemistEventEnum.ChemistPropsType.SPRITE)
+            if (propsData.GetEventPropsType == PropsType.TEXTURE)
             {
                 GameObject obj = Resources.Load<GameObject>("EventPropData/EVENT_OBJECT_BASE_PREFAB");
                 Vector3 cordZY10 = new Vector3(propsData.eventObjectPos.x, propsData.eventObjectPos.y, propsData.eventObjectPos.y / 10f + propsData.eventObjectPos.z);

@@ -13,7 +13,7 @@ public class EventStepCameraSpawnProps : EventStepCamera {
 			return;
 		}
 		
-		if (props.GetEventPropsType == ChemistEventEnum.ChemistEventPropsType.IMAGE) {
+		if (props.GetEventPropsType == PropsType.TEXTURE) {
 			if (props.eventObjectTex == null) {
 				base.DoAction();
 				return;

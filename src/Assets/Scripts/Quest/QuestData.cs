@@ -691,7 +691,7 @@ public class QuestData
             if (generateRequirement)
             {
                 string _preText = "Battle Controller Missing ";
-                if(_enemyPooling != null && questKillReq.TARGET_KILL_MONSTER[i].GetMonster != MonsterEnum.ID.EMPTY)
+                if(_enemyPooling != null && questKillReq.TARGET_KILL_MONSTER[i].GetMonster != MonsterEnum.MonsterID.NONE)
                 {
                     _preText = _enemyPooling.GetEnemyData(questKillReq.TARGET_KILL_MONSTER[i].GetMonster).monsterNameWithColor;
                 }

@@ -222,7 +222,7 @@ public class NPCManager
             if (Enum.TryParse(evtStr, out evtID))
             {
                 var eventState = ChemistEventManager.GET_EVENT_STATE(evtID);
-                if (eventState == ChemistEventEnum.ChemistEventState.LOCKED)
+                if (eventState == EventState.NONE)
                 {
                     ChemistEventManager.ACTIVATE_EVENT(evtID, 1);
                 }

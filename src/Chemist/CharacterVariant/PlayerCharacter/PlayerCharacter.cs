@@ -1014,7 +1014,7 @@ public class PlayerCharacter : MainCharacter, IControllable
         UIManager.GAME_HUD.Hide(null);
         characterAnimation.DoFainted();
         StartCoroutine(SFX_FAINTED(delaySfxFainted));
-        if (ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_PASSED_OUT) == ChemistEventEnum.ChemistEventState.NOT_TRIGGERED)
+        if (ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_PASSED_OUT) == EventState.NONE)
         {
             ChemistEventManager.ACTIVATE_EVENT(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_PASSED_OUT, 0);
         }

@@ -1,0 +1,6 @@
+public enum CheatCommandType
+{
+    None,
+    PlayEvent,
+    TriggerEvent
+}

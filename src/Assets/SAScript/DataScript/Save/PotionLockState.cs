@@ -1,0 +1,7 @@
+using RotaryHeart.Lib.SerializableDictionary;
+
+[System.Serializable]
+public class PotionLockState : SerializableDictionaryBase<string, bool>
+{
+
+}

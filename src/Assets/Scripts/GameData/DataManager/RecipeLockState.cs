@@ -1,0 +1,7 @@
+using RotaryHeart.Lib.SerializableDictionary;
+
+[System.Serializable]
+public class RecipeLockState : SerializableDictionaryBase<string, bool>
+{
+
+}

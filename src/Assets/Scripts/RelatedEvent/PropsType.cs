@@ -1,0 +1,5 @@
+public enum PropsType
+{
+	TEXTURE,
+	PREFAB
+}

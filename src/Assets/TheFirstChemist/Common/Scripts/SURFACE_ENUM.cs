@@ -1,0 +1,9 @@
+public enum SURFACE_ENUM
+{
+    DIRT,
+    GRASS,
+    WOOD,
+    GRAVEL,
+    SNOW,
+    DESERT
+}

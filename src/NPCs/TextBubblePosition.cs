@@ -1,0 +1,4 @@
+public enum TextBubblePosition
+{
+    UPPER = 0,
+}

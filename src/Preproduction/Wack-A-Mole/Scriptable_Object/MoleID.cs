@@ -1,0 +1,7 @@
+public enum MoleID
+{
+    NONE,
+    GOOD,
+    NORMAL,
+    BAD
+}

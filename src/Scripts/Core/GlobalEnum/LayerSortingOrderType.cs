@@ -1,0 +1,7 @@
+namespace GlobalEnum
+{
+    public static class LayerSortingOrderType
+    {
+        public const int AboveObject = 23;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GlobalEnum
+{
+    public enum SortingOrder
+    {
+        Sorting50 = 50,
+    }
+}

@@ -1,0 +1,5 @@
+public enum SteamSaveSystemManagerState
+{
+    SAVE_GAME,
+    SAVE_SETTING
+}

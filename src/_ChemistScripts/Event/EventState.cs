@@ -1,0 +1,7 @@
+public enum EventState
+{
+    NONE,
+    PENDING,
+    ACTIVE,
+    COMPLETED
+}
