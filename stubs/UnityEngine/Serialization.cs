@@ -37,17 +37,18 @@ namespace UnityEngine
                 var list = new List<FieldInfo>();
                 for (var t = type; t != null && t != typeof(object) && !engineBases.Contains(t); t = t.BaseType)
                 {
+                    var own = new List<FieldInfo>();
                     if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>)) break;
                     foreach (var fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (IsStandIn(t)) { list.Add(fi); continue; }
+                        if (IsStandIn(t)) { own.Add(fi); continue; }
                         if (fi.IsInitOnly || fi.IsNotSerialized) continue;
                         if (!fi.IsPublic && !fi.IsDefined(typeof(SerializeField), true)) continue;
                         if (!IsSerializableType(fi.FieldType)) continue;
-                        list.Add(fi);
+                        own.Add(fi);
                     }
+                    list.InsertRange(0, own);
                 }
-                list.Reverse();
                 return cache[type] = list.ToArray();
             }
         }
@@ -145,7 +146,7 @@ namespace UnityEngine
         internal static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth = 0)
         {
             foreach (var f in Serialized.Fields(src.GetType()))
-                f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
+                if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(dst, CloneValue(f.GetValue(src), map, depth));
         }
 
         static object CloneValue(object v, Dictionary<object, object> map, int depth)
@@ -242,10 +243,13 @@ namespace UnityEngine
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract && t != typeof(Component) || t.ContainsGenericParameters) return null;
             if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject))
             {
-                if (IsSingleton(t))
+                if (typeof(Component).IsAssignableFrom(t) && !Serialized.IsStandIn(t))
                 {
-                    // A scene's managers are referenced where they stand, never made twice.
-                    return scope.Concat(GameObject.live.Where(g => g.transform.parent == null)).Distinct()
+                    // The project's parts that the scene or prefab holds are referenced where they stand;
+                    // a manager (a class that keeps its own instance) is never made twice.
+                    var existing = scope.SelectMany(r => r.GetComponentsInChildren<Component>(true)).FirstOrDefault(t.IsInstanceOfType);
+                    if (existing != null) return existing;
+                    if (IsSingleton(t)) return GameObject.live.Where(g => g.transform.parent == null)
                         .SelectMany(r => r.GetComponentsInChildren<Component>(true)).FirstOrDefault(t.IsInstanceOfType);
                 }
                 if (depth >= MaxDepth || owner == null) return null;
