@@ -1,5 +1,7 @@
 using UnityEngine;
 
-public class CommunityServiceResultInfo : MonoBehaviour
-{
+public class CommunityServiceResultInfo : MonoBehaviour {
+  public void Hide () {
+    this.gameObject.SetActive (false);
+  }
 }
