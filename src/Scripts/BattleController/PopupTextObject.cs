@@ -2,4 +2,10 @@ using UnityEngine;
 
 public class PopupTextObject : MonoBehaviour
 {
+    private PopupTextPoolingController controller = null;
+
+    public void SetController(PopupTextPoolingController c)
+    {
+        controller = c;
+    }
 }
