@@ -37,7 +37,7 @@ public class ItemActionUI : ChemistCustomUI
     {
         selectedItemData = _itemData;
 
-        Call(false);
+        base.Call(false);
 
         itemNameTxt.text = _itemData.GetLocalizeItemName;
 
