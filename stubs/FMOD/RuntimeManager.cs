@@ -17,7 +17,7 @@ namespace FMODUnity
 
         public static EventInstance CreateInstance(string path)
         {
-            return new EventInstance(new EventState(path));
+            return new EventInstance(new EventInstanceState(path));
         }
 
         public static void AttachInstanceToGameObject(EventInstance instance, Transform transform, Rigidbody2D rigidBody2D)

@@ -30,7 +30,7 @@ namespace FMOD.Studio
         IMMEDIATE
     }
 
-    internal sealed class EventState
+    internal sealed class EventInstanceState
     {
         internal readonly string path;
         internal bool playing, released, valid = true;
@@ -39,25 +39,25 @@ namespace FMOD.Studio
         internal Transform attachedTo;
         internal readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 
-        internal EventState(string path) { this.path = path; }
+        internal EventInstanceState(string path) { this.path = path; }
     }
 
     public struct EventInstance
     {
-        internal EventState state;
+        internal EventInstanceState state;
 
-        internal EventInstance(EventState state) { this.state = state; }
+        internal EventInstance(EventInstanceState state) { this.state = state; }
 
-        EventState Live => state != null && state.valid ? state : null;
+        EventInstanceState Live => state != null && state.valid ? state : null;
 
         public void start()
         {
-            if (Live is EventState s) s.playing = true;
+            if (Live is EventInstanceState s) s.playing = true;
         }
 
         public void stop(STOP_MODE mode)
         {
-            if (!(Live is EventState s)) return;
+            if (!(Live is EventInstanceState s)) return;
             s.playing = false;
             if (s.released) s.valid = false;
         }
@@ -65,7 +65,7 @@ namespace FMOD.Studio
         /// <summary>Frees the instance once it has stopped (at once if it is not playing).</summary>
         public void release()
         {
-            if (!(Live is EventState s)) return;
+            if (!(Live is EventInstanceState s)) return;
             s.released = true;
             if (!s.playing) s.valid = false;
         }
@@ -77,27 +77,27 @@ namespace FMOD.Studio
 
         public void getPlaybackState(out PLAYBACK_STATE state)
         {
-            state = Live is EventState s && s.playing ? PLAYBACK_STATE.PLAYING : PLAYBACK_STATE.STOPPED;
+            state = Live is EventInstanceState s && s.playing ? PLAYBACK_STATE.PLAYING : PLAYBACK_STATE.STOPPED;
         }
 
         public void setParameterByName(string name, float value)
         {
-            if (Live is EventState s) s.parameters[name] = value;
+            if (Live is EventInstanceState s) s.parameters[name] = value;
         }
 
         public void getVolume(out float volume)
         {
-            volume = Live is EventState s ? s.volume : 0f;
+            volume = Live is EventInstanceState s ? s.volume : 0f;
         }
 
         public void setVolume(float volume)
         {
-            if (Live is EventState s) s.volume = volume;
+            if (Live is EventInstanceState s) s.volume = volume;
         }
 
         public void set3DAttributes(ATTRIBUTES_3D attributes)
         {
-            if (Live is EventState s) s.attributes = attributes;
+            if (Live is EventInstanceState s) s.attributes = attributes;
         }
     }
 
