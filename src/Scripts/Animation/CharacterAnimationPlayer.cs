@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using static GlobalEnum;
 using System.Collections;
-using CharacterChemist.Axe;
 using InControl;
 using UnityEngine.UI;
 using Lean.Pool;

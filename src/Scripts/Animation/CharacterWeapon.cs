@@ -1,5 +1,3 @@
-using CharacterChemist.Item;
-using CharacterChemist.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.AddressableAssets;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Cinemachine;
-using SOLSARIA;
+using AZR;
 
 public class DummyZoomCam : MonoBehaviour
 {

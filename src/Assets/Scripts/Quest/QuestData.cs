@@ -467,10 +467,10 @@ public class QuestData
                                 TriggerPosition _pos = _item.GetTriggerPos;
                                 return _pos.ToString();
                             case GlobalEnum.TriggerType.DOOR:
-                                TriggerDoor _door = _item.GetTriggerDoor;
+                                GlobalEnum.DoorID _door = _item.GetTriggerDoor;
                                 return _door.ToString();
                             case GlobalEnum.TriggerType.PORTAL:
-                                TriggerPortal _portal = _item.GetTriggerPortal;
+                                GlobalEnum.PortalID _portal = _item.GetTriggerPortal;
                                 return _portal.ToString();
                             default:
                                 return string.Empty;
@@ -505,11 +505,11 @@ public class QuestData
                                 _t.Add(_pos.ToString());
                                 break;
                             case GlobalEnum.TriggerType.DOOR:
-                                TriggerDoor _door = _item.GetTriggerDoor;
+                                GlobalEnum.DoorID _door = _item.GetTriggerDoor;
                                 _t.Add(_door.ToString());
                                 break;
                             case GlobalEnum.TriggerType.PORTAL:
-                                TriggerPortal _portal = _item.GetTriggerPortal;
+                                GlobalEnum.PortalID _portal = _item.GetTriggerPortal;
                                 _t.Add(_portal.ToString());
                                 break;
                             default:

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SOLSARIA;
+using AZR;
 using System.Collections;
 
 namespace ChemistBattleAI

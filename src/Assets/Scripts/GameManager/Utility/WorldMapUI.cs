@@ -239,7 +239,7 @@ public class WorldMapUI : ChemistCustomUI
                 {
                     if (!targetEventList[j].triggered)
                     {
-                        ChemistEvent temp = ChemistEventManager.GET_EVENT_BY_ID(targetEventList[j].GetEventID);
+                        ChemistEventSO temp = ChemistEventManager.GET_EVENT_BY_ID(targetEventList[j].GetEventID);
                         foreach (ChemistEventTriggerStacking trigger in temp.chemistEventTrigger)
                         {
                             switch (trigger.GetTriggerType)

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using SOLSARIA;
+using AZR;
 using UnityEngine;
 
 public class BarUIObject : MonoBehaviour

@@ -2059,7 +2059,7 @@ public class NPC : MainCharacter, IInteractiveObject
     private bool CheckIfStopByPlayer(Vector2 direction)
     {
 
-        Player player = World.GET_PLAYER;
+        PlayerCharacter player = World.GET_PLAYER;
 
         this.rayDirection.Set(direction.x, direction.y);
 

@@ -15,7 +15,7 @@ namespace ChemistBattleAI
         public override void Setup()
         {
             enemy.INDEX_POSITION = BirdManager.Instance.GET_INDEX_IN_AREA(enemy.POSITION);
-            enemy.anim.GetRenderMain.material = birdMaterial;
+            ((Animal)enemy).anim.GetRenderMain.material = birdMaterial;
         }
 
         public override void Run(Enemy _enemy, PlayerCharacter _player)

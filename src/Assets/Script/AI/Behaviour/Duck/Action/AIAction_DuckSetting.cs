@@ -15,8 +15,8 @@ namespace ChemistBattleAI
         public override void Setup()
         {
             enemy.INDEX_POSITION = DuckManager.Instance.GET_INDEX_IN_AREA(enemy.POSITION);
-            enemy.anim.GetRenderMain.sortingOrder = -6;
-            enemy.anim.GetRenderMain.material = duckMaterial;
+            ((Animal)enemy).anim.GetRenderMain.sortingOrder = -6;
+            ((Animal)enemy).anim.GetRenderMain.material = duckMaterial;
         }
 
         public override void Run(Enemy _enemy, PlayerCharacter _player)

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChemistCustomLight : MonoBehaviour
+{
+    private void Awake()
+    {
+        LightManager.REGISTER(this);
+    }
+}

@@ -1,0 +1,5 @@
+public enum ActionCharacter
+{
+    NPC,
+    PLAYER
+}

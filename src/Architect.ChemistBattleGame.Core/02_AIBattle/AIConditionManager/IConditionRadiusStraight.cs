@@ -1,0 +1,7 @@
+namespace ChemistBattleAI
+{
+    public interface IConditionRadiusStraight
+    {
+        float GetRange();
+    }
+}

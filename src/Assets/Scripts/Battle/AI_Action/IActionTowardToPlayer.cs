@@ -1,0 +1,6 @@
+namespace ChemistBattleAI
+{
+    public interface IActionTowardToPlayer
+    {
+    }
+}

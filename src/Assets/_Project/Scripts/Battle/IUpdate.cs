@@ -1,0 +1,4 @@
+public interface IUpdate
+{
+    void UPDATE();
+}

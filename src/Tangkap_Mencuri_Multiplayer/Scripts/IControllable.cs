@@ -1,0 +1,8 @@
+public interface IControllable
+{
+    ControllerEnum.ControlType GetControllerType { get; }
+
+    void EnableController();
+
+    void DisableController();
+}
