@@ -43,6 +43,9 @@ public class GameCamera : MonoBehaviour
 
     private void LateUpdate()
     {
+        if (player == null && World.GET_PLAYER != null)
+            INIT(World.GET_PLAYER.gameObject);
+
         CinemachineVirtualCamera _active = ActiveVcam;
         if (_active == null || _active.Follow == null)
             return;

@@ -34,7 +34,7 @@ public static class World
 
         TimeManager.UPDATE();
 
-        if (player != null)
+        if (GET_PLAYER != null)
             player.CharacterUpdate();
 
         NPCManager.UPDATE();
@@ -99,7 +99,15 @@ public static class World
 
     public static Game GAME { get { return game; } }
 
-    public static PlayerCharacter GET_PLAYER { get { return player; } }
+    public static PlayerCharacter GET_PLAYER
+    {
+        get
+        {
+            if (player == null)
+                player = PlayerCharacter.Instance;
+            return player;
+        }
+    }
 
     public static GameCamera GET_GAME_CAMERA { get { return gameCamera; } }
 
