@@ -7,8 +7,6 @@ public class RoomEditor : MonoBehaviour, IControllable
     #region VARIABLE
     public static RoomEditor Instance;
 
-    private const float GRID_SIZE = 32f;
-
     public List<StoredRoomObject> storedRoomObjectList = new List<StoredRoomObject>();
 
     public EventHandler OnObjectPlace;
@@ -20,18 +18,17 @@ public class RoomEditor : MonoBehaviour, IControllable
     private bool isActive;
     private RoomEditorState state;
 
-    private Vector2Int cursorPosition;
-    private StoredRoomObject selectedObject;
-    private StoredRoomObject movedObjectOrigin;
+    private List<StoredRoomObject> carriedObjectList = new List<StoredRoomObject>();
+    private List<StoredRoomObject> carriedOriginList = new List<StoredRoomObject>();
+    private bool isNewObject;
     private List<StoredRoomObject> foundObjectList = new List<StoredRoomObject>();
     private int foundIndex;
     #endregion
 
     #region SERIALIZE FIELD
-    [SerializeField] private Transform roomObjectContainer;
-    [SerializeField] private Transform cursor;
-    [SerializeField] private RoomEditorGrid cursorGrid;
+    [SerializeField] private RoomEditorCursor roomEditorCursor;
     [SerializeField] private RoomEditorObjectFoundList objectFoundList;
+    [SerializeField] private Transform roomObjectContainer;
     [SerializeField] private Vector2Int roomSize = new Vector2Int(12, 10);
     #endregion
 
@@ -70,6 +67,7 @@ public class RoomEditor : MonoBehaviour, IControllable
         InitController();
         state = RoomEditorState.NONE;
         isActive = false;
+        roomEditorCursor.OnSnapEnded = OnSnapEnded;
         HideEditorTools();
     }
 
@@ -80,8 +78,8 @@ public class RoomEditor : MonoBehaviour, IControllable
             DestroyRoomObject(storedRoomObjectList[i]);
         }
         storedRoomObjectList.Clear();
-        selectedObject = null;
-        movedObjectOrigin = null;
+        carriedObjectList.Clear();
+        carriedOriginList.Clear();
         state = RoomEditorState.NONE;
     }
 
@@ -90,12 +88,11 @@ public class RoomEditor : MonoBehaviour, IControllable
         ResetRoomEditor();
         for (int i = 0; i < _roomObjectList.Count; i++)
         {
-            StoredRoomObject _object = _roomObjectList[i];
-            if (RoomEditorManager.GET_ROOM_OBJECT_BY_ID(_object.roomObjectID) == null)
+            if (RoomEditorManager.GET_ROOM_OBJECT_BY_ID(_roomObjectList[i].roomObjectID) == null)
                 continue;
 
-            CreateRoomObject(_object);
-            storedRoomObjectList.Add(_object);
+            CreateRoomObject(_roomObjectList[i]);
+            storedRoomObjectList.Add(_roomObjectList[i]);
         }
     }
     #endregion
@@ -128,17 +125,18 @@ public class RoomEditor : MonoBehaviour, IControllable
     {
         isActive = true;
         state = RoomEditorState.NONE;
-        cursorPosition = new Vector2Int(roomSize.x / 2, roomSize.y / 2);
-        RefreshCursor();
+        roomEditorCursor.ResetCursor();
+        roomEditorCursor.SetCursorPosition(roomSize.x / 2, roomSize.y / 2);
+        roomEditorCursor.active = false;
 
         if (World.GET_GAME_CAMERA != null)
-            World.GET_GAME_CAMERA.SetVCamRoomEditor(cursor);
+            World.GET_GAME_CAMERA.SetVCamRoomEditor(roomEditorCursor.transform);
     }
 
     public void Remove()
     {
-        if (selectedObject != null)
-            CancelSelectedObject();
+        if (state == RoomEditorState.PLACE)
+            CancelCarriedObject();
 
         isActive = false;
         state = RoomEditorState.NONE;
@@ -149,8 +147,8 @@ public class RoomEditor : MonoBehaviour, IControllable
     public void EditMode()
     {
         state = RoomEditorState.EDIT;
-        cursorGrid.active = true;
-        RefreshCursor();
+        roomEditorCursor.EditMode();
+        RefreshFoundObject();
         ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.ROOM_EDITOR);
     }
 
@@ -165,21 +163,26 @@ public class RoomEditor : MonoBehaviour, IControllable
 
         RoomObjectSO _data = RoomEditorManager.GET_ROOM_OBJECT_BY_ID(_id);
         GlobalEnum.Direction _direction = _data.GetRoomObjectDirectionList.Count > 0 ? _data.GetRoomObjectDirectionList[0] : GlobalEnum.Direction.Bottom;
+        Vector2Int _size = _data.GetObjectSize(_direction);
+        int _x = Mathf.Clamp(roomEditorCursor.GetCurrentX, 0, Mathf.Max(0, roomSize.x - _size.x));
+        int _y = Mathf.Clamp(roomEditorCursor.GetCurrentY, 0, Mathf.Max(0, roomSize.y - _size.y));
 
-        selectedObject = new StoredRoomObject(_id, _direction, cursorPosition.x, cursorPosition.y);
-        movedObjectOrigin = null;
-        CreateRoomObject(selectedObject);
+        StoredRoomObject _object = new StoredRoomObject(_id, _direction, _x, _y);
+        carriedObjectList.Clear();
+        carriedObjectList.Add(_object);
+        carriedOriginList.Clear();
+        isNewObject = true;
+
+        roomEditorCursor.SetCursorPosition(_x, _y);
+        roomEditorCursor.SetCursor(_object);
         StartPlace();
     }
 
     private void StartPlace()
     {
         state = RoomEditorState.PLACE;
-        cursorGrid.active = true;
         objectFoundList.Hide();
-        if (selectedObject.GetRoomObjectSprite != null)
-            selectedObject.selected = true;
-        RefreshCursor();
+        roomEditorCursor.canPlace = CanPlaceCarried();
         ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.ROOM_EDITOR);
     }
 
@@ -192,109 +195,108 @@ public class RoomEditor : MonoBehaviour, IControllable
 
     private void HideEditorTools()
     {
-        if (cursorGrid != null)
-            cursorGrid.active = false;
-        if (objectFoundList != null)
-            objectFoundList.Hide();
+        roomEditorCursor.ResetCursor();
+        roomEditorCursor.active = false;
+        objectFoundList.Hide();
     }
     #endregion
 
     #region PLACE
     private void UpdatePlace()
     {
-        if (MoveCursor())
+        Vector2Int _move = GetMoveInput();
+        if (_move != Vector2Int.zero && CanMoveCursor(_move, roomEditorCursor.GetCursorWidth, roomEditorCursor.GetCursorHeight))
         {
-            selectedObject.position = cursorPosition;
-            RefreshCursor();
+            roomEditorCursor.Move(_move.x, _move.y);
+            roomEditorCursor.canPlace = CanPlaceCarried();
         }
 
-        if (controller.SEGITIGA.WasPressed)
+        if (roomEditorCursor.canRotate && (controller.L1_BUTTON.WasPressed || controller.R1_BUTTON.WasPressed))
         {
-            RotateSelectedObject();
+            roomEditorCursor.Rotate(controller.L1_BUTTON.WasPressed ? -1 : 1);
+            roomEditorCursor.canPlace = CanPlaceCarried();
         }
         else if (controller.CONFIRM_BUTTON.WasPressed)
         {
-            PlaceSelectedObject();
+            PlaceCarriedObject();
         }
         else if (controller.CANCEL_BUTTON.WasPressed)
         {
-            CancelSelectedObject();
+            CancelCarriedObject();
             ExitToUI();
         }
     }
 
-    private void RotateSelectedObject()
+    private void PlaceCarriedObject()
     {
-        RoomObjectSO _data = RoomEditorManager.GET_ROOM_OBJECT_BY_ID(selectedObject.roomObjectID);
-        List<GlobalEnum.Direction> _directions = _data.GetRoomObjectDirectionList;
-        if (_directions.Count <= 1)
+        if (!CanPlaceCarried())
             return;
 
-        int _index = _directions.IndexOf(selectedObject.direction);
-        selectedObject.direction = _directions[(_index + 1) % _directions.Count];
-        DestroyRoomObject(selectedObject);
-        CreateRoomObject(selectedObject);
-        RefreshCursor();
-    }
+        for (int i = 0; i < carriedObjectList.Count; i++)
+        {
+            StoredRoomObject _object = carriedObjectList[i];
+            DestroyRoomObject(_object);
+            CreateRoomObject(_object);
+            storedRoomObjectList.Add(_object);
+        }
 
-    private void PlaceSelectedObject()
-    {
-        if (!CanPlace(selectedObject, selectedObject.position))
-            return;
+        if (isNewObject)
+            OnObjectPlace?.Invoke(carriedObjectList[0].roomObjectID, EventArgs.Empty);
 
-        StoredRoomObject _placed = selectedObject;
-        bool _isMoved = movedObjectOrigin != null;
-
-        storedRoomObjectList.Add(_placed);
-        SetRoomObjectPosition(_placed);
-        if (_placed.GetRoomObjectSprite != null)
-            _placed.selected = false;
-
-        selectedObject = null;
-        movedObjectOrigin = null;
-
-        if (!_isMoved)
-            OnObjectPlace?.Invoke(_placed.roomObjectID, EventArgs.Empty);
-
+        carriedObjectList.Clear();
+        carriedOriginList.Clear();
+        isNewObject = false;
         ExitToUI();
     }
 
-    private void CancelSelectedObject()
+    private void CancelCarriedObject()
     {
-        if (movedObjectOrigin != null)
+        if (!isNewObject)
         {
-            selectedObject.direction = movedObjectOrigin.direction;
-            selectedObject.position = movedObjectOrigin.position;
-            DestroyRoomObject(selectedObject);
-            CreateRoomObject(selectedObject);
-            storedRoomObjectList.Add(selectedObject);
-        }
-        else
-        {
-            DestroyRoomObject(selectedObject);
+            for (int i = 0; i < carriedObjectList.Count && i < carriedOriginList.Count; i++)
+            {
+                carriedObjectList[i].Clone(carriedOriginList[i]);
+                CreateRoomObject(carriedObjectList[i]);
+                storedRoomObjectList.Add(carriedObjectList[i]);
+            }
         }
 
-        selectedObject = null;
-        movedObjectOrigin = null;
+        carriedObjectList.Clear();
+        carriedOriginList.Clear();
+        isNewObject = false;
+    }
+
+    private bool CanPlaceCarried()
+    {
+        for (int i = 0; i < carriedObjectList.Count; i++)
+        {
+            if (!CanPlace(carriedObjectList[i]))
+                return false;
+        }
+        return carriedObjectList.Count > 0;
     }
     #endregion
 
     #region EDIT
     private void UpdateEdit()
     {
-        if (MoveCursor())
+        Vector2Int _move = GetMoveInput();
+        if (_move != Vector2Int.zero && (roomEditorCursor.isSnapping || CanMoveCursor(_move, 1, 1)))
         {
-            RefreshCursor();
+            roomEditorCursor.Move(_move.x, _move.y);
+            ClampEditCursor();
+            RefreshFoundObject();
         }
 
         if (controller.R3_BUTTON.WasPressed && foundObjectList.Count > 1)
         {
             foundIndex = (foundIndex + 1) % foundObjectList.Count;
             objectFoundList.ChangeTarget(foundIndex);
+            roomEditorCursor.Snap(foundObjectList[foundIndex]);
         }
         else if (controller.CONFIRM_BUTTON.WasPressed && foundObjectList.Count > 0)
         {
-            MoveObject(foundObjectList[foundIndex]);
+            PickObject(foundObjectList[foundIndex]);
         }
         else if (controller.PETAK.WasPressed && foundObjectList.Count > 0)
         {
@@ -306,13 +308,67 @@ public class RoomEditor : MonoBehaviour, IControllable
         }
     }
 
-    private void MoveObject(StoredRoomObject _object)
+    private void OnSnapEnded(object s, EventArgs e)
     {
-        storedRoomObjectList.Remove(_object);
-        movedObjectOrigin = new StoredRoomObject();
-        movedObjectOrigin.Clone(_object);
-        selectedObject = _object;
-        cursorPosition = _object.position;
+        ClampEditCursor();
+        RefreshFoundObject();
+    }
+
+    private void ClampEditCursor()
+    {
+        int _x = Mathf.Clamp(roomEditorCursor.GetCurrentX, 0, roomSize.x - 1);
+        int _y = Mathf.Clamp(roomEditorCursor.GetCurrentY, 0, roomSize.y - 1);
+        if (_x != roomEditorCursor.GetCurrentX || _y != roomEditorCursor.GetCurrentY)
+            roomEditorCursor.SetCursorPosition(_x, _y);
+    }
+
+    private void RefreshFoundObject()
+    {
+        Vector2Int _cell = new Vector2Int(roomEditorCursor.GetCurrentX, roomEditorCursor.GetCurrentY);
+        foundObjectList = storedRoomObjectList.FindAll(_o => IsOccupying(_o, _cell));
+        foundIndex = 0;
+
+        if (foundObjectList.Count == 0)
+        {
+            objectFoundList.Hide();
+            return;
+        }
+
+        List<string> _names = new List<string>();
+        for (int i = 0; i < foundObjectList.Count; i++)
+        {
+            _names.Add(RoomEditorManager.GET_ROOM_OBJECT_BY_ID(foundObjectList[i].roomObjectID).GetRoomObjectName);
+        }
+        objectFoundList.Set(_names, roomEditorCursor.maxPos);
+        objectFoundList.ChangeTarget(foundIndex);
+        roomEditorCursor.Snap(foundObjectList[foundIndex]);
+    }
+
+    private void PickObject(StoredRoomObject _object)
+    {
+        carriedObjectList.Clear();
+        carriedOriginList.Clear();
+        carriedObjectList.Add(_object);
+
+        if (_object.isTableObject)
+            carriedObjectList.AddRange(storedRoomObjectList.FindAll(_o => _o.isDeskObject && IsInside(_o, _object)));
+
+        for (int i = 0; i < carriedObjectList.Count; i++)
+        {
+            StoredRoomObject _origin = new StoredRoomObject();
+            _origin.Clone(carriedObjectList[i]);
+            carriedOriginList.Add(_origin);
+
+            storedRoomObjectList.Remove(carriedObjectList[i]);
+            DestroyRoomObject(carriedObjectList[i]);
+        }
+
+        isNewObject = false;
+        roomEditorCursor.SetCursorPosition(_object.position.x, _object.position.y);
+        if (carriedObjectList.Count > 1)
+            roomEditorCursor.SetCursor(carriedObjectList);
+        else
+            roomEditorCursor.SetCursor(_object);
         StartPlace();
     }
 
@@ -321,67 +377,35 @@ public class RoomEditor : MonoBehaviour, IControllable
         if (_object.isBedObject)
             return;
 
+        if (_object.isTableObject && storedRoomObjectList.Exists(_o => _o.isDeskObject && IsInside(_o, _object)))
+            return;
+
         storedRoomObjectList.Remove(_object);
         DestroyRoomObject(_object);
         OnObjectRemove?.Invoke(_object.roomObjectID, EventArgs.Empty);
-        RefreshCursor();
+
+        roomEditorCursor.EditMode();
+        roomEditorCursor.SetCursorPosition(_object.position.x, _object.position.y);
+        RefreshFoundObject();
     }
     #endregion
 
-    #region CURSOR AND GRID
-    private bool MoveCursor()
+    #region GRID
+    private Vector2Int GetMoveInput()
     {
         Vector2Int _move = Vector2Int.zero;
-        if (controller.Left.WasPressed) _move.x -= 1;
-        if (controller.Right.WasPressed) _move.x += 1;
-        if (controller.Up.WasPressed) _move.y -= 1;
-        if (controller.Down.WasPressed) _move.y += 1;
-
-        if (_move == Vector2Int.zero)
-            return false;
-
-        Vector2Int _size = selectedObject != null ? GetObjectSize(selectedObject) : Vector2Int.one;
-        cursorPosition.x = Mathf.Clamp(cursorPosition.x + _move.x, 0, Mathf.Max(0, roomSize.x - _size.x));
-        cursorPosition.y = Mathf.Clamp(cursorPosition.y + _move.y, 0, Mathf.Max(0, roomSize.y - _size.y));
-        return true;
+        if (controller.Left.WasPressed) _move.x = -1;
+        else if (controller.Right.WasPressed) _move.x = 1;
+        else if (controller.Up.WasPressed) _move.y = -1;
+        else if (controller.Down.WasPressed) _move.y = 1;
+        return _move;
     }
 
-    private void RefreshCursor()
+    private bool CanMoveCursor(Vector2Int _move, int _width, int _height)
     {
-        if (cursor != null)
-            cursor.localPosition = new Vector3(cursorPosition.x * GRID_SIZE + GRID_SIZE / 2f, -(cursorPosition.y * GRID_SIZE) - GRID_SIZE / 2f, 0);
-
-        if (state == RoomEditorState.PLACE && selectedObject != null)
-        {
-            SetRoomObjectPosition(selectedObject);
-            cursorGrid.enable = CanPlace(selectedObject, selectedObject.position);
-        }
-        else if (state == RoomEditorState.EDIT)
-        {
-            foundObjectList.Clear();
-            foundIndex = 0;
-            for (int i = 0; i < storedRoomObjectList.Count; i++)
-            {
-                if (IsOccupying(storedRoomObjectList[i], cursorPosition))
-                    foundObjectList.Add(storedRoomObjectList[i]);
-            }
-
-            cursorGrid.enable = foundObjectList.Count > 0;
-            if (foundObjectList.Count > 0)
-            {
-                List<string> _names = new List<string>();
-                for (int i = 0; i < foundObjectList.Count; i++)
-                {
-                    _names.Add(RoomEditorManager.GET_ROOM_OBJECT_BY_ID(foundObjectList[i].roomObjectID).GetRoomObjectName);
-                }
-                objectFoundList.Set(_names, cursor != null ? cursor.localPosition : Vector3.zero);
-                objectFoundList.ChangeTarget(foundIndex);
-            }
-            else
-            {
-                objectFoundList.Hide();
-            }
-        }
+        int _x = roomEditorCursor.GetCurrentX + _move.x;
+        int _y = roomEditorCursor.GetCurrentY + _move.y;
+        return _x >= 0 && _y >= 0 && _x + _width <= roomSize.x && _y + _height <= roomSize.y;
     }
 
     private Vector2Int GetObjectSize(StoredRoomObject _object)
@@ -397,28 +421,43 @@ public class RoomEditor : MonoBehaviour, IControllable
             && _cell.y >= _object.position.y && _cell.y < _object.position.y + _size.y;
     }
 
-    private bool CanPlace(StoredRoomObject _object, Vector2Int _position)
+    private bool IsInside(StoredRoomObject _object, StoredRoomObject _container)
     {
         Vector2Int _size = GetObjectSize(_object);
-        if (_position.x < 0 || _position.y < 0 || _position.x + _size.x > roomSize.x || _position.y + _size.y > roomSize.y)
+        Vector2Int _containerSize = GetObjectSize(_container);
+        return _object.position.x >= _container.position.x && _object.position.x + _size.x <= _container.position.x + _containerSize.x
+            && _object.position.y >= _container.position.y && _object.position.y + _size.y <= _container.position.y + _containerSize.y;
+    }
+
+    private bool IsOverlap(StoredRoomObject _a, StoredRoomObject _b)
+    {
+        Vector2Int _sizeA = GetObjectSize(_a);
+        Vector2Int _sizeB = GetObjectSize(_b);
+        return _a.position.x < _b.position.x + _sizeB.x && _b.position.x < _a.position.x + _sizeA.x
+            && _a.position.y < _b.position.y + _sizeB.y && _b.position.y < _a.position.y + _sizeA.y;
+    }
+
+    private bool CanPlace(StoredRoomObject _object)
+    {
+        Vector2Int _size = GetObjectSize(_object);
+        if (_object.position.x < 0 || _object.position.y < 0 || _object.position.x + _size.x > roomSize.x || _object.position.y + _size.y > roomSize.y)
             return false;
 
-        RoomObjectSO _data = RoomEditorManager.GET_ROOM_OBJECT_BY_ID(_object.roomObjectID);
+        if (_object.isDeskObject)
+        {
+            List<StoredRoomObject> _tables = storedRoomObjectList.FindAll(_o => _o.isTableObject);
+            _tables.AddRange(carriedObjectList.FindAll(_o => _o.isTableObject));
+            if (!_tables.Exists(_t => IsInside(_object, _t)))
+                return false;
+        }
+
         for (int i = 0; i < storedRoomObjectList.Count; i++)
         {
             StoredRoomObject _other = storedRoomObjectList[i];
-            if (_other == _object)
+            if (_object.isDeskObject != _other.isDeskObject && (_object.isTableObject || _other.isTableObject))
                 continue;
 
-            if (_data.GetRoomObjectLevel == RoomObjectEnum.RoomObjectLevel.DESK && _other.isTableObject)
-                continue;
-            if (_object.isTableObject && _other.isDeskObject)
-                continue;
-
-            Vector2Int _otherSize = GetObjectSize(_other);
-            bool _overlap = _position.x < _other.position.x + _otherSize.x && _other.position.x < _position.x + _size.x
-                && _position.y < _other.position.y + _otherSize.y && _other.position.y < _position.y + _size.y;
-            if (_overlap)
+            if (IsOverlap(_object, _other))
                 return false;
         }
         return true;
@@ -430,21 +469,20 @@ public class RoomEditor : MonoBehaviour, IControllable
     {
         RoomObjectSO _data = RoomEditorManager.GET_ROOM_OBJECT_BY_ID(_object.roomObjectID);
         GameObject _prefab = _data.GetObjectPrefab(_object.direction);
-        GameObject _instance = _prefab != null ? Instantiate(_prefab, roomObjectContainer) : new GameObject(_object.roomObjectStr);
-        if (_prefab == null)
+        GameObject _instance;
+        if (_prefab != null)
+        {
+            _instance = Instantiate(_prefab, roomObjectContainer);
+        }
+        else
+        {
+            _instance = new GameObject();
             _instance.transform.SetParent(roomObjectContainer, false);
+        }
 
         _instance.name = _object.roomObjectStr;
         _object.SetRoomObject(_instance);
-        SetRoomObjectPosition(_object);
-    }
-
-    private void SetRoomObjectPosition(StoredRoomObject _object)
-    {
-        if (_object.roomObject == null)
-            return;
-
-        _object.roomObject.transform.localPosition = _object.GetRoomObjectCursorPos(_object.position.x, _object.position.y);
+        _instance.transform.localPosition = _object.GetRoomObjectCursorPos(_object.position.x, _object.position.y);
     }
 
     private void DestroyRoomObject(StoredRoomObject _object)
