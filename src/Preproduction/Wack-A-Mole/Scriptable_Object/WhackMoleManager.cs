@@ -9,6 +9,7 @@ public class WhackMoleManager : ChemistCustomUI
     private const int GOOD_MOLE_SCORE = 3;
     private const int NORMAL_MOLE_SCORE = 1;
     private const int BAD_MOLE_SCORE = -2;
+    private const int TOTAL_SPOT = 4;//top, left, bottom, right
 
     [SerializeField] private SpawnSystemManager spawnSystem;
     [SerializeField] private TextMeshProUGUI scoreTxt;
@@ -92,6 +93,7 @@ public class WhackMoleManager : ChemistCustomUI
     {
         if (!isPlaying) return;
         if (_x == 0 && _y == 0) return;
+        if (spawnSystem.SpawnerSpots.Count < TOTAL_SPOT) return;
 
         GlobalEnum.Direction _dir = GlobalEnum.Direction.Top;
         if (_x < 0)

@@ -18,7 +18,7 @@ public class FishJournalInfo : JournalInfo
 
 		fishDataList = new List<FishDataSO> ();
 		List<FishDataSO> _fishList = AssetsManager.Instance.fishLevelPool;
-		for (int i = 0; i < _fishList.Count; i++) {
+		for (int i = 0; _fishList != null && i < _fishList.Count; i++) {
 			if (_fishList [i].fishType == FishDataSO.FishFindType.NORMAL) {
 				fishDataList.Add (_fishList [i]);
 			}

@@ -16,7 +16,7 @@ public class MonsterJournalInfo : JournalInfo
 
 		monsterDataList = new List<EnemyData> ();
 		List<EnemyData> _enemyList = AssetsManager.Instance.enemyDataPool;
-		for (int i = 0; i < _enemyList.Count; i++) {
+		for (int i = 0; _enemyList != null && i < _enemyList.Count; i++) {
 			if (_enemyList [i] != null && _enemyList [i].monsterID != MonsterEnum.MonsterID.NONE) {
 				monsterDataList.Add (_enemyList [i]);
 			}
