@@ -1,7 +1,8 @@
 // Stand-in for I2 Localization's LocalizationManager (I2.Loc): the current language and the terms of the
 // sources added. A term reads as its translation in the current language; a term that no source knows, or
 // that has no translation in that language, reads as itself. Changing the language raises OnLocalizeEvent.
-// Parameters "{[NAME]}" in a translation are filled from the getters in ParamManagers.
+// Parameters "{[NAME]}" in a translation are filled from the getters in ParamManagers. As in I2, the global
+// source "I2Languages" (a LanguageSourceAsset under Resources, here data/I2Languages.json) is added first.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -20,20 +21,30 @@ namespace I2.Loc
 
         public static event Action OnLocalizeEvent;
 
+        static bool globalSourcesLoaded;
+        static void LoadGlobalSources()
+        {
+            if (globalSourcesLoaded) return;
+            globalSourcesLoaded = true;
+            var asset = UnityEngine.Resources.Load<LanguageSourceAsset>("I2Languages");
+            if (asset != null) AddSource(asset.mSource);
+        }
+
         public static string CurrentLanguage
         {
-            get => currentLanguage;
+            get { LoadGlobalSources(); return currentLanguage; }
             set => SetLanguage(value, null);
         }
 
         public static string CurrentLanguageCode
         {
-            get => currentLanguageCode;
+            get { LoadGlobalSources(); return currentLanguageCode; }
             set => SetLanguage(null, value);
         }
 
         static void SetLanguage(string name, string code)
         {
+            LoadGlobalSources();
             string newName = name ?? code, newCode = code ?? name;
             foreach (var source in sources)
             {
@@ -52,6 +63,7 @@ namespace I2.Loc
         /// <summary>Adds a source of terms; the first language of the first source becomes the current one if none is set.</summary>
         public static void AddSource(LanguageSourceData source)
         {
+            LoadGlobalSources();
             if (source == null || sources.Contains(source)) return;
             sources.Add(source);
             if (currentLanguage == "" && currentLanguageCode == "" && source.mLanguages.Count > 0 && source.mLanguages[0] != null)
@@ -64,6 +76,7 @@ namespace I2.Loc
         public static bool TryGetTranslation(string Term, out string Translation)
         {
             Translation = null;
+            LoadGlobalSources();
             if (string.IsNullOrEmpty(Term)) return false;
             foreach (var source in sources)
             {
@@ -85,6 +98,7 @@ namespace I2.Loc
         /// <summary>The terms of the given category (the part of a term before its last '/'), or all terms when none is given.</summary>
         public static List<string> GetTermsList(string Category = null)
         {
+            LoadGlobalSources();
             var terms = new List<string>();
             var seen = new HashSet<string>();
             foreach (var source in sources)
@@ -103,6 +117,7 @@ namespace I2.Loc
 
         public static List<string> GetAllLanguagesCode()
         {
+            LoadGlobalSources();
             var codes = new List<string>();
             foreach (var source in sources)
                 foreach (var lang in source.mLanguages)
