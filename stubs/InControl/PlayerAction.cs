@@ -39,10 +39,11 @@ namespace InControl
         int Frame => Time.frameCount;
         bool Down(int frame) => downFrame >= 0 && downFrame <= frame && (upFrame < downFrame || upFrame > frame);
 
-        internal float Value => Down(Frame) ? heldValue * Sensitivity : 0f;
-        public bool IsPressed => Down(Frame) && Math.Abs(heldValue) > StateThreshold;
+        bool Blocked => Owner != null && Owner.PreventInputWhileListeningForBinding && Owner.listening != null;
+        internal float Value => Down(Frame) && !Blocked ? heldValue * Sensitivity : 0f;
+        public bool IsPressed => Down(Frame) && !Blocked && Math.Abs(heldValue) > StateThreshold;
         public bool WasPressed => IsPressed && downFrame == Frame;
-        public bool WasReleased => downFrame >= 0 && upFrame == Frame && upFrame > downFrame && Math.Abs(heldValue) > StateThreshold;
+        public bool WasReleased => !Blocked && downFrame >= 0 && upFrame == Frame && upFrame > downFrame && Math.Abs(heldValue) > StateThreshold;
 
         /// <summary>True on the frames where a held action repeats: after FirstRepeatDelay, then every RepeatDelay.</summary>
         public bool WasRepeated => IsPressed && Repeats(Frame) > Repeats(Frame - 1);

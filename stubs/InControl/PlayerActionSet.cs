@@ -1,5 +1,5 @@
 // Stand-in for InControl's PlayerActionSet and PlayerTwoAxisAction: a set of named actions, its binding
-// listen options, the last input type and device style (raised to its listeners when the host's input changes
+// listen options (and whether its input stops while it listens), the last input type and device style (raised to its listeners when the host's input changes
 // them), and two-axis actions read from four of its actions.
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,8 @@ namespace InControl
 
         public List<PlayerAction> Actions { get; } = new List<PlayerAction>();
         public BindingListenOptions ListenOptions { get; set; } = new BindingListenOptions();
+        /// <summary>While one of its actions listens for a binding, the set's actions read as not pressed.</summary>
+        public bool PreventInputWhileListeningForBinding { get; set; }
         internal BindingSourceType LastInputType { get; private set; } = BindingSourceType.None;
         public InputDeviceStyle LastDeviceStyle { get; private set; } = InputDeviceStyle.Unknown;
         public event Action<BindingSourceType> OnLastInputTypeChanged;

@@ -1,17 +1,19 @@
 // Stand-in for LeanTween's tween descriptor: what a tween sets, its time, delay, ease, ping-pong loops and
-// callbacks; its setters chain. LeanTween advances it each frame.
+// callbacks; its setters chain. LeanTween advances it each frame. A move along a path follows cubic Bezier
+// curves, four points a curve (start, two controls, end).
 using System;
 using UnityEngine;
 
 public class LTDescr
 {
-    internal enum Kind { Value, Call, Move, MoveY, MoveLocal, MoveLocalX, MoveLocalY, Scale, RotateZ }
+    internal enum Kind { Value, Call, Move, MovePath, MoveY, MoveLocal, MoveLocalX, MoveLocalY, Scale, RotateZ }
 
     internal readonly Kind kind;
     internal readonly GameObject target;
     internal readonly float time;
     internal int id;
     internal Vector3 fromValue, toValue;
+    internal Vector3[] path;
     internal bool fromSet;
     internal float delay, passed;
     internal LeanTweenType easeType = LeanTweenType.linear;
@@ -89,12 +91,28 @@ public class LTDescr
         if (tr == null) return fromValue;
         switch (kind)
         {
-            case Kind.Move: case Kind.MoveY: return tr.position;
+            case Kind.Move: case Kind.MovePath: case Kind.MoveY: return tr.position;
             case Kind.MoveLocal: case Kind.MoveLocalX: case Kind.MoveLocalY: return tr.localPosition;
             case Kind.Scale: return tr.localScale;
             case Kind.RotateZ: return tr.localEulerAngles;
             default: return fromValue;
         }
+    }
+
+    Vector3 PathPoint(float e)
+    {
+        if (path.Length < 4)
+        {
+            float f = Mathf.Clamp01(e) * (path.Length - 1);
+            int i = Mathf.Min((int)f, Mathf.Max(0, path.Length - 2));
+            return path.Length == 1 ? path[0] : Vector3.Lerp(path[i], path[i + 1], f - i);
+        }
+        int curves = path.Length / 4;
+        float c = Mathf.Clamp01(e) * curves;
+        int k = Mathf.Min((int)c, curves - 1);
+        float t = c - k, u = 1f - t;
+        Vector3 a = path[k * 4], b = path[k * 4 + 1], d = path[k * 4 + 2], z = path[k * 4 + 3];
+        return a * (u * u * u) + b * (3f * u * u * t) + d * (3f * u * t * t) + z * (t * t * t);
     }
 
     void Apply(float e)
@@ -107,6 +125,7 @@ public class LTDescr
             switch (kind)
             {
                 case Kind.Move: tr.position = v; break;
+                case Kind.MovePath: if (path != null && path.Length > 0) tr.position = PathPoint(e); break;
                 case Kind.MoveY: tr.position = new Vector3(tr.position.x, v.y, tr.position.z); break;
                 case Kind.MoveLocal: tr.localPosition = v; break;
                 case Kind.MoveLocalX: tr.localPosition = new Vector3(v.x, tr.localPosition.y, tr.localPosition.z); break;

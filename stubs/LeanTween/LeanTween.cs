@@ -25,6 +25,7 @@ public static class LeanTween
         => Add(new LTDescr(LTDescr.Kind.Value, gameObject, time) { fromValue = new Vector3(from, 0f, 0f), toValue = new Vector3(to, 0f, 0f), fromSet = true });
 
     public static LTDescr move(GameObject gameObject, Vector3 to, float time) => Add(new LTDescr(LTDescr.Kind.Move, gameObject, time) { toValue = to });
+    public static LTDescr move(GameObject gameObject, Vector3[] to, float time) => Add(new LTDescr(LTDescr.Kind.MovePath, gameObject, time) { path = to });
     public static LTDescr moveY(GameObject gameObject, float to, float time) => Add(new LTDescr(LTDescr.Kind.MoveY, gameObject, time) { toValue = new Vector3(0f, to, 0f) });
     public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time) => Add(new LTDescr(LTDescr.Kind.MoveLocal, gameObject, time) { toValue = to });
     public static LTDescr moveLocalX(GameObject gameObject, float to, float time) => Add(new LTDescr(LTDescr.Kind.MoveLocalX, gameObject, time) { toValue = new Vector3(to, 0f, 0f) });

@@ -65,4 +65,7 @@ public class StaticText
     public static readonly string LAYER_CHARACTER_INTERACTABLE = "CharacterInteractable";
 
     public static readonly string TAG_VACUMM = "Vacumm";
+
+    public const string BATTLE_AI_ACTION = "Battle/AI Action/";
+    public const string ASSET_AI_ACTION = "AI_Action_";
 }

@@ -8,7 +8,7 @@ public static class FungsiJagat
     private const float INPUT_DEAD_ZONE = 0.1f;
 
     #region LOCALIZATION
-    public static string GetLocalizeText(string _term)
+    public static string GetLocalizeText(this string _term)
     {
         return LocalizationManager.GetTranslation(_term);
     }
@@ -46,7 +46,7 @@ public static class FungsiJagat
     #endregion
 
     #region DIRECTION
-    public static Vector2 GetVectorFromDirection(GlobalEnum.Direction _direction)
+    public static Vector2 GetVectorFromDirection(this GlobalEnum.Direction _direction)
     {
         if (_direction == GlobalEnum.Direction.None)
             return Vector2.zero;
@@ -70,7 +70,7 @@ public static class FungsiJagat
         }
     }
 
-    public static GlobalEnum.Direction GetDirectionFromVector(Vector2 _vector)
+    public static GlobalEnum.Direction GetDirectionFromVector(this Vector2 _vector)
     {
         if (_vector.sqrMagnitude < 0.000001f)
             return GlobalEnum.Direction.None;
@@ -110,6 +110,11 @@ public static class FungsiJagat
             case GlobalEnum.Direction.LeftTop: return GlobalEnum.Direction.RightBottom;
             default: return GlobalEnum.Direction.None;
         }
+    }
+
+    public static Vector2 GetReverseDirectionVector(this Vector2 _vector)
+    {
+        return -_vector;
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class PotionCraftInventorySlot : InventorySlot
 
         ItemEnum.ItemID id = itemData.itemID;
         
-        if (id == ItemEnum.ItemID.ITEM_NONE)
+        if (id == ItemEnum.ItemID.EMPTY)
         {
             itemData.CloneItem(ItemDataManager.GET_EMPTY_DATA);
             itemIcon.gameObject.SetActive(false);

@@ -65,7 +65,7 @@ public class PotionSelectLayout : JournalLayout
             inventorydItem = PlayerData.GetItemDataFromInventory(potionData.GetItemID);
 
             playerItemQty = 0;
-            if (inventorydItem.itemID != ItemEnum.ItemID.NONE) 
+            if (inventorydItem.itemID != ItemEnum.ItemID.EMPTY) 
             {
                 playerItemQty = inventorydItem.itemQty;
             }
@@ -117,7 +117,7 @@ public class PotionSelectLayout : JournalLayout
             inventorydItem = PlayerData.GetItemDataFromInventory(potionData.GetItemID);
 
             playerItemQty = 0;
-            if (inventorydItem.itemID != ItemEnum.ItemID.NONE)
+            if (inventorydItem.itemID != ItemEnum.ItemID.EMPTY)
             {
                 playerItemQty = inventorydItem.itemQty;
             }

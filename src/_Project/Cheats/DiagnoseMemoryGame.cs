@@ -319,7 +319,7 @@ public class DiagnoseMemoryGame : MiniGame, IControllable
             if (memoryPatternList.Count <= 0)
             {
                 Chemist_SFX.PLAY_SFX_UI(combinationCorrectSFX);
-                miniGameScore.AddScore();
+                miniGameScore.AddScore(1f);
                 successFX.PlayStartingAtFrame();
                 successCount++;
                 if (successCount >= memorySuccessCount)

@@ -36,7 +36,7 @@ public class IngredientItemBox : MonoBehaviour
         }
         ingredientOwned = 0;
         itemData = PlayerData.GetItemDataFromInventory(_ingredient.GetItemID);
-        if(itemData.itemID != ItemEnum.ItemID.NULL)
+        if(itemData.itemID != ItemEnum.ItemID.EMPTY)
         {
             ingredientOwned = itemData.itemQty;
         }

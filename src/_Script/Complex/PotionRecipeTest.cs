@@ -24,7 +24,7 @@ public class PotionRecipeTest : ChemistCustomButton
 		for (int i = 0; i < _ingredientList.Count; i++)
 		{
 			// Cek dulu apakah ada bahan di recipe di indexi ini.
-			if(_ingredientList[i].GetItemID != ItemEnum.ItemID.NULL)
+			if(_ingredientList[i].GetItemID != ItemEnum.ItemID.EMPTY)
 			{
 				// Retrieve total bahan dari player
 				int total = PlayerData.GetTotalItem(_ingredientList[i].GetItemID);

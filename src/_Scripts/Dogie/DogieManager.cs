@@ -285,7 +285,7 @@ public class DogieManager : MonoBehaviour
     /// <param name="_away">true, jika npc blm ditemukan, muncul ?</param>
     public void DECIDE_NPC_TO_TRACK(NPCEnum.NpcID _npcID, bool _sick, bool _away)
     {
-        if (_npcID == NPCEnum.NpcID.None)
+        if (_npcID == NPCEnum.NpcID.NONE)
         {
             dogTrackingIcon.active = false;
             return;

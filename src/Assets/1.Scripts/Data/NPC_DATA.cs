@@ -276,7 +276,7 @@ public class NPCDatas
         }
 
         var planDay = npcSchedule[indexLevelPlan].daySchedule[index];
-        if (WeatherManager.WEATHER_STATE != TimeEnum.WeatherState.SUNNY)
+        if (WeatherManager.WEATHER_STATE != TimeEnum.WeatherState.NORMAL)
         {
             if (npcSchedule[indexLevelPlan].daySchedule[index].isOffDay)
             {

@@ -17,7 +17,7 @@ public class ControllerSettingsLegend : MonoBehaviour
     }
     private void OnDeviceChange(object s, System.EventArgs e)
     {
-        if ((ControllerEnum.ControllerDevice)s == ControllerEnum.ControllerDevice.Controller)
+        if ((ControllerEnum.ControllerDevice)s == ControllerEnum.ControllerDevice.GAME_PAD)
         {
             buttonIcon.SetSprite(ControllerManager.GET_CONTROLLER_SPRITE_BY_LEGEND_ID(actionLegend));
         }

@@ -20,7 +20,7 @@ public class EventStepCameraSpawnProps : EventStepCamera {
 			}
 			var propsBase = Resources.Load<GameObject>("EventPropData/EVENT_OBJECT_BASE_PREFAB");
 			var position = new Vector3(propsPosition.x, propsPosition.y, propsPosition.y / 10 + propsPosition.z);
-			propsInstance = Instantiate(propsBase, position, Quaternion.identity);
+			propsInstance = Object.Instantiate(propsBase, position, Quaternion.identity);
 			propsInstance.GetComponent<SpriteRenderer>().sprite = props.eventObjectTex;
 		}
 		else {
@@ -30,7 +30,7 @@ public class EventStepCameraSpawnProps : EventStepCamera {
 			}
 			var propsBase = props.eventObjectPrefab;
 			var position = new Vector3(propsPosition.x, propsPosition.y, propsPosition.y / 10 + propsPosition.z);
-			propsInstance = Instantiate(propsBase, position, Quaternion.identity);
+			propsInstance = Object.Instantiate(propsBase, position, Quaternion.identity);
 		}
 
 		if (propsInstance != null) {

@@ -566,7 +566,7 @@ public class ResourcesObject : MonoBehaviour
 
     IEnumerator DoAnimationTreeFalling_FASE(PlayerCharacter player, bool isFase1)
     {
-        GlobalEnum.ParticleID particleID = isFase1 ? GlobalEnum.ParticleID.particle_Tree_Fall_S : GlobalEnum.ParticleID.particle_Tree_Fall_L;
+        GlobalEnum.ParticleID particleID = isFase1 ? GlobalEnum.ParticleID.particle_TreeSmoke_1 : GlobalEnum.ParticleID.particle_TreeSmoke_2;
 
         SpriteFaseData faseData = data.spriteFaseData;
         List<Sprite> sprites = new List<Sprite>();

@@ -254,7 +254,7 @@ namespace ChemistBattleAI
 
         private bool FindForceLogic()
         {
-            if ((currentAILogic.logicType == GlobalEnum.LogicType.FORCE && (currentAILogic.IsFinished() || _enemy.IS_DIED)) || currentAILogic.logicType == GlobalEnum.LogicType.NULL)
+            if ((currentAILogic.logicType == GlobalEnum.LogicType.FORCE && (currentAILogic.IsFinished() || _enemy.IS_DIED)) || currentAILogic.logicType == GlobalEnum.LogicType.NORMAL)
             {
                 int weight = -1;
                 int selectedIndex = 0;
@@ -289,7 +289,7 @@ namespace ChemistBattleAI
             {
                 if (tmpListLogic[a].CanRun(_enemy, _player))
                 {
-                    if(tmpListLogic[a].logicType == GlobalEnum.LogicType.NULL)
+                    if(tmpListLogic[a].logicType == GlobalEnum.LogicType.NORMAL)
                     {
                         weight += tmpListLogic[a].Weight;
                         weights.Add(weight);

@@ -106,8 +106,8 @@ namespace ChemistBattleAI
                 case MonsterEnum.MonsterID.FishLevel3_snow:
                     break;
 
-                case MonsterEnum.MonsterID.Duck_Black:
-                case MonsterEnum.MonsterID.Duck_White:
+                case MonsterEnum.MonsterID.DuckA:
+                case MonsterEnum.MonsterID.DuckB:
                     _gb.gameObject.AddComponent<Animal_Duck>();
                     break;
             }

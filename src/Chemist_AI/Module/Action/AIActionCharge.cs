@@ -22,7 +22,7 @@ namespace ChemistBattleAI
 
         public override void Run(Enemy _enemy, PlayerCharacter _player)
         {
-            if (!isShow && spawnParticleID != GlobalEnum.ParticleID.None)
+            if (!isShow && spawnParticleID != GlobalEnum.ParticleID.NONE)
             {
                 isShow = true;
                 BattleController.Instance.particlePoolingController.SpawnParticle(spawnParticleID, enemy.POSITION);

@@ -259,7 +259,7 @@ public class QuestDataManager : ISerializable
 
     public static void ASSIGN_QUEST_TO_PLAYER(QuestData _data)
     {
-        if (activeQuestList.Contains(_data) && _data.GetQuestState == QuestEnum.QuestState.NONE)
+        if (activeQuestList.Contains(_data) && _data.GetQuestState == QuestEnum.QuestState.AVAILABLE)
         {
             if (targetQuest == null || targetQuest.GetQuestIDEnum == ChemistQuestEnum.ChemistQuestID.NONE)
             {
@@ -811,7 +811,7 @@ public class QuestDataManager : ISerializable
         get
         {
             bool _state = false;
-            List<QuestData> _list = activeQuestList.FindAll(_data => IS_QUEST_BOARD(_data) == true && (_data.GetQuestState == QuestEnum.QuestState.NONE || _data.GetQuestState == QuestEnum.QuestState.COMPLETE));
+            List<QuestData> _list = activeQuestList.FindAll(_data => IS_QUEST_BOARD(_data) == true && (_data.GetQuestState == QuestEnum.QuestState.AVAILABLE || _data.GetQuestState == QuestEnum.QuestState.COMPLETE));
             if (_list.Count > 0)
             {
                 _state = true;

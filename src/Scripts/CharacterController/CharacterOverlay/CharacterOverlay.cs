@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class CharacterOverlay : MonoBehaviour
@@ -9,6 +10,8 @@ public class CharacterOverlay : MonoBehaviour
 
     private bool isActive;
     private bool isCharge;
+    private List<Color> chargeColors = new List<Color>();
+    private int chargeColorIndex = -1;
 
     public void IsActive(bool _isActive = true, bool _isCharge = false)
     {
@@ -40,12 +43,17 @@ public class CharacterOverlay : MonoBehaviour
         overlayRenderer.flipX = mainRenderer.flipX;
     }
 
-    public Color ColorCharge
+    public List<Color> ColorCharge
     {
-        get { return colorCharge; }
+        get { return chargeColors; }
         set
         {
-            colorCharge = value;
+            chargeColors = value;
+            if (chargeColors != null && chargeColors.Count > 0)
+            {
+                chargeColorIndex = (chargeColorIndex + 1) % chargeColors.Count;
+                colorCharge = chargeColors[chargeColorIndex];
+            }
             if (isActive && isCharge && overlayRenderer != null)
             {
                 overlayRenderer.color = colorCharge;

@@ -95,5 +95,7 @@ namespace GlobalEnum
         NONE = 1000,
 
         FISHING_SNOW = 1001,
+        ENEMYLAIR = 1002,
+        CASTLECHARMLETTIA = 1003,
     }
 }

@@ -106,6 +106,11 @@ namespace GlobalEnum
         Dogie_WalkHungry = 1020,
         Dogie_Happy1 = 1021,
         Dogie_Happy2 = 1022,
+        Dogie_Walk_Sniff = 1023,
+        Dogie_HW_SniffLeftHungry = 1024,
+        Dogie_WalkFood = 1025,
+        Dogie_HW_WalkFood = 1026,
+        Dogie_Reject = 1027,
 
         Chicken_Eat = 1101,
         Chicken_IdleEat = 1102,

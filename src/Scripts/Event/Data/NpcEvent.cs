@@ -41,7 +41,7 @@ public class NPCEvent : ActorEvent
         if (ChemistEventPlayer.Instance.IsDynamic)
             return;
 
-        if (dir == GlobalEnum.Direction.NONE)
+        if (dir == GlobalEnum.Direction.None)
             this.npc.LookAtPlayer();
         else
             this.npc.SetDirection(dir);

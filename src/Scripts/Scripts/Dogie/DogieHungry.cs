@@ -106,13 +106,13 @@ public class DogieHungry : MonoBehaviour
 
             switch (_grade)
             {
-                case ItemEnum.ItemGrade.Ordinary:
-                case ItemEnum.ItemGrade.Special:
+                case ItemEnum.ItemGrade.COMMON:
+                case ItemEnum.ItemGrade.UNCOMMON:
                     anim = GlobalEnum.TypeAnimation.Dogie_Happy1;
                     break;
                 
-                case ItemEnum.ItemGrade.notForHuman:
-                case ItemEnum.ItemGrade.Living:
+                case ItemEnum.ItemGrade.RARE:
+                case ItemEnum.ItemGrade.EPIC:
                     anim = GlobalEnum.TypeAnimation.Dogie_Happy2;
                     break;
             }

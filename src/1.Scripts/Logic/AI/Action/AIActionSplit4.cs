@@ -60,7 +60,7 @@ namespace ChemistBattleAI
 
         public override void Reset()
         {
-            if (explosionID != GlobalEnum.ExplosionID.None)
+            if (explosionID != GlobalEnum.ExplosionID.NONE)
             {
                 BattleController.Instance.explosionPoolingController.SpawnExplosion(
                     CharacterIDEnum.CharacterType.ENEMY, explosionID, enemy.POSITION);

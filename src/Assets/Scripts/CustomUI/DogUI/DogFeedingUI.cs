@@ -70,7 +70,7 @@ public class DogFeedingUI : ChemistCustomUI
     private void ShowItemInfo(object s, EventArgs e)
     {
         ItemData itemData = ((InventorySlot)s).GetItemData;
-        if (itemData.itemID == ItemEnum.ItemID.NONE)
+        if (itemData.itemID == ItemEnum.ItemID.EMPTY)
         {
             itemInfo.Hide();
             return;
@@ -82,7 +82,7 @@ public class DogFeedingUI : ChemistCustomUI
     {
         InventorySlot inventorySlot = (InventorySlot)s;
         ItemData _data = inventorySlot.GetItemData;
-        if (_data.itemID == ItemEnum.ItemID.NONE)
+        if (_data.itemID == ItemEnum.ItemID.EMPTY)
         {
             return;
         }

@@ -69,7 +69,7 @@ public class RecipeDataManager : MonoBehaviour
 
     public static bool GET_RECIPE_LOCK_STATE(ItemID _itemID)
     {
-        if (_itemID == ItemID.NONE)
+        if (_itemID == ItemID.EMPTY)
         {
             return false;
         }

@@ -14,7 +14,7 @@ public class QuestItemRequirement : MonoBehaviour
 
     public void Set(ItemEnum.ItemID _itemID, int requirementCnt)
     {
-        if (_itemID != ItemEnum.ItemID.NONE)
+        if (_itemID != ItemEnum.ItemID.EMPTY)
         {
             ItemData itemData = new ItemData();
             ItemData _itemData = new ItemData();

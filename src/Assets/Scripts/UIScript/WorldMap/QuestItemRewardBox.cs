@@ -9,7 +9,7 @@ public class QuestItemRewardBox : MonoBehaviour
 
     public void Set(ItemEnum.ItemID _itemID, int rewardCnt)
     {
-        if (_itemID != ItemEnum.ItemID.NONE)
+        if (_itemID != ItemEnum.ItemID.EMPTY)
         {
             ItemData itemData = new ItemData();
             itemData.CloneItem(ItemDataManager.GET_ITEM_DATA_BY_ID(_itemID));

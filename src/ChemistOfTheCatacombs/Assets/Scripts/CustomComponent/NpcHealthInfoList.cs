@@ -37,7 +37,6 @@ public class NpcHealthInfoList : MonoBehaviour
     {
         npcData = NPCManager.GET_NPC_DATA(_npcID);
 
-        NPCDatas npcData = NPCManager.GET_NPC_DATA(_npcID);
 
         PotraitDataManager.SET_POTRAIT(npcPotraitImage, _npcID, 1f);
 

@@ -107,7 +107,8 @@ namespace MonsterEnum{
         BOSS_CATERPILLAR = 10001,
         BOSS_DROSERA,
         BOSS_WENDIGO,
-        BOSS_CYCLOPS
+        BOSS_CYCLOPS,
+        BOSS_CATERPILLAR_1
     }
     
     public enum MonsterType{

@@ -31,7 +31,7 @@ public class ResearchUI : ChemistCustomUI {
         ActivateCamera();
         
         World.PAUSE = true; //set world state after call so that it animate while in pause
-        Chemist_BGM.PLAY_MAIN_BGM(AudioEnum.BGMID.BGM_PUZZLE, fadeDuration: 2f);
+        Chemist_BGM.PLAY_MAIN_BGM(AudioEnum.BGMID.BGM_PUZZLE, delay: 2f);
         
         LeanTween.value(0f, 1f, 1f).setOnComplete(()=>{
             //refresh : menu info
@@ -97,7 +97,7 @@ public class ResearchUI : ChemistCustomUI {
     protected override void Remove() {
         base.Remove();
         DeactivateCamera();
-        Chemist_BGM.PLAY_MAIN_BGM(AudioEnum.BGMID.BGM_TOWN, fadeDuration: 2f);
+        Chemist_BGM.PLAY_MAIN_BGM(AudioEnum.BGMID.BGM_TOWN, delay: 2f);
     }
     
     #region Camera

@@ -83,7 +83,7 @@ public class AreaChangeTriggerObject : TriggerObject
 
     private void EnterNewArea()
     {
-        this.player.SetPosition(this.destPoint.transform.position - player.OffsetPosition);
+        this.player.SetPosition(this.destPoint.transform.position - (Vector3)player.OffsetPosition);
         RegionDataManager.REFRESH_FIELD_ID(this.destPoint.transform.position);
 
         var curFieldID = RegionDataManager.GET_CURRENT_FIELD_ID;

@@ -25,7 +25,7 @@ public class CharacterCreationDoggie : MonoBehaviour
 
     private void Start()
     {
-        anim.INIT();
+        anim.INIT(null);
         curTypeAnim = GlobalEnum.TypeAnimation.Dogie_Idle;
         counter = Random.Range((int)randomChangeAnim.x, (int)randomChangeAnim.y);
 

@@ -29,7 +29,7 @@ public class CharacterCreationGenderAndHair : MonoBehaviour
         if (!inGame)
         {
             if (animPlayer != null)
-                animPlayer.INIT();
+                animPlayer.INIT(null);
 
             gender = CharacterIDEnum.CharacterGender.MALE;
             hairStyleID = 0;
@@ -45,7 +45,7 @@ public class CharacterCreationGenderAndHair : MonoBehaviour
         {
             Vector2 value = Vector2.zero;
 
-            animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom,null, null);
+            animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom,null, null, false, false, false);
         }
     }
 
@@ -68,7 +68,7 @@ public class CharacterCreationGenderAndHair : MonoBehaviour
         PlayerData.GENDER = gender;
 
         Vector2 value = Vector2.zero;
-        animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom, null, null);
+        animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom, null, null, false, false, false);
     }
 
     public void ChangeHair(int _hairStyleID)
@@ -88,7 +88,7 @@ public class CharacterCreationGenderAndHair : MonoBehaviour
         PlayerData.HAIR_STYLE_ID = _hairStyleID;
 
         Vector2 value = Vector2.zero;
-        animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom, null, null);
+        animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom, null, null, false, false, false);
     }
 
     [ContextMenu("test Gender")]

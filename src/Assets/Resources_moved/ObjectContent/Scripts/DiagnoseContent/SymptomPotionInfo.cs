@@ -21,7 +21,7 @@ public class SymptomPotionInfo : MonoBehaviour {
 
         ItemData _item = PlayerData.GetItemDataFromInventory((ItemEnum.ItemID)(System.Enum.Parse(typeof(ItemEnum.ItemID), _potionID.ToString())));
 
-        if (_item.itemID != ItemEnum.ItemID.NONE) {
+        if (_item.itemID != ItemEnum.ItemID.EMPTY) {
             potionQtyTxt.text = string.Format("({0}/{1})", _item.itemQty.ToString(), "1");
             
             potionIcon.color = StaticParameter.DEFAULT_COLOR;

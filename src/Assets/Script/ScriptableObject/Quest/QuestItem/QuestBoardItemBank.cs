@@ -21,7 +21,7 @@ public class QuestBoardItemBank
         QuestBoardItemData _data = null;
         switch (_collectType)
         {
-            case QuestEnum.QuestCollectType.COLLECT_ITEM:
+            case QuestEnum.QuestCollectType.MATERIAL:
                 _data = questItemDataList.Find(x => x.fieldID == _fieldID 
                 && x.questCollectType == _collectType 
                 && x.questDifficulty == _difficulty);

@@ -131,7 +131,7 @@ public class QuestCollectRequirement : QuestRequirement
         get
         {
              ItemData _TEMP = null;
-            ItemEnum.ItemID _itemID = ItemEnum.ItemID.NONE;
+            ItemEnum.ItemID _itemID = ItemEnum.ItemID.EMPTY;
             int longest = 0;
 
             for (int i = 0; i < this.TARGET_COLLECT_ITEM.Count; i++)

@@ -88,8 +88,8 @@ public class RoomEditorUI : ChemistCustomUI
 		ChemistFurnitureEnum.RoomObjectID furnitureID = (ChemistFurnitureEnum.RoomObjectID) s;
 		ItemEnum.ItemID itemID;
 		if(!ItemEnum.ItemID.TryParse(furnitureID.ToString(), out itemID))
-			itemID = ItemEnum.ItemID.NONE;
-		if(itemID != ItemEnum.ItemID.NONE)
+			itemID = ItemEnum.ItemID.EMPTY;
+		if(itemID != ItemEnum.ItemID.EMPTY)
 			PlayerData.RemoveItem(itemID , 1);
 	}
 	private void OnObjectRemove(System.Object s , System.EventArgs e)
@@ -97,8 +97,8 @@ public class RoomEditorUI : ChemistCustomUI
 		ChemistFurnitureEnum.RoomObjectID furnitureID = (ChemistFurnitureEnum.RoomObjectID) s;
 		ItemEnum.ItemID itemID;
 		if(!ItemEnum.ItemID.TryParse(furnitureID.ToString(), out itemID))
-			itemID = ItemEnum.ItemID.NONE;
-		if(itemID != ItemEnum.ItemID.NONE)
+			itemID = ItemEnum.ItemID.EMPTY;
+		if(itemID != ItemEnum.ItemID.EMPTY)
 		{
 			ItemData itemData = new ItemData();
 			itemData.CloneItem(ItemDataManager.GET_ITEM_DATA_BY_ID(itemID));

@@ -71,7 +71,7 @@ public class RoomObjectButton : ChemistCustomButton
 			}
 
 			objectNameTxt.text = roomObject.GetRoomObjectName;
-			if(itemData.itemID != ItemEnum.ItemID.NONE)
+			if(itemData.itemID != ItemEnum.ItemID.EMPTY)
 			{
 				roomObjectSprite.color = StaticParameter.DEFAULT_COLOR;
 				objectNameTxt.color = StaticParameter.DEFAULT_COLOR;

@@ -669,7 +669,7 @@ public class NPC : MainCharacter, IInteractiveObject
         }
 
         NPCPlan activePlan = GetActivePlan;
-        int currentTime = TimeManager.GET_TIME_IN_HOUR_SCHEDULE;
+        float currentTime = TimeManager.GET_TIME_IN_HOUR_SCHEDULE;
 
         if (activePlan != null)
         {

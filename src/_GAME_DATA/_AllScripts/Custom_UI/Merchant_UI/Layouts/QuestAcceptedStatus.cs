@@ -1,7 +1,7 @@
 [System.Serializable]
 public class QuestAcceptedStatus
 {
-    public QuestEnum.QuestID questID;
+    public ChemistQuestEnum.ChemistQuestID questID;
     public PotionEnum.PotionID potionID;
     public bool isCompleted;
 }

@@ -260,7 +260,7 @@ public class PotionCraftUI : ChemistCustomUI{
             return;
         }
 
-        if(_selectedItem.itemID == ItemEnum.ItemID.NONE){
+        if(_selectedItem.itemID == ItemEnum.ItemID.EMPTY){
             return;
         }
 
@@ -583,7 +583,7 @@ public class PotionCraftUI : ChemistCustomUI{
         _itemData.CloneItem(ItemDataManager.GET_ITEM_DATA_BY_ID(itemUsedList[_lastIndex]));
         itemUsedList.RemoveAt(_lastIndex);
 
-        if(_itemData.itemID != ItemEnum.ItemID.NONE){
+        if(_itemData.itemID != ItemEnum.ItemID.EMPTY){
             inventoryByCategoryLayout.ReturnItem(_itemData);
         }
 

@@ -82,7 +82,7 @@ public class ActionStepWork : ActionStep
         if (workPointList.Count < 1)
         {
             // no work waypoints, idle
-            if (waypoint.WAYPOINT_DIRECTION == Direction.NONE)
+            if (waypoint.WAYPOINT_DIRECTION == Direction.None)
                 npc.SetFacingDirection();
             else
                 npc.SetDirection(waypoint.WAYPOINT_DIRECTION);
@@ -366,7 +366,7 @@ public class ActionStepWork : ActionStep
     {
         if (workType == WorkType.SIT_ANIM || workType == WorkType.SIT)
         {
-            if (npc.GetActivityState == NpcActivityState.NONE || npc.GetActivityState == NpcActivityState.WALK)
+            if (npc.GetActivityState == NpcActivityState.IDLE || npc.GetActivityState == NpcActivityState.WALK)
             {
                 List<ChairObject> interactiveObjectList = npc.GetInteractiveObject<ChairObject>();
                 if (interactiveObjectList.Count > 0)
@@ -385,7 +385,7 @@ public class ActionStepWork : ActionStep
             }
         }
 
-        if (dir == Direction.NONE)
+        if (dir == Direction.None)
             dir = Direction.Bottom;
 
         if (workType != WorkType.SIT || workType == WorkType.SIT_ANIM)
@@ -436,7 +436,7 @@ public class ActionStepWork : ActionStep
                     else
                     {
                         npc.GetCharacterAnimation.PlayAnimation(anim);
-                        npc.GetActivityState = (workType == WorkType.SIT_ANIM) ? NpcActivityState.SIT_ACTION : NpcActivityState.WORK_ACTION;
+                        npc.GetActivityState = (workType == WorkType.SIT_ANIM) ? NpcActivityState.SIT_ACTION : NpcActivityState.ACTION;
                     }
                 }
             }

@@ -142,7 +142,7 @@ namespace ChemistBattleAI
                 List<FishDataSO> normals = new List<FishDataSO>();
                 for (int i = 0; i < fishLevelSOList.Count; i++)
                 {
-                    if (fishLevelSOList[i].weatherState == TimeEnum.WeatherState.NONE)
+                    if (fishLevelSOList[i].weatherState == TimeEnum.WeatherState.NORMAL)
                     {
                         normals.Add(fishLevelSOList[i]);
                     }

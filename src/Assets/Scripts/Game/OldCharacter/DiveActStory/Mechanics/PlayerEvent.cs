@@ -18,7 +18,7 @@ public class PlayerEvent : ActorEvent
     {
         base.SetInitialActor(startPos, startDir, _isDynamic);
         player.SetCharacterOnEvent(_isDynamic);
-        player.transform.position = startPos - player.OffsetPosition;
+        player.transform.position = startPos - (Vector3)player.OffsetPosition;
         player.SetDirection(startDir);
     }
 
@@ -35,7 +35,7 @@ public class PlayerEvent : ActorEvent
 
     public override void SetActorDirection(Direction dir)
     {
-        player.SetDirection(dir == Direction.DEFAULT ? Direction.Bottom : dir);
+        player.SetDirection(dir == Direction.None ? Direction.Bottom : dir);
     }
 
     public override void SetForcedAnimation(TypeAnimation anim, Direction dir = Direction.Bottom, float depth = 0, Vector2 offset = default)

@@ -55,7 +55,7 @@ public class FurnitureLayout : InventoryLayout
 
 					ItemData _item = new ItemData();
 					_item = PlayerData.GetItemDataFromInventory(_itemList[_itemIndex].itemID);
-					if (_item.itemID != ItemEnum.ItemID.NONE) {
+					if (_item.itemID != ItemEnum.ItemID.EMPTY) {
 						_furnSlot.SetInventorySlot(_item);
 					}
 					else {

@@ -17,7 +17,7 @@ public class FurnitureSlot : InventorySlot
 
 		ItemEnum.ItemID _itemID = itemData.itemID;
 
-		if (_itemID == ItemEnum.ItemID.NONE) {
+		if (_itemID == ItemEnum.ItemID.EMPTY) {
 			//empty
 			itemData.CloneItem(ItemDataManager.GET_EMPTY_DATA);
 			itemIcon.gameObject.SetActive(false);

@@ -34,7 +34,7 @@ public class CheatCommand
     {
         get
         {
-            if (!System.Enum.TryParse(field, out GlobalEnum.FieldID f))
+            if (!System.Enum.TryParse(this.field, out GlobalEnum.FieldID f))
             {
                 return GlobalEnum.FieldID.NONE;
             }

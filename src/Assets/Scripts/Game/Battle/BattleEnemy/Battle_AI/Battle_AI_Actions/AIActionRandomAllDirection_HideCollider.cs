@@ -61,7 +61,7 @@ namespace ChemistBattleAI
 
             Move(dir);
             SetDirection(dir);
-            if (dir != Vector3.zero && trailID != ParticleID.None)
+            if (dir != Vector3.zero && trailID != ParticleID.NONE)
             {
                 tDelaySpawnTrail += Time.deltaTime;
                 if (tDelaySpawnTrail > delaySpawnTrail)

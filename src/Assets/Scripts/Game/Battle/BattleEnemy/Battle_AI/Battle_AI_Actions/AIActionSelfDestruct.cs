@@ -50,7 +50,7 @@ namespace ChemistBattleAI
 
         public override void Reset()
         {
-            if (explosionID != ExplosionID.None)
+            if (explosionID != ExplosionID.NONE)
             {
                 BattleController.Instance.explosionPoolingController.SpawnExplosion(CharacterIDEnum.CharacterType.ENEMY, explosionID, enemy.POSITION + offsetPositionExplosion);
             }

@@ -54,7 +54,7 @@ namespace ChemistBattleAI
                 enemy.characterStatus.ApplyStatus(-10000, 0, 0, 0);
             }
 
-            if (explosionID != ExplosionID.None)
+            if (explosionID != ExplosionID.NONE)
             {
                 BattleController.Instance.explosionPoolingController.SpawnExplosion(CharacterIDEnum.CharacterType.ENEMY, explosionID, enemy.POSITION + offsetPositionExplosion);
             }

@@ -57,7 +57,7 @@ namespace CharacterChemist.Animation
                 return;
 
 
-            if (direction == GlobalEnum.Direction.Null)
+            if (direction == GlobalEnum.Direction.None)
                 direction = GlobalEnum.Direction.Bottom;
 
             currentAnimation = selectedAnimation;

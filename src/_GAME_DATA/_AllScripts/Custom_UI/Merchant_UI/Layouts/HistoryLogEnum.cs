@@ -1,0 +1,7 @@
+namespace HistoryLogEnum
+{
+    public enum HISTORY_LOG_TYPE
+    {
+        KEY_ITEM
+    }
+}
