@@ -167,6 +167,7 @@ public class StoryTimelineManager
 
     //==== main logic process
 
+    [HideInInspector]
     public static void TimelineProgress(string id, bool retrace = false)
     {
         //set value
@@ -203,6 +204,7 @@ public class StoryTimelineManager
 
     #region RESULTANT OPERATION
 
+    [HideInInspector]
     public static List<StoryTimeline> TraverseTimelineSO(string timelineID)
     {
         List<StoryTimeline> result = new List<StoryTimeline>();
