@@ -1,5 +1,6 @@
 // Stand-in for Unity's assets: Resources reads the game data under data/ (one JSON file an asset, fields
-// named as in the class); art and prefabs that have no file are blank placeholders. Host is what the host
+// named as in the class); art and prefabs that have no file are blank placeholders. A scene's own data, where
+// the game needs it, is under data/Scenes/<scene>/<root object>/<component>.json. Host is what the host
 // program sets and reads: the data and save folders, and the screen's texts.
 using System;
 using System.Collections.Generic;
@@ -84,6 +85,17 @@ namespace UnityEngine
             return type.IsInstanceOfType(asset) ? asset : null;
         }
 
+        /// <summary>A scene's data: what data/Scenes/&lt;scene&gt;/&lt;root object&gt;/&lt;component&gt;.json sets on the components of its root objects.</summary>
+        internal static void ReadScene(SceneManagement.Scene scene)
+        {
+            foreach (var root in scene.GetRootGameObjects())
+                foreach (var c in root.components.ToList())
+                {
+                    var file = FileFor("Scenes/" + scene.name + "/" + root.name + "/" + c.GetType().Name);
+                    if (file != null) JsonUtility.FromJsonOverwrite(File.ReadAllText(file), c);
+                }
+        }
+
         /// <summary>Every asset in a folder under data/ (and its subfolders) that is of the type.</summary>
         internal static List<string> Paths(string folder, Type type)
         {
@@ -102,12 +114,18 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
             {
                 var prefab = new GameObject(Path.GetFileName(key), true);
-                if (typeof(Component).IsAssignableFrom(t) && t != typeof(Transform))
+                bool outer = SceneManagement.SceneManager.buildingAsset;
+                SceneManagement.SceneManager.buildingAsset = true;
+                try
                 {
-                    var c = prefab.AddComponent(t);
-                    JsonUtility.FromJsonOverwrite(json, c);
+                    if (typeof(Component).IsAssignableFrom(t) && t != typeof(Transform))
+                    {
+                        var c = prefab.AddComponent(t);
+                        JsonUtility.FromJsonOverwrite(json, c);
+                    }
+                    Placeholders.FillAll(new[] { prefab });
                 }
-                Placeholders.FillAll(new[] { prefab });
+                finally { SceneManagement.SceneManager.buildingAsset = outer; }
                 return prefab;
             }
             if (!type.IsAssignableFrom(t) || t.IsAbstract) return null;
@@ -120,15 +138,15 @@ namespace UnityEngine
         }
 
         /// <summary>The class named by a file's "$type", when it names one.</summary>
-        static Type TypeOf(string json)
+        internal static Type TypeOf(string json)
         {
-            const string marker = "\"$type\"";
-            int i = json.IndexOf(marker, StringComparison.Ordinal);
-            if (i < 0) return null;
-            int a = json.IndexOf('"', json.IndexOf(':', i) + 1), b = json.IndexOf('"', a + 1);
-            string name = json.Substring(a + 1, b - a - 1);
-            return AppDomain.CurrentDomain.GetAssemblies().Select(asm => asm.GetType(name)).FirstOrDefault(x => x != null);
+            using var doc = System.Text.Json.JsonDocument.Parse(json, new System.Text.Json.JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = System.Text.Json.JsonCommentHandling.Skip });
+            var root = doc.RootElement;
+            return root.ValueKind == System.Text.Json.JsonValueKind.Object && root.TryGetProperty("$type", out var n) ? TypeNamed(n.GetString()) : null;
         }
+
+        internal static Type TypeNamed(string name)
+            => AppDomain.CurrentDomain.GetAssemblies().Select(asm => asm.GetType(name)).FirstOrDefault(x => x != null);
 
         static Object Placeholder(Type type, string key)
         {

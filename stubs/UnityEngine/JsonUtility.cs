@@ -1,6 +1,10 @@
 // Stand-in for Unity's JsonUtility: reads and writes the fields that Unity serializes (public and
-// [SerializeField]), with ISerializationCallbackReceiver. In data/ files an enum may be written by name and
-// a reference to an asset by its path under data/.
+// [SerializeField]), with ISerializationCallbackReceiver. In data/ files an enum may be written by name,
+// a reference to an asset by its path under data/, and a part of a scene or prefab in place: an object
+// for a component's field is a child object with that component ("$type" picks a subclass, "$name" names
+// it, "$prefab" makes it an instance of a prefab under data/, "$active": false leaves it inactive), and
+// "$children" lists the child objects that no field names (a text under a button), "$components" the
+// object's other components.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +18,9 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
+        /// <summary>The object whose component is being read: the parts written in place become its children.</summary>
+        [ThreadStatic] static GameObject owner;
+
         public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint)
         {
@@ -93,20 +100,70 @@ namespace UnityEngine
         static object ReadInto(JsonElement e, object target, int depth)
         {
             if (e.ValueKind != JsonValueKind.Object) return target;
-            foreach (var f in Serialized.Fields(target.GetType()))
+            var outer = owner;
+            if (target is Component c) owner = c.gameObject;
+            try
             {
-                if (!e.TryGetProperty(f.Name, out var v)) continue;
-                try { f.SetValue(target, ReadValue(v, f.FieldType, f.GetValue(target), depth)); }
-                catch (Exception x) when (x is FormatException || x is InvalidOperationException || x is OverflowException)
+                foreach (var f in Serialized.Fields(target.GetType()))
                 {
-                    Debug.LogWarning("JsonUtility: field " + target.GetType().Name + "." + f.Name + ": " + x.Message);
+                    if (!e.TryGetProperty(f.Name, out var v)) continue;
+                    try { f.SetValue(target, ReadValue(v, f.FieldType, f.GetValue(target), depth, f.Name)); }
+                    catch (Exception x) when (x is FormatException || x is InvalidOperationException || x is OverflowException)
+                    {
+                        Debug.LogWarning("JsonUtility: field " + target.GetType().Name + "." + f.Name + ": " + x.Message);
+                    }
                 }
             }
+            finally { owner = outer; }
+            if (target is Component part) Children(e, part.gameObject);
             if (target is ISerializationCallbackReceiver r) r.OnAfterDeserialize();
             return target;
         }
 
-        static object ReadValue(JsonElement v, Type t, object existing, int depth)
+        static void Children(JsonElement e, GameObject go)
+        {
+            if (e.TryGetProperty("$components", out var more) && more.ValueKind == JsonValueKind.Array)
+                foreach (var item in more.EnumerateArray())
+                {
+                    var type = item.TryGetProperty("$type", out var tn) ? AssetStore.TypeNamed(tn.GetString()) : null;
+                    if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) continue;
+                    ReadInto(item, go.GetComponent(type) ?? go.AddComponent(type), 0);
+                }
+            if (!e.TryGetProperty("$children", out var list) || list.ValueKind != JsonValueKind.Array) return;
+            var outer = owner;
+            owner = go;
+            try { foreach (var item in list.EnumerateArray()) Part(item, typeof(Object), null); }
+            finally { owner = outer; }
+        }
+
+        /// <summary>A part of a scene or prefab written in place: a child of the object being read.</summary>
+        static Object Part(JsonElement v, Type t, string name)
+        {
+            var type = (v.TryGetProperty("$type", out var tn) ? AssetStore.TypeNamed(tn.GetString()) : null) ?? t;
+            name ??= type == typeof(Object) ? "GameObject" : type.Name;
+            GameObject go;
+            if (v.TryGetProperty("$prefab", out var p))
+            {
+                var prefab = (GameObject)AssetStore.Load(typeof(GameObject), p.GetString());
+                if (prefab == null) return null;
+                go = (GameObject)Cloner.Clone(prefab, owner.transform, false, null, null);
+            }
+            else
+            {
+                go = new GameObject(name, owner.isAsset, t == typeof(RectTransform));
+                go.transform.SetParentInternal(owner.transform);
+            }
+            go.name = v.TryGetProperty("$name", out var n) ? n.GetString() : name;
+            if (v.TryGetProperty("$active", out var a) && a.ValueKind == JsonValueKind.False) go.SetActiveSilently(false);
+            if (type == typeof(GameObject) || type == typeof(Object)) { Children(v, go); return go; }
+            if (typeof(Transform).IsAssignableFrom(type)) { Children(v, go); return go.transform; }
+            if (!t.IsAssignableFrom(type) || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
+            var c = go.GetComponent(type) ?? go.AddComponent(type);
+            ReadInto(v, c, 0);
+            return c;
+        }
+
+        static object ReadValue(JsonElement v, Type t, object existing, int depth, string name)
         {
             if (t == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.ValueKind == JsonValueKind.Null ? "" : v.GetRawText();
             if (t == typeof(bool)) return v.ValueKind == JsonValueKind.True || (v.ValueKind == JsonValueKind.Number && v.GetDouble() != 0);
@@ -123,6 +180,8 @@ namespace UnityEngine
                 if (v.ValueKind == JsonValueKind.String) return AssetStore.Load(t, v.GetString());
                 if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty("instanceID", out var id))
                     return AssetStore.ById(id.GetInt32());
+                if (v.ValueKind == JsonValueKind.Object && owner != null && (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)))
+                    return Part(v, t, name);
                 return null;
             }
             if (t.IsArray || Serialized.IsList(t))
@@ -130,7 +189,7 @@ namespace UnityEngine
                 var et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
                 var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
                 if (v.ValueKind == JsonValueKind.Array)
-                    foreach (var item in v.EnumerateArray()) list.Add(ReadValue(item, et, null, depth + 1));
+                    foreach (var item in v.EnumerateArray()) list.Add(ReadValue(item, et, null, depth + 1, name));
                 if (!t.IsArray) return list;
                 var arr = Array.CreateInstance(et, list.Count);
                 list.CopyTo(arr, 0);

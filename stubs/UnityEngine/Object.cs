@@ -328,6 +328,16 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return transformValue;
+            if (componentType == typeof(RectTransform))
+            {
+                if (transformValue is RectTransform) return transformValue;
+                var rect = new RectTransform { owner = this };
+                transformValue.ReplaceWith(rect);
+                transformValue.destroyed = true;
+                components[components.IndexOf(transformValue)] = rect;
+                transformValue = rect;
+                return rect;
+            }
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.owner = this;
             components.Add(c);

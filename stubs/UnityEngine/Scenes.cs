@@ -119,6 +119,7 @@ namespace UnityEngine.SceneManagement
             try
             {
                 build();
+                AssetStore.ReadScene(scene);
                 Placeholders.FillAll(scene.GetRootGameObjects());
             }
             finally { buildingScene = false; }

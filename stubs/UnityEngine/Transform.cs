@@ -39,6 +39,17 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0f ? a : a / b;
 
+        /// <summary>Hands this transform's place, values and children to the transform that replaces it.</summary>
+        internal void ReplaceWith(Transform other)
+        {
+            other.localPos = localPos; other.localRot = localRot; other.localScl = localScl;
+            other.parentValue = parentValue;
+            if (parentValue != null) parentValue.children[parentValue.children.IndexOf(this)] = other;
+            parentValue = null;
+            foreach (var child in children) { child.parentValue = other; other.children.Add(child); }
+            children.Clear();
+        }
+
         internal void SetParentInternal(Transform p)
         {
             parentValue?.children.Remove(this);

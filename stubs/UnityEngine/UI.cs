@@ -17,6 +17,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : Behaviour
     {
         public virtual Color color { get; set; } = Color.white;
@@ -53,7 +54,8 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic, IScreenText
     {
-        public string text { get; set; } = "";
+        [SerializeField] string m_Text = "";
+        public string text { get => m_Text; set => m_Text = value ?? ""; }
         public int fontSize { get; set; } = 14;
         string IScreenText.ScreenText => text;
     }

@@ -25,7 +25,7 @@ public class ManagerHelper : MonoBehaviour
         RecipeDataManager.INIT();
         TutorialManager.INIT();
         
-        Chemist_SFX.INIT();
+        Chemist_BGM.INIT();
 
         BattleManager.INIT(); 
         FishingManager.INIT();
