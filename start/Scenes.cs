@@ -24,12 +24,26 @@ static class Scenes
         ["PermitScene"] = new[]
         {
             ("Game", new[] { "WorldPrefabPool", "RegionDataPool", "CampTentPool", "Game" }),
+            ("PlayerCharacter", new[] { "PlayerCharacter" }),
+            ("GameCamera", new[] { "GameCamera" }),
+            ("RoomEditor", new[] { "RoomEditor" }),
+            ("BattleController", new[] { "BattleController" }),
+            ("DogieManager", new[] { "DogieManager" }),
+            ("FishingController", new[] { "FishingController" }),
+            ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
+            ("BirdManager", new[] { "BirdManager" }),
+            ("MoundManager", new[] { "MoundManager" }),
+            ("DuckManager", new[] { "DuckManager" }),
+            ("ButterflyManager", new[] { "ButterflyManager" }),
+            ("VibrationManager", new[] { "VibrationManager" }),
+            ("AStar", new[] { "AstarPath", "AStarScanner" }),
         },
     };
 
     public static void Register()
     {
         var game = System.Reflection.Assembly.Load("Game");
+        var engine = typeof(GameObject).Assembly;
         foreach (var (scene, roots) in scenes)
             SceneManager.Register(scene, () =>
             {
@@ -38,7 +52,7 @@ static class Scenes
                     var go = new GameObject(name);
                     foreach (var c in components)
                     {
-                        var type = game.GetType(c);
+                        var type = game.GetType(c) ?? engine.GetType(c);
                         if (type == null) Debug.LogWarning("scene " + scene + ": the class " + c + " is not in the build");
                         else go.AddComponent(type);
                     }
