@@ -28,7 +28,7 @@ static class Scenes
             ("GameCamera", new[] { "GameCamera" }),
             ("RoomEditor", new[] { "RoomEditor" }),
             ("BattleController", new[] { "BattleController" }),
-            ("DogieManager", new[] { "DogieManager" }),
+            ("DogieManager", new[] { "DogieManager", "DogieAI", "DogieStateController" }),
             ("FishingController", new[] { "FishingController" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("BirdManager", new[] { "BirdManager" }),
@@ -37,6 +37,7 @@ static class Scenes
             ("ButterflyManager", new[] { "ButterflyManager" }),
             ("VibrationManager", new[] { "VibrationManager" }),
             ("AStar", new[] { "AstarPath", "AStarScanner" }),
+            ("MCHouse", new[] { "MCHouseProps" }),
         },
     };
 

@@ -4,7 +4,7 @@
 // for a component's field is a child object with that component ("$type" picks a subclass, "$name" names
 // it, "$prefab" makes it an instance of a prefab under data/, "$active": false leaves it inactive), and
 // "$children" lists the child objects that no field names (a text under a button), "$components" the
-// object's other components.
+// object's other components; null leaves a reference empty (no placeholder).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,6 +107,8 @@ namespace UnityEngine
                 foreach (var f in Serialized.Fields(target.GetType()))
                 {
                     if (!e.TryGetProperty(f.Name, out var v)) continue;
+                    if (v.ValueKind == JsonValueKind.Null && typeof(Object).IsAssignableFrom(f.FieldType))
+                        Serialized.leftEmpty.GetOrCreateValue(target).Add(f.Name);
                     try { f.SetValue(target, ReadValue(v, f.FieldType, f.GetValue(target), depth, f.Name)); }
                     catch (Exception x) when (x is FormatException || x is InvalidOperationException || x is OverflowException)
                     {

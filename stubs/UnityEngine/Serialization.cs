@@ -18,6 +18,10 @@ namespace UnityEngine
 
     internal static class Serialized
     {
+        /// <summary>The references that data left empty on purpose (written null): no placeholder fills them.</summary>
+        internal static readonly ConditionalWeakTable<object, HashSet<string>> leftEmpty = new ConditionalWeakTable<object, HashSet<string>>();
+        internal static bool LeftEmpty(object target, FieldInfo f) => leftEmpty.TryGetValue(target, out var names) && names.Contains(f.Name);
+
         static readonly Dictionary<Type, FieldInfo[]> cache = new Dictionary<Type, FieldInfo[]>();
         static readonly HashSet<Type> engineBases = new HashSet<Type>
         {
@@ -225,6 +229,8 @@ namespace UnityEngine
                     if (Serialized.IsPlainSerializableClass(t) && !(value is IEnumerable)) Fill(value, owner, scope, depth, queue, seen);
                     continue;
                 }
+                // A reference hidden from the inspector is never set in the editor: the scene holds it empty.
+                if (typeof(Object).IsAssignableFrom(t) && (f.IsDefined(typeof(HideInInspector), true) || Serialized.LeftEmpty(target, f))) continue;
                 object made = Make(t, f.Name, owner, scope, depth, queue);
                 if (made != null)
                 {
