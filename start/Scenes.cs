@@ -31,6 +31,7 @@ static class Scenes
             ("DogieManager", new[] { "DogieManager", "DogieAI", "DogieStateController" }),
             ("FishingController", new[] { "FishingController" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
+            ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
             ("BirdManager", new[] { "BirdManager" }),
             ("MoundManager", new[] { "MoundManager" }),
             ("DuckManager", new[] { "DuckManager" }),
@@ -38,6 +39,7 @@ static class Scenes
             ("VibrationManager", new[] { "VibrationManager" }),
             ("AStar", new[] { "AstarPath", "AStarScanner" }),
             ("MCHouse", new[] { "MCHouseProps" }),
+            ("MCHouseDoor", new[] { "Door" }),
         },
     };
 

@@ -291,7 +291,7 @@ namespace UnityEngine
             return o;
         }
 
-        /// <summary>Fills an asset read from data/: its missing art, lists and nested records.</summary>
+        /// <summary>Fills an asset read from data/: its missing art, lists and nested records (those in its lists too).</summary>
         internal static void FillAsset(object asset, int depth = 0)
         {
             foreach (var f in Serialized.Fields(asset.GetType()))
@@ -301,6 +301,9 @@ namespace UnityEngine
                 if (value != null)
                 {
                     if (Serialized.IsPlainSerializableClass(t) && depth < MaxDepth) FillAsset(value, depth + 1);
+                    else if (value is IList items && depth < MaxDepth)
+                        foreach (var item in items)
+                            if (item != null && Serialized.IsPlainSerializableClass(item.GetType())) FillAsset(item, depth + 1);
                     continue;
                 }
                 if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)) continue;
