@@ -40,8 +40,19 @@ static class Scenes
             ("AStar", new[] { "AstarPath", "AStarScanner" }),
             ("MCHouse", new[] { "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
-        },
+        }.Concat(TownNpcs()).ToArray(),
     };
+
+    // The town's people: each stands in the scene as an object named after its NpcID, with its NPC class.
+    static IEnumerable<(string, string[])> TownNpcs()
+    {
+        var own = new Dictionary<string, string> { ["DAN"] = "Dan", ["DEV"] = "Dev", ["FORREST"] = "Forrest", ["KIPPS"] = "Kipps",
+            ["MYER"] = "Myer", ["RUE"] = "Rue", ["RUSSO"] = "Russo", ["YORN"] = "Yorn" };
+        foreach (var id in new[] { "BUBBLE", "CASSANDRA", "DAN", "DEAN", "DERREK", "DEV", "FORREST", "GARRET", "HANNAH", "HELENE",
+            "KIPPS", "LAURA", "LEANO", "LUCKE", "MARIELE", "MARTHA", "MATHEO", "MERCY", "MYER", "NOVA", "OLIVE", "OPALHEART",
+            "OSMAN", "OTTMAR", "REYNER", "RUE", "RUNEHEART", "RUSSO", "SOCELLIA", "VICTOR", "XIAO", "YORN", "ZEKE" })
+            yield return (id, new[] { own.TryGetValue(id, out var c) ? c : "NPC" });
+    }
 
     public static void Register()
     {

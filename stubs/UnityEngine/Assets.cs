@@ -29,7 +29,7 @@ namespace UnityEngine
             QuitRequested = false;
         }
 
-        /// <summary>The screen as text: what the active text objects show, one a line, in hierarchy order.</summary>
+        /// <summary>The screen as text: what the active text objects show (a fully transparent one shows nothing), one a line, in hierarchy order.</summary>
         public static string Screen()
         {
             var sb = new StringBuilder();
@@ -38,7 +38,8 @@ namespace UnityEngine
                 {
                     if (!go.activeInHierarchy) continue;
                     foreach (var c in go.components)
-                        if (c is IScreenText t && !(c is Behaviour b && !b.enabled) && !string.IsNullOrWhiteSpace(t.ScreenText))
+                        if (c is IScreenText t && !(c is Behaviour b && !b.enabled) && !(c is UI.Graphic g && g.color.a <= 0f)
+                            && !string.IsNullOrWhiteSpace(t.ScreenText))
                             sb.AppendLine("[" + go.name + "] " + t.ScreenText.Trim());
                 }
             return sb.ToString();

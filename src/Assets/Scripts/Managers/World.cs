@@ -40,6 +40,9 @@ public static class World
         NPCManager.UPDATE();
         DialogRoomManager.UPDATE();
 
+        if (ChemistEventPlayer.Instance != null)
+            ChemistEventPlayer.Instance.ChemistEventUpdate();
+
         if (BattleController.Instance != null)
             BattleController.Instance.UPDATE();
 
