@@ -4,7 +4,8 @@
 // for a component's field is a child object with that component ("$type" picks a subclass, "$name" names
 // it, "$prefab" makes it an instance of a prefab under data/, "$active": false leaves it inactive), and
 // "$children" lists the child objects that no field names (a text under a button), "$components" the
-// object's other components, "$position" its local position; null leaves a reference empty (no placeholder).
+// object's other components, "$position" its local position, "$layer" its layer by name; null leaves a
+// reference empty (no placeholder).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -126,6 +127,8 @@ namespace UnityEngine
         {
             if (e.TryGetProperty("$position", out var pos) && pos.ValueKind == JsonValueKind.Object)
                 go.transform.localPosition = (Vector3)ReadValue(pos, typeof(Vector3), null, 0, null);
+            if (e.TryGetProperty("$layer", out var layer) && layer.ValueKind == JsonValueKind.String)
+                go.layer = LayerMask.NameToLayer(layer.GetString());
             if (e.TryGetProperty("$components", out var more) && more.ValueKind == JsonValueKind.Array)
                 foreach (var item in more.EnumerateArray())
                 {
