@@ -415,12 +415,15 @@ namespace UnityEngine
             => InChildren(includeInactive).Where(type.IsInstanceOfType).ToArray();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => InChildren(includeInactive).OfType<T>().ToArray();
+        // The object searched is always searched; below it, an inactive child (and all under it) is left out
+        // unless includeInactive, as the game's UIs count on when they look into themselves once hidden.
         IEnumerable<Component> InChildren(bool includeInactive)
         {
-            foreach (var go in Descendants())
+            foreach (var c in components) if (!c.destroyed) yield return c;
+            foreach (var child in transformValue.children.ToArray())
             {
-                if (!includeInactive && !go.activeInHierarchy && !isAsset) continue;
-                foreach (var c in go.components) if (!c.destroyed) yield return c;
+                if (!includeInactive && !child.gameObject.activeSelf && !isAsset) continue;
+                foreach (var c in child.gameObject.InChildren(includeInactive)) yield return c;
             }
         }
         public T GetComponentInParent<T>()

@@ -22,6 +22,9 @@ namespace UnityEngine
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
+    /// <summary>The renderer of a mesh: what a 2D Toolkit sprite or text object draws with.</summary>
+    public sealed class MeshRenderer : Renderer { }
+
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
