@@ -1,6 +1,6 @@
 // The game's scenes as the host knows them: each scene's root objects and the game's components on each.
-// Scene data (art, layout, the values set in the editor) is not in the repository: the engine stand-in
-// fills the serialized fields that it would have set with blank placeholders.
+// What the scenes held (layout, the values set in the editor) is read from data/Scenes/<scene>/ where the
+// game needs it; the engine stand-in fills the other serialized fields with blank placeholders.
 using System;
 using System.Collections.Generic;
 using System.Linq;
