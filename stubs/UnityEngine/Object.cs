@@ -169,8 +169,11 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
+        internal static readonly List<MonoBehaviour> all = new List<MonoBehaviour>();
         internal bool awoken, started, enabledCalled;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+
+        protected MonoBehaviour() { all.Add(this); }
 
         public bool useGUILayout { get; set; }
 

@@ -28,6 +28,9 @@ namespace UnityEngine
 
     public abstract class Collider2D : Behaviour
     {
+        internal static readonly List<Collider2D> all = new List<Collider2D>();
+        protected Collider2D() { all.Add(this); }
+
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
@@ -113,7 +116,10 @@ namespace UnityEngine
         public static bool queriesHitTriggers { get; set; } = true;
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
-            => Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && (queriesHitTriggers || !c.isTrigger) && ((1 << c.gameObject.layer) & layerMask) != 0);
+        {
+            Collider2D.all.RemoveAll(c => c.destroyed);
+            return Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy && (queriesHitTriggers || !c.isTrigger) && ((1 << c.gameObject.layer) & layerMask) != 0).ToList();
+        }
 
         /// <summary>The distance along the ray at which it enters the box (expanded by a radius), or -1.</summary>
         static float Enter(Bounds b, Vector2 origin, Vector2 dir, float radius, float maxDistance)

@@ -193,14 +193,10 @@ namespace UnityEngine
         internal static bool IsInvoking(MonoBehaviour target, string method)
             => invokes.Any(e => !e.cancelled && e.target == target && (method == null || e.method == method));
 
-        static IEnumerable<MonoBehaviour> Behaviours()
+        static List<MonoBehaviour> Behaviours()
         {
-            var list = new List<MonoBehaviour>();
-            foreach (var go in GameObject.live.ToArray())
-                if (!go.destroyed && go.activeInHierarchy)
-                    foreach (var c in go.components.ToArray())
-                        if (c is MonoBehaviour mb && !mb.destroyed && mb.awoken && mb.enabled) list.Add(mb);
-            return list;
+            MonoBehaviour.all.RemoveAll(mb => mb.destroyed);
+            return MonoBehaviour.all.Where(mb => mb.awoken && mb.enabled && mb.owner != null && mb.owner.activeInHierarchy).ToList();
         }
 
         /// <summary>Runs one frame of the game.</summary>
@@ -222,17 +218,18 @@ namespace UnityEngine
             Time.realtimeSinceStartup += Time.step;
             Time.frameCount++;
 
-            foreach (var mb in Behaviours())
+            var behaviours = Behaviours();
+            foreach (var mb in behaviours)
                 if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Lifecycle.Call(mb, "Start"); }
 
             if (Time.timeScale > 0f)
             {
                 float dt = Time.deltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "FixedUpdate");
+                foreach (var mb in behaviours) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "FixedUpdate");
                 Time.deltaTime = dt;
             }
-            foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "Update");
+            foreach (var mb in behaviours) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "Update");
             onUpdate?.Invoke();
 
             foreach (var mb in CoroutineOwners().ToList())
@@ -253,7 +250,7 @@ namespace UnityEngine
 
             context.Run();
 
-            foreach (var mb in Behaviours()) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "LateUpdate");
+            foreach (var mb in behaviours) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "LateUpdate");
 
             SceneManager.RunPendingLoads();
 
@@ -270,12 +267,7 @@ namespace UnityEngine
 
         // A coroutine goes on while its object is active, even where its behaviour is disabled.
         static IEnumerable<MonoBehaviour> CoroutineOwners()
-        {
-            foreach (var go in GameObject.live.ToArray())
-                if (!go.destroyed && go.activeInHierarchy)
-                    foreach (var c in go.components.ToArray())
-                        if (c is MonoBehaviour mb && !mb.destroyed && mb.coroutines.Count > 0) yield return mb;
-        }
+            => MonoBehaviour.all.Where(mb => mb.coroutines.Count > 0 && !mb.destroyed && mb.owner != null && mb.owner.activeInHierarchy).ToList();
 
         /// <summary>Runs frames until the game time has advanced by the given seconds (at least one frame).</summary>
         public static void Run(float seconds)
