@@ -7,7 +7,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-static class Scenes
+public static class Scenes
 {
     public const string Boot = "Boot";
 

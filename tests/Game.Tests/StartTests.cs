@@ -1,0 +1,25 @@
+using InControl;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void The_game_boots_to_its_main_menu_starts_a_new_game_and_the_day_runs()
+    {
+        using var game = new GameRun();
+        Assert.True(game.WaitFor("Play"), game.Screen);
+        Assert.Contains("Settings", game.Screen);
+
+        game.NewGame();
+
+        Assert.NotNull(PlayerCharacter.Instance);
+        Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_OPENING_TRAININTERIOR));
+        float hour = TimeManager.GET_TIME_IN_HOUR_FLOAT;
+        var before = PlayerCharacter.Instance.transform.position;
+        HostInput.Hold("Right");
+        game.Wait(1f);
+        HostInput.Release("Right");
+        Assert.True(PlayerCharacter.Instance.transform.position.x > before.x);
+        Assert.True(TimeManager.GET_TIME_IN_HOUR_FLOAT > hour);
+    }
+}
