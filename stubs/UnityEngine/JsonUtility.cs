@@ -4,8 +4,9 @@
 // for a component's field is a child object with that component ("$type" picks a subclass, "$name" names
 // it, "$prefab" makes it an instance of a prefab under data/, "$active": false leaves it inactive), and
 // "$children" lists the child objects that no field names (a text under a button), "$components" the
-// object's other components, "$position" its local position, "$layer" its layer by name; null leaves a
-// reference empty (no placeholder).
+// object's other components, "$position" its local position, "$layer" its layer by name; {"$self": true} is
+// the object's own component of the field's type; null leaves a reference empty (no placeholder). The engine's
+// own components are written with their properties' names ("isTrigger", "size", "radius", ...).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,7 +108,7 @@ namespace UnityEngine
             {
                 foreach (var f in Serialized.Fields(target.GetType()))
                 {
-                    if (!e.TryGetProperty(f.Name, out var v)) continue;
+                    if (!e.TryGetProperty(f.Name, out var v) && !(f.Name.EndsWith(">k__BackingField") && e.TryGetProperty(f.Name.Substring(1, f.Name.IndexOf('>') - 1), out v))) continue;
                     if (v.ValueKind == JsonValueKind.Null && typeof(Object).IsAssignableFrom(f.FieldType))
                         Serialized.leftEmpty.GetOrCreateValue(target).Add(f.Name);
                     try { f.SetValue(target, ReadValue(v, f.FieldType, f.GetValue(target), depth, f.Name)); }
@@ -187,6 +188,8 @@ namespace UnityEngine
                 if (v.ValueKind == JsonValueKind.String) return AssetStore.Load(t, v.GetString());
                 if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty("instanceID", out var id))
                     return AssetStore.ById(id.GetInt32());
+                if (v.ValueKind == JsonValueKind.Object && owner != null && v.TryGetProperty("$self", out _))
+                    return t == typeof(GameObject) ? owner : typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? owner.GetComponent(t) ?? owner.AddComponent(t) : null;
                 if (v.ValueKind == JsonValueKind.Object && owner != null && (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)))
                     return Part(v, t, name);
                 return null;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's 2D physics: colliders and bodies keep their state; Physics2D's queries answer from
-// the colliders that exist (circle, box, capsule and polygon as their bounds). No bodies are simulated.
+// the colliders that exist (circle, box, capsule and polygon as their bounds). Each fixed step moves the bodies
+// by their velocity (no gravity, no collision response) and tells the scripts of the trigger contacts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,9 @@ namespace UnityEngine
 
     public sealed class Rigidbody2D : Component
     {
+        internal static readonly List<Rigidbody2D> all = new List<Rigidbody2D>();
+        public Rigidbody2D() { all.Add(this); }
+
         public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
         public float gravityScale { get; set; } = 1f;
@@ -114,6 +118,56 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
         public static bool queriesHitTriggers { get; set; } = true;
+        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+
+        /// <summary>The physics step after FixedUpdate: bodies move by their velocity; a trigger and another collider that
+        /// overlap, one of them on a body (not both on the same), raise OnTriggerEnter2D, then OnTriggerStay2D each step, and
+        /// OnTriggerExit2D when they part or one is disabled; on the collider's object and on its body's object.</summary>
+        internal static void Step()
+        {
+            Rigidbody2D.all.RemoveAll(b => b.destroyed);
+            foreach (var b in Rigidbody2D.all.ToList())
+                if (b.simulated && b.bodyType != RigidbodyType2D.Static && b.velocity != Vector2.zero && !b.gameObject.isAsset && b.gameObject.activeInHierarchy)
+                    b.transform.position += (Vector3)(b.velocity * Time.fixedDeltaTime);
+
+            Collider2D.all.RemoveAll(c => c.destroyed);
+            var live = Collider2D.all.Where(c => c.enabled && !c.gameObject.isAsset && c.gameObject.activeInHierarchy).ToList();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            foreach (var t in live.Where(c => c.isTrigger))
+                foreach (var c in live)
+                {
+                    if (c == t || (c.isTrigger && c.GetInstanceID() < t.GetInstanceID())) continue;
+                    var bt = t.attachedRigidbody; var bc = c.attachedRigidbody;
+                    if ((bt == null && bc == null) || bt == bc || !Overlap(t.bounds, c.bounds)) continue;
+                    now.Add(t.GetInstanceID() < c.GetInstanceID() ? (t, c) : (c, t));
+                }
+            var before = contacts;
+            contacts = now;
+            foreach (var p in now) Tell(p, before.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
+            foreach (var p in before) if (!now.Contains(p)) Tell(p, "OnTriggerExit2D");
+        }
+
+        static bool Overlap(Bounds a, Bounds b) => a.min.x <= b.max.x && a.max.x >= b.min.x && a.min.y <= b.max.y && a.max.y >= b.min.y;
+
+        static void Tell((Collider2D a, Collider2D b) p, string message)
+        {
+            Send(p.a, p.b, message);
+            Send(p.b, p.a, message);
+        }
+
+        static void Send(Collider2D c, Collider2D other, string message)
+        {
+            if (c.destroyed) return;
+            var body = c.attachedRigidbody;
+            foreach (var go in body != null && body.gameObject != c.gameObject ? new[] { c.gameObject, body.gameObject } : new[] { c.gameObject })
+                foreach (var mb in go.GetComponents<MonoBehaviour>())
+                {
+                    var m = Lifecycle.FindMethod(mb.GetType(), message);
+                    if (m == null || !mb.awoken || mb.destroyed) continue;
+                    try { m.Invoke(mb, m.GetParameters().Length == 1 ? new object[] { other } : null); }
+                    catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+                }
+        }
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
         {

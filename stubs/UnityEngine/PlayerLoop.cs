@@ -227,6 +227,7 @@ namespace UnityEngine
                 float dt = Time.deltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 foreach (var mb in behaviours) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "FixedUpdate");
+                Physics2D.Step();
                 Time.deltaTime = dt;
             }
             foreach (var mb in behaviours) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "Update");
