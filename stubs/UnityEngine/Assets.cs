@@ -27,7 +27,40 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Time.timeScale = 1f;
             QuitRequested = false;
+            ResetScriptStatics();
         }
+
+        /// <summary>Unity starts each play with the scripts' static fields fresh (a domain reload): in the assemblies that
+        /// hold scripts, every static field goes back to its initial value (the type's static initializer runs again).</summary>
+        static void ResetScriptStatics()
+        {
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (asm == typeof(Object).Assembly || asm.IsDynamic) continue;
+                Type[] types;
+                try { types = asm.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                if (!types.Any(t => t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsSubclassOf(typeof(ScriptableObject)))) continue;
+                foreach (var t in types.Where(t => !t.ContainsGenericParameters))
+                {
+                    foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsPointer && !f.FieldType.IsByRefLike)
+                            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                    if (t.TypeInitializer == null) continue;
+                    if (!initializers.TryGetValue(t, out var rerun))
+                    {
+                        var dm = new System.Reflection.Emit.DynamicMethod("Reinitialize", null, Type.EmptyTypes, t.Module, true);
+                        var il = dm.GetILGenerator();
+                        il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+                        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+                        initializers[t] = rerun = (Action)dm.CreateDelegate(typeof(Action));
+                    }
+                    try { rerun(); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
+            }
+        }
+        static readonly Dictionary<Type, Action> initializers = new Dictionary<Type, Action>();
 
         /// <summary>The screen as text: what the active text objects show (a fully transparent one shows nothing), one a line, in hierarchy order.</summary>
         public static string Screen()

@@ -299,7 +299,7 @@ public abstract class BaseSpawnPointData : ScriptableObject
                 }
                 indexLoot += Random.Range(lootItem.Value, lootItem.Value + lootCount + 1);
 
-                for (int i = 0; i < indexLoot; i++)
+                for (int i = 0; i < indexLoot && resourcesMax > 0; i++)
                 {
                     if (loots[temp_IndexLoot].ContainsKey(lootItem.Key))
                     {
