@@ -54,8 +54,8 @@ public class BattleTests
         using var game = new GameRun();
         game.NewGame();
         var player = PlayerCharacter.Instance;
-        game.Press("PETAK");
-        Assert.Equal(150, player.characterStatus.curStamina);
+        game.Press("PETAK", 0.1f);
+        Assert.NotEqual(GlobalEnum.TypeAnimation.Atk1, player.characterAnimation.CurrentAnimation);
 
         GoToTheField(game);
         var rock = Object.FindObjectsOfType<ResourcesObject>().Single(r => r.gameObject.activeInHierarchy);
@@ -63,6 +63,7 @@ public class BattleTests
         game.Wait(3.5f);
         HostInput.Release("Left");
         game.Press("PETAK", 1.5f);
+        Assert.Equal(145, player.characterStatus.curStamina);
         Assert.Equal(20, rock.GetStatus.Health);
 
         game.Press("L1_BUTTON", 0.2f);
