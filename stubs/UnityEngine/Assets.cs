@@ -18,7 +18,8 @@ namespace UnityEngine
         public static string SaveFolder { get; set; } = Path.Combine(Path.GetTempPath(), "chemist-save");
         public static bool QuitRequested { get; set; }
 
-        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run.</summary>
+        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run. The game's
+        /// scripts start the next run with their static fields as a fresh player has them.</summary>
         public static void Reset()
         {
             foreach (var go in GameObject.live.Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
@@ -27,6 +28,51 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Time.timeScale = 1f;
             QuitRequested = false;
+            foreach (var type in ScriptTypes()) FreshStatics(type);
+        }
+
+        /// <summary>The types of the assemblies that hold the game's scripts (those that define MonoBehaviours).</summary>
+        static IEnumerable<Type> ScriptTypes()
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly == typeof(Object).Assembly || assembly.IsDynamic) continue;
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                if (!types.Any(t => t.IsSubclassOf(typeof(MonoBehaviour)))) continue;
+                foreach (var t in types) if (!t.ContainsGenericParameters) yield return t;
+            }
+        }
+
+        /// <summary>The static fields of a type back to their initial values: cleared, then its type initializer run again.</summary>
+        static void FreshStatics(Type type)
+        {
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public
+                | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+            var fields = type.GetFields(flags).Where(f => !f.IsLiteral).ToArray();
+            if (fields.Length == 0) return;
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (var f in fields)
+                if (!f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (type.TypeInitializer == null) return;
+            if (!initializers.TryGetValue(type, out var run)) initializers[type] = run = Initializer(type.TypeInitializer);
+            try { run(); }
+            catch (Exception e) { Debug.LogWarning("the static fields of " + type + " could not be set again: " + e.Message); }
+        }
+
+        static readonly Dictionary<Type, Action> initializers = new Dictionary<Type, Action>();
+
+        /// <summary>A call of a type initializer's body (reflection runs a type initializer only once).</summary>
+        static Action Initializer(System.Reflection.ConstructorInfo cctor)
+        {
+            var method = new System.Reflection.Emit.DynamicMethod("fresh " + cctor.DeclaringType, typeof(void), Type.EmptyTypes, typeof(Host).Module, true);
+            var il = method.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Ldc_I8, (long)cctor.MethodHandle.GetFunctionPointer());
+            il.Emit(System.Reflection.Emit.OpCodes.Conv_I);
+            il.EmitCalli(System.Reflection.Emit.OpCodes.Calli, System.Reflection.CallingConventions.Standard, typeof(void), Type.EmptyTypes, null);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            return (Action)method.CreateDelegate(typeof(Action));
         }
 
         /// <summary>The screen as text: what the active text objects show (a fully transparent one shows nothing), one a line, in hierarchy order.</summary>
