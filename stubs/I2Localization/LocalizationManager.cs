@@ -21,6 +21,18 @@ namespace I2.Loc
 
         public static event Action OnLocalizeEvent;
 
+        static LocalizationManager() { UnityEngine.Host.Resetting += Reset; }
+
+        /// <summary>A new run of the game starts with no sources, no language, no listeners and no parameter getters.</summary>
+        static void Reset()
+        {
+            sources.Clear();
+            globalSourcesLoaded = false;
+            currentLanguage = currentLanguageCode = "";
+            OnLocalizeEvent = null;
+            ParamManagers.Clear();
+        }
+
         static bool globalSourcesLoaded;
         static void LoadGlobalSources()
         {

@@ -28,8 +28,12 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Time.timeScale = 1f;
             QuitRequested = false;
+            Resetting?.Invoke();
             foreach (var type in ScriptTypes()) FreshStatics(type);
         }
+
+        /// <summary>Raised by Reset, for the package stand-ins that keep what the game gave them until the next run.</summary>
+        internal static event Action Resetting;
 
         /// <summary>The types of the assemblies that hold the game's scripts (those that define MonoBehaviours).</summary>
         static IEnumerable<Type> ScriptTypes()
