@@ -152,11 +152,11 @@ namespace InControl
             if (options.OnBindingFound != null && !options.OnBindingFound(this, binding)) return;
             if (!IsListeningForBinding) return;
 
-            if (options.UnsetDuplicateBindingsOnSet)
-                foreach (var a in Owner.Actions)
-                    if (a != this && a.HasBinding(binding)) a.RemoveBinding(binding);
             if (!HasBinding(binding))
             {
+                if (options.UnsetDuplicateBindingsOnSet)
+                    foreach (var a in Owner.Actions)
+                        if (a != this && a.HasBinding(binding)) a.RemoveBinding(binding);
                 if (replacing is not null && HasBinding(replacing)) ReplaceBinding(replacing, binding);
                 else
                 {
