@@ -1125,7 +1125,7 @@ public static class ControllerManager
             Key key;
             for (int i = 4; i < list.Count; i++)
             {
-                if (Enum.TryParse(list[i].Bindings[0].Name, true/*ignore case*/, out key))
+                if (Enum.TryParse(list[i].Bindings[0].Name.Replace(" ", ""), true/*ignore case*/, out key))
                 {
                     returnVal.Add(key);
                 }

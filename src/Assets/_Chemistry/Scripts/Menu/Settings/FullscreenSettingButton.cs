@@ -24,7 +24,7 @@ public class FullscreenSettingButton : SettingButton
 		base.RefreshButton();
 		string uiName = "";
 
-		if(SettingsManager.GET_SETTING_DATA.VYSNC == 1)
+		if(SettingsManager.GET_SETTING_DATA.FULLSCREEN == 1)
 			uiName = "UI/UI_ON";
 		else
 			uiName = "UI/UI_OFF";
