@@ -51,6 +51,30 @@ public class MenusTests
         Assert.Contains("[fullscreenTxt] UI/UI_OFF", game.Screen);
     }
 
+    [Fact]
+    public void The_main_menu_rolls_the_credits_and_back_and_quits_only_when_confirmed()
+    {
+        using var game = new GameRun();
+        Assert.True(game.WaitFor("Play"), game.Screen);
+        game.Press("Down");
+        game.Press("Down");
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("Thank you for playing!", game.Screen);
+        Assert.DoesNotContain("Play", game.Screen);
+        game.Press("CANCEL_BUTTON", 1f);
+        Assert.Contains("Play", game.Screen);
+
+        game.Press("Down");
+        game.Press("CONFIRM_BUTTON");
+        Assert.Contains("Quit the game?", game.Screen);
+        game.Press("CANCEL_BUTTON");
+        Assert.DoesNotContain("Quit the game?", game.Screen);
+        Assert.False(Host.QuitRequested);
+        game.Press("CONFIRM_BUTTON");
+        game.Press("CONFIRM_BUTTON");
+        Assert.True(Host.QuitRequested);
+    }
+
     static string[] KeyboardBindings() => ControllerManager.GET_ALL_KEYBOARD_ACTION.Select(a => a.Bindings[0].Name).ToArray();
 
     static void ListenForAttackKey(GameRun game)

@@ -1,0 +1,88 @@
+using System.IO;
+using ChemistEventEnum;
+using UnityEngine;
+using Xunit;
+
+public class SavingTests
+{
+    static string SavedJson(GameRun game, int slot)
+        => SaveSystemManager.Rot39(File.ReadAllText(Path.Combine(game.Save, "GameSave" + slot + ".rjson")));
+
+    [Fact]
+    public void A_game_saved_by_sleeping_is_loaded_from_its_slot_in_the_main_menu_after_a_restart()
+    {
+        using var game = new GameRun();
+        Assert.True(game.WaitFor("Play"), game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.Press("Down");
+        game.Press("CONFIRM_BUTTON", 2f);
+        game.Press("Up");
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.Press("CONFIRM_BUTTON", 16f);
+        PlayerData.AddGold(77, false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_BASIL, 3));
+        UIManager.SLEEP_UI.Call();
+        game.Press("CONFIRM_BUTTON", 5f);
+        Assert.Equal(2, TimeManager.GET_DAY_COUNT);
+
+        MenusTests.Restart(game);
+        Assert.True(game.WaitFor("Play"), game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("[characterName] Logan", game.Screen);
+        Assert.Contains("[goldTxt] 577", game.Screen);
+        game.Press("Down");
+        game.Press("CONFIRM_BUTTON", 4f);
+
+        Assert.Equal(2, PlayerPrefs.GetInt(SaveSystemManager.SLOT));
+        Assert.True(SaveSystemManager.LOAD(1).Result.isEmptyData);
+        Assert.NotNull(PlayerCharacter.Instance);
+        Assert.Equal(577, PlayerData.GetGold);
+        Assert.Equal(3, PlayerData.GetTotalItem(ItemEnum.ItemID.MATERIAL_BASIL));
+        Assert.Equal(2, TimeManager.GET_DAY_COUNT);
+        Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventID.EVENT_NEUTRAL_OPENING_TRAININTERIOR));
+    }
+
+    [Fact]
+    public void Every_manager_loads_back_the_state_that_it_saved()
+    {
+        using var game = new GameRun();
+        game.NewGame();
+        PlayerData.AddGold(123, false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_BASIL, 4), false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.FOOD_APPLE, 2), false);
+        NPCManager.SET_FP_LEVEL(NPCEnum.NpcID.RUE, 3);
+        ChemistUpgradeManager.SET_UPGRADE_STATE(UpgradeEnum.UpgradeID.CAULDRON_00, true);
+        TutorialManager.SET_TUTORIAL_STATE(TutorialEnum.TutorialID.QUEST, TutorialEnum.TutorialState.PLAYED);
+        WorldMapManager.DISCOVER_MAP_RESOURCE(MapResourceEnum.MapResourceID.PLANT_BASIL_0);
+        SaveSystemManager.SAVE();
+        string saved = SavedJson(game, 1);
+
+        World.GAME.RESET_MANAGER();
+        Assert.NotEqual(123 + 500, PlayerData.GetGold);
+        SaveSystemManager.PlayFromLoadData(SaveSystemManager.LOAD(1).Result);
+        SaveSystemManager.SAVE();
+
+        Assert.Equal(saved, SavedJson(game, 1));
+    }
+
+    [Theory]
+    [InlineData("CONFIRM_BUTTON", true)]
+    [InlineData("CANCEL_BUTTON", false)]
+    public void A_slot_is_emptied_only_when_its_deletion_is_confirmed(string answer, bool emptied)
+    {
+        using var game = new GameRun();
+        Assert.True(game.WaitFor("Play"), game.Screen);
+        SaveSystemManager.SAVE();
+        MenusTests.Restart(game);
+        Assert.True(game.WaitFor("Play"), game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.DoesNotContain("Delete this save?", game.Screen);
+        game.Press("ACTION_1_BUTTON");
+        Assert.Contains("Delete this save?", game.Screen);
+
+        game.Press(answer);
+
+        Assert.Equal(emptied, SaveSystemManager.LOAD(1).Result.isEmptyData);
+        Assert.Equal(emptied ? 3 : 2, game.Screen.Split("New Game").Length - 1);
+    }
+}
