@@ -20,6 +20,7 @@ namespace InControl
         public InputDeviceStyle LastDeviceStyle { get; private set; } = InputDeviceStyle.Unknown;
         public event Action<BindingSourceType> OnLastInputTypeChanged;
 
+        static PlayerActionSet() { Host.Resetting += live.Clear; }
         protected PlayerActionSet() { live.Add(this); }
 
         internal void Add(PlayerAction action) => Actions.Add(action);
