@@ -18,7 +18,8 @@ namespace UnityEngine
         public static string SaveFolder { get; set; } = Path.Combine(Path.GetTempPath(), "chemist-save");
         public static bool QuitRequested { get; set; }
 
-        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run.</summary>
+        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run. The game's
+        /// scripts start the next run with their static fields as a fresh player has them.</summary>
         public static void Reset()
         {
             foreach (var go in GameObject.live.Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
@@ -27,8 +28,12 @@ namespace UnityEngine
             PlayerPrefs.Reload();
             Time.timeScale = 1f;
             QuitRequested = false;
+            Resetting?.Invoke();
             ResetScriptStatics();
         }
+
+        /// <summary>Raised by Reset, for the package stand-ins that keep what the game gave them until the next run.</summary>
+        internal static event Action Resetting;
 
         /// <summary>Unity starts each play with the scripts' static fields fresh (a domain reload): in the assemblies that
         /// hold scripts, every static field goes back to its initial value (the type's static initializer runs again).</summary>
@@ -43,6 +48,8 @@ namespace UnityEngine
                 if (!types.Any(t => t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsSubclassOf(typeof(ScriptableObject)))) continue;
                 foreach (var t in types.Where(t => !t.ContainsGenericParameters))
                 {
+                    // The runtime's own first run of the initializer comes first, so that it doesn't run again later.
+                    if (t.TypeInitializer != null) System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                     foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
                         if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsPointer && !f.FieldType.IsByRefLike)
                             f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
