@@ -24,7 +24,7 @@ public static class Scenes
         ["PermitScene"] = new[]
         {
             ("Game", new[] { "WorldPrefabPool", "RegionDataPool", "CampTentPool", "Game" }),
-            ("PlayerCharacter", new[] { "PlayerCharacter" }),
+            ("PlayerCharacter", new[] { "UnityEngine.CircleCollider2D", "PlayerCharacter" }),
             ("GameCamera", new[] { "GameCamera" }),
             ("RoomEditor", new[] { "RoomEditor" }),
             ("BattleController", new[] { "BattleController" }),
@@ -40,6 +40,7 @@ public static class Scenes
             ("AStar", new[] { "AstarPath", "AStarScanner" }),
             ("MCHouse", new[] { "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
+            ("DLCObject", new[] { "DLCObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 

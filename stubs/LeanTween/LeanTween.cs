@@ -11,7 +11,7 @@ public static class LeanTween
     static readonly List<LTDescr> tweens = new List<LTDescr>();
     static int nextId;
 
-    static LeanTween() { PlayerLoop.onUpdate += Update; }
+    static LeanTween() { PlayerLoop.onUpdate += Update; PlayerLoop.onReset += tweens.Clear; }
 
     static LTDescr Add(LTDescr tween)
     {

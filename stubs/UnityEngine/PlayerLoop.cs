@@ -172,11 +172,14 @@ namespace UnityEngine
         internal static readonly LoopSynchronizationContext context = new LoopSynchronizationContext();
         /// <summary>Per-frame work of the package stand-ins (tweens, animators), run after the scripts' Update.</summary>
         internal static event Action onUpdate;
+        /// <summary>Pending work of the package stand-ins (tweens), dropped with the engine's own when the engine is reset.</summary>
+        internal static event Action onReset;
 
         internal static void Reset()
         {
             invokes.Clear(); timers.Clear(); endOfFrame.Clear();
             lock (destroyQueue) destroyQueue.Clear();
+            onReset?.Invoke();
         }
 
         internal static void QueueDestroy(Object o) { lock (destroyQueue) destroyQueue.Add(o); }

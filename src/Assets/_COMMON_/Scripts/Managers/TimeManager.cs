@@ -230,7 +230,7 @@ public static class TimeManager {
             IS_LATE = _isLate;
         }
 
-        OnDayChange.Invoke(isFromLoad, EventArgs.Empty);
+        OnDayChange?.Invoke(isFromLoad, EventArgs.Empty);
 
         if (IS_LATE) {
             DAY_ELAPSED = timeManagerSetting.wakeUpLate * HOUR_PER_SEC;
