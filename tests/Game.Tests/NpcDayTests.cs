@@ -47,7 +47,7 @@ public class NpcDayTests : FreshGame
 {
     static readonly Vector2 DanHome = new Vector2(-10208, 4560), DanCounter = new Vector2(-9980, 4480), Plaza = new Vector2(-10100, 4380), HannahHome = new Vector2(-9632, 4560);
 
-    public static void Sleep(GameRun game)
+    static void Sleep(GameRun game)
     {
         UIManager.SLEEP_UI.Call();
         game.Wait(0.2f);

@@ -83,7 +83,7 @@ public class QuestTests : FreshGame
         MeetDan(game);
         GiveHoney(2);
         ReportToDan(game);
-        game.Wait(8f);
+        game.Wait(3f);
         Assert.Null(QuestDataManager.GET_QUEST_BY_ID(QUEST_DAN_FP2_02));
 
         TimeManager.StartANewDay(false, false);
