@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 
 namespace UnityEngine
@@ -18,16 +20,50 @@ namespace UnityEngine
         public static string SaveFolder { get; set; } = Path.Combine(Path.GetTempPath(), "chemist-save");
         public static bool QuitRequested { get; set; }
 
-        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run.</summary>
+        /// <summary>Ends every object, scene, timer and pending load, and gives the scripts' static fields their first
+        /// values again (as Unity's domain reload does before play): a clean engine for the next run.</summary>
         public static void Reset()
         {
             foreach (var go in GameObject.live.Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
+            ReloadScripts();
             SceneManagement.SceneManager.Reset();
             PlayerLoop.Reset();
             PlayerPrefs.Reload();
             Time.timeScale = 1f;
             QuitRequested = false;
         }
+
+        /// <summary>The assemblies that hold scripts (MonoBehaviours, ScriptableObjects): each static field back to its
+        /// default, then the type's static constructor run again (called as a method: reflection runs it only once).</summary>
+        static void ReloadScripts()
+        {
+            const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            var engine = typeof(Object).Assembly;
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a == engine || a.IsDynamic || !a.GetReferencedAssemblies().Any(r => r.Name == engine.GetName().Name)) continue;
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                if (!types.Any(t => typeof(MonoBehaviour).IsAssignableFrom(t) || typeof(ScriptableObject).IsAssignableFrom(t))) continue;
+                foreach (var t in types)
+                {
+                    if (t.ContainsGenericParameters) continue;
+                    foreach (var f in t.GetFields(statics))
+                        if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+                    if (t.TypeInitializer == null) continue;
+                    if (!initializers.TryGetValue(t, out var run))
+                    {
+                        var m = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+                        var il = m.GetILGenerator();
+                        il.Emit(OpCodes.Call, t.TypeInitializer);
+                        il.Emit(OpCodes.Ret);
+                        initializers[t] = run = (Action)m.CreateDelegate(typeof(Action));
+                    }
+                    try { run(); } catch (Exception) { }
+                }
+            }
+        }
+        static readonly Dictionary<Type, Action> initializers = new Dictionary<Type, Action>();
 
         /// <summary>The screen as text: what the active text objects show (a fully transparent one shows nothing), one a line, in hierarchy order.</summary>
         public static string Screen()
