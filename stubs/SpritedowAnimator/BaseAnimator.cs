@@ -41,7 +41,7 @@ namespace Cynobex.SpritedowAnimator
 
         public UnityEvent onFinish => State.onFinish;
         public bool IsPlaying => State.playing;
-        public SpriteAnimation CurrentAnimation => State.animation;
+        public SpriteAnimation CurrentAnimation => State.animation ?? DefaultAnimation();
         public int CurrentFrame => State.frame;
 
         protected abstract void ShowFrame(Sprite sprite);

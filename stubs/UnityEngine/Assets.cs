@@ -167,6 +167,7 @@ namespace UnityEngine
             }
             if (!type.IsAssignableFrom(t) || t.IsAbstract) return null;
             var asset = (Object)Serialized.New(t);
+            lock (cache) cache[key] = asset; // assets may refer to each other in a circle
             JsonUtility.FromJsonOverwrite(json, asset);
             asset.name = Path.GetFileName(key);
             Placeholders.FillAsset(asset);

@@ -119,6 +119,7 @@ namespace UnityEngine
                 }
             }
             finally { owner = outer; }
+            if (target is Behaviour b && e.TryGetProperty("enabled", out var on)) b.enabled = on.ValueKind != JsonValueKind.False;
             if (target is Component part) Children(e, part.gameObject);
             if (target is ISerializationCallbackReceiver r) r.OnAfterDeserialize();
             return target;
