@@ -30,6 +30,7 @@ public static class Scenes
             ("BattleController", new[] { "BattleController" }),
             ("DogieManager", new[] { "DogieManager", "DogieAI", "DogieStateController" }),
             ("FishingController", new[] { "FishingController" }),
+            ("Spot-City", new[] { "FishingSpot", "FishingInteractable" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
             ("BirdManager", new[] { "BirdManager" }),
