@@ -54,9 +54,6 @@ public static class World
 
     public static void FIXED_UPDATE()
     {
-        if (pause)
-            return;
-
         if (DogieManager.Instance != null)
             DogieManager.Instance.FIXED_UPDATE();
     }
