@@ -6,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using System.Text;
 
 namespace UnityEngine
@@ -20,46 +18,45 @@ namespace UnityEngine
         public static string SaveFolder { get; set; } = Path.Combine(Path.GetTempPath(), "chemist-save");
         public static bool QuitRequested { get; set; }
 
-        /// <summary>Ends every object, scene, timer and pending load, and gives the scripts' static fields their first
-        /// values again (as Unity's domain reload does before play): a clean engine for the next run.</summary>
+        /// <summary>Ends every object, scene, timer and pending load: a clean engine for the next run.</summary>
         public static void Reset()
         {
             foreach (var go in GameObject.live.Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(go);
-            ReloadScripts();
             SceneManagement.SceneManager.Reset();
             PlayerLoop.Reset();
             PlayerPrefs.Reload();
             Time.timeScale = 1f;
             QuitRequested = false;
+            ResetScriptStatics();
         }
 
-        /// <summary>The assemblies that hold scripts (MonoBehaviours, ScriptableObjects): each static field back to its
-        /// default, then the type's static constructor run again (called as a method: reflection runs it only once).</summary>
-        static void ReloadScripts()
+        /// <summary>Unity starts each play with the scripts' static fields fresh (a domain reload): in the assemblies that
+        /// hold scripts, every static field goes back to its initial value (the type's static initializer runs again).</summary>
+        static void ResetScriptStatics()
         {
-            const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            var engine = typeof(Object).Assembly;
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (a == engine || a.IsDynamic || !a.GetReferencedAssemblies().Any(r => r.Name == engine.GetName().Name)) continue;
+                if (asm == typeof(Object).Assembly || asm.IsDynamic) continue;
                 Type[] types;
-                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                if (!types.Any(t => typeof(MonoBehaviour).IsAssignableFrom(t) || typeof(ScriptableObject).IsAssignableFrom(t))) continue;
-                foreach (var t in types)
+                try { types = asm.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                if (!types.Any(t => t.IsSubclassOf(typeof(MonoBehaviour)) || t.IsSubclassOf(typeof(ScriptableObject)))) continue;
+                foreach (var t in types.Where(t => !t.ContainsGenericParameters))
                 {
-                    if (t.ContainsGenericParameters) continue;
-                    foreach (var f in t.GetFields(statics))
-                        if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+                    foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsPointer && !f.FieldType.IsByRefLike)
+                            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
                     if (t.TypeInitializer == null) continue;
-                    if (!initializers.TryGetValue(t, out var run))
+                    if (!initializers.TryGetValue(t, out var rerun))
                     {
-                        var m = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
-                        var il = m.GetILGenerator();
-                        il.Emit(OpCodes.Call, t.TypeInitializer);
-                        il.Emit(OpCodes.Ret);
-                        initializers[t] = run = (Action)m.CreateDelegate(typeof(Action));
+                        var dm = new System.Reflection.Emit.DynamicMethod("Reinitialize", null, Type.EmptyTypes, t.Module, true);
+                        var il = dm.GetILGenerator();
+                        il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+                        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+                        initializers[t] = rerun = (Action)dm.CreateDelegate(typeof(Action));
                     }
-                    try { run(); } catch (Exception) { }
+                    try { rerun(); }
+                    catch (Exception e) { Debug.LogException(e); }
                 }
             }
         }
