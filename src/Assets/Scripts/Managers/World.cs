@@ -30,7 +30,10 @@ public static class World
         Chemist_SFX.UPDATE();
 
         if (pause)
+        {
+            NPCManager.UPDATE();
             return;
+        }
 
         TimeManager.UPDATE();
 

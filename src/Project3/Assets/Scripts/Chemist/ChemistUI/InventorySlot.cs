@@ -18,6 +18,8 @@ public class InventorySlot : ChemistCustomButton
         {
             itemData = new ItemData();
         }
+
+        if (itemPuzzlePiece != null) itemPuzzlePiece.Init();
     }
 
     public void SetInventorySlot(ItemData _itemData)

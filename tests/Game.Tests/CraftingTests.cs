@@ -1,0 +1,56 @@
+using ItemEnum;
+using Xunit;
+
+public class CraftingTests
+{
+    /// <summary>A new game with the ingredients in the bag, at the cauldron (its event opens the potion craft screen),
+    /// the wound cleanser chosen (first the cauldron's and the brewing tutorial, each closed).</summary>
+    static GameRun AtTheCauldron(int feverfew)
+    {
+        var game = new GameRun();
+        game.NewGame();
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemID.MATERIAL_FEVERFEW, feverfew), false);
+        ChemistEventManager.PLAY_EVENT(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_CAULDRON_INTRO_01);
+        game.Wait(1f);
+        Presses(game, "CONFIRM_BUTTON", "CONFIRM_BUTTON", "CONFIRM_BUTTON");
+        return game;
+    }
+
+    static void Presses(GameRun game, params string[] actions)
+    {
+        foreach (var a in actions) game.Press(a, 1f);
+    }
+
+    [Fact]
+    public void The_cauldron_brews_the_potion_from_its_ingredients_into_the_inventory()
+    {
+        using var game = AtTheCauldron(3);
+
+        // an ingredient on each of the two free cells of the potion's shape, then brew and take the potion
+        Presses(game, "CONFIRM_BUTTON", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON", "Right", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON");
+        game.Wait(8f);
+        Presses(game, "CONFIRM_BUTTON", "CANCEL_BUTTON", "CANCEL_BUTTON");
+
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.POTION_WOUND_CLEANSER));
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
+        Assert.Equal(1, PotionDataManager.GET_POTION_DATA_2(PotionEnum.PotionID.POTION_WOUND_CLEANSER).craftCount);
+        Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_CAULDRON_INTRO_01));
+        Assert.Equal(1, ChemistUpgradeManager.GET_CAULDRON_LEVEL);
+    }
+
+    [Fact]
+    public void Too_few_ingredients_brew_nothing_and_taking_them_out_gives_them_back()
+    {
+        using var game = AtTheCauldron(1);
+
+        // the piece can't go on the blocked cell; placed, the shape is still not full; the bag is empty then
+        Presses(game, "CONFIRM_BUTTON", "CONFIRM_BUTTON", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON", "CONFIRM_BUTTON");
+        game.Wait(8f);
+        Assert.Equal(0, PlayerData.GetTotalItem(ItemID.POTION_WOUND_CLEANSER));
+        Assert.Equal(0, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
+
+        Presses(game, "CANCEL_BUTTON");
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
+        Assert.Equal(0, PotionDataManager.GET_POTION_DATA_2(PotionEnum.PotionID.POTION_WOUND_CLEANSER).craftCount);
+    }
+}
