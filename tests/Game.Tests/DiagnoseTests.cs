@@ -11,7 +11,8 @@ public class DiagnoseTests
     static SymptomPointData Symptom => DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(Patient).symptomDataList[0];
 
     /// <summary>A new game; the patient falls sick (as on a disease day) and lies in a clinic bed, where the player
-    /// talks to her: she complains (skipped), the body shows (the diagnose tutorial closed).</summary>
+    /// talks to her: she complains (the first press shows it whole, the second goes on), the body shows (the
+    /// diagnose tutorial closed).</summary>
     static GameRun AtThePatient()
     {
         var game = new GameRun();
@@ -22,6 +23,7 @@ public class DiagnoseTests
         npc.Sleep(Object.FindObjectOfType<CampBedObject>());
         npc.Interact(PlayerCharacter.Instance);
         game.Wait(2f);
+        game.Press("CONFIRM_BUTTON");
         game.Press("CONFIRM_BUTTON", 1f);
         CloseTutorial(game, "DIAGNOSE");
         return game;
