@@ -39,21 +39,29 @@ public class ShopsTests
     }
 
     [Fact]
-    public void Without_the_gold_for_the_cart_nothing_is_bought_and_the_cart_is_kept()
+    public void The_ranger_post_offers_only_found_materials_and_without_the_gold_sells_nothing()
     {
-        using var game = AtTheCounter(ShopID.FARMHOUSE);
+        using var game = new GameRun();
+        game.NewGame();
         PlayerData.SpendGold(470);
+        UIManager.RANGER_SHOP_UI.Call();
+        game.Wait(1f);
+
+        // the plain field's materials: feverfew; basil, not yet found, is not offered
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("MATERIAL_FEVERFEW", game.Screen);
+        Assert.DoesNotContain("MATERIAL_BASIL", game.Screen);
 
         Presses(game, "Right", "Right", "CONFIRM_BUTTON");
         Assert.Contains("Not enough gold.", game.Screen);
         Assert.Equal(30, PlayerData.GetGold);
-        Assert.Equal(0, PlayerData.GetTotalItem(ItemID.FOOD_APPLE));
+        Assert.Equal(0, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
 
-        // the notice closed, one apple less is within the purse
+        // the notice closed, one less is within the purse
         Presses(game, "CONFIRM_BUTTON", "Left", "CONFIRM_BUTTON");
         Assert.DoesNotContain("Not enough gold.", game.Screen);
         Assert.Equal(10, PlayerData.GetGold);
-        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.FOOD_APPLE));
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
     }
 
     [Fact]
