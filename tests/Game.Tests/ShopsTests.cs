@@ -1,16 +1,16 @@
+using InControl;
 using ItemEnum;
 using ShopEnum;
 using Xunit;
 
 public class ShopsTests
 {
-    /// <summary>A new game at a shop's counter: the UI that the cashier calls for its shop (Cashier.Interact).</summary>
-    static GameRun AtTheCounter(ShopID shop)
+    /// <summary>A new game at the blacksmith's counter: the UI that its cashier calls (Cashier.Interact).</summary>
+    static GameRun AtTheBlacksmith()
     {
         var game = new GameRun();
         game.NewGame();
-        if (shop == ShopID.BLACKSMITH) UIManager.BLACKSMITH_UI.Call(shop);
-        else UIManager.SHOP_UI.Call(shop);
+        UIManager.BLACKSMITH_UI.Call(ShopID.BLACKSMITH);
         game.Wait(1f);
         return game;
     }
@@ -21,10 +21,15 @@ public class ShopsTests
     }
 
     [Fact]
-    public void The_farmhouse_sells_the_chosen_quantities_for_their_price_into_the_inventory()
+    public void At_the_farmhouse_counter_the_chosen_quantities_are_bought_for_their_price_into_the_inventory()
     {
-        using var game = AtTheCounter(ShopID.FARMHOUSE);
-        Assert.Equal(500, PlayerData.GetGold);
+        using var game = new GameRun();
+        game.NewGame();
+        HostInput.Hold("Left");
+        game.Wait(1.5f);
+        HostInput.Release("Left");
+        Assert.Contains("SHOP", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
+        game.Press("CONFIRM_BUTTON", 1f);
 
         // two apples (20 each), one honey (40), bought
         Presses(game, "Right", "Right", "Down", "Right");
@@ -67,7 +72,7 @@ public class ShopsTests
     [Fact]
     public void The_blacksmith_upgrades_the_sickle_for_its_gold_wood_and_stone_and_offers_the_next_level()
     {
-        using var game = AtTheCounter(ShopID.BLACKSMITH);
+        using var game = AtTheBlacksmith();
         PlayerData.AddWoodCheat(15);
         PlayerData.AddStoneCheat(10);
 
@@ -86,7 +91,7 @@ public class ShopsTests
     [Fact]
     public void Without_the_materials_an_upgrade_is_refused_and_nothing_is_spent()
     {
-        using var game = AtTheCounter(ShopID.BLACKSMITH);
+        using var game = AtTheBlacksmith();
         PlayerData.AddWoodCheat(10);
 
         game.Press("CONFIRM_BUTTON", 1f);
