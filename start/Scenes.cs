@@ -31,6 +31,7 @@ public static class Scenes
             ("DogieManager", new[] { "DogieManager", "DogieAI", "DogieStateController" }),
             ("FishingController", new[] { "FishingController" }),
             ("Spot-City", new[] { "FishingSpot", "FishingInteractable" }),
+            ("ArcadeMachine", new[] { "UnityEngine.BoxCollider2D", "ArcadeMachine" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
             ("BirdManager", new[] { "BirdManager" }),
