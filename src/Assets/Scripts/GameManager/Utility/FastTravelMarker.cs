@@ -1,17 +1,13 @@
 using UnityEngine;
 
-//Pin of a fast travel point (named after its FastTravelID), the player can teleport there once it is open
+//Pin of a fast travel point (named after its FastTravelID), shown once it is open : the player can teleport there
 public class FastTravelMarker : MapMarker
 {
     [SerializeField] private GlobalEnum.FieldID fieldID;
-    [SerializeField] private GameObject activeIcon;
-    [SerializeField] private GameObject inactiveIcon;
 
     public void Refresh()
     {
-        bool _active = WorldMapManager.GET_FAST_TRAVEL_STATE_BY_ID(GetFastTravelID);
-        inactiveIcon.SetActive(!_active);
-        activeIcon.SetActive(_active);
+        gameObject.SetActive(WorldMapManager.GET_FAST_TRAVEL_STATE_BY_ID(GetFastTravelID));
     }
 
     public FastTravelEnum.FastTravelID GetFastTravelID

@@ -416,6 +416,7 @@ public class WorldMapUI : ChemistCustomUI
             if (playerAtField)
             {
                 DisableControl();
+                Time.timeScale = 1f;
                 UIManager.GAME_HUD.Hide(delegate {
 
                     UIManager.TRANSITION.AfterFadeOut += AfterFadeOut;
