@@ -15,6 +15,7 @@ public class RoomEditor : MonoBehaviour, IControllable
 
     private ControllerActions controller;
     private bool isControllerActive;
+    private int controllerEnableFrame;
     private bool isActive;
     private RoomEditorState state;
 
@@ -46,7 +47,7 @@ public class RoomEditor : MonoBehaviour, IControllable
 
     private void Update()
     {
-        if (!isActive || !isControllerActive || controller == null)
+        if (!isActive || !isControllerActive || controller == null || Time.frameCount == controllerEnableFrame)
             return;
 
         switch (state)
@@ -110,6 +111,7 @@ public class RoomEditor : MonoBehaviour, IControllable
     public void EnableController()
     {
         isControllerActive = true;
+        controllerEnableFrame = Time.frameCount;
     }
 
     public void DisableController()
@@ -190,6 +192,7 @@ public class RoomEditor : MonoBehaviour, IControllable
     {
         state = RoomEditorState.NONE;
         HideEditorTools();
+        ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.UI);
         OnRoomEditorManagerExit?.Invoke(this, EventArgs.Empty);
     }
 
