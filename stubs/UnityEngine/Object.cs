@@ -3,6 +3,7 @@
 // Instantiate clones a GameObject with its children and components.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -479,28 +480,38 @@ namespace UnityEngine
     /// <summary>Calls the engine's messages (Awake, Start, Update, ...) on scripts, by name, as Unity does.</summary>
     internal static class Lifecycle
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly ConcurrentDictionary<(Type, string), MethodInfo> cache = new ConcurrentDictionary<(Type, string), MethodInfo>();
+        static readonly ConcurrentDictionary<(Type, string), MethodInfo> plain = new ConcurrentDictionary<(Type, string), MethodInfo>();
+        static readonly ConcurrentDictionary<Type, (bool, bool)> loops = new ConcurrentDictionary<Type, (bool, bool)>();
 
-        internal static MethodInfo FindMethod(Type type, string name)
+        internal static MethodInfo FindMethod(Type type, string name) => cache.GetOrAdd((type, name), key =>
         {
-            lock (cache)
-            {
-                if (cache.TryGetValue((type, name), out var m)) return m;
-                for (var t = type; t != null && m == null; t = t.BaseType)
-                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(x => x.Name == name && !x.IsGenericMethodDefinition && x.GetParameters().Length <= 1)
-                        .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-                cache[(type, name)] = m;
-                return m;
-            }
+            MethodInfo m = null;
+            for (var t = key.Item1; t != null && m == null; t = t.BaseType)
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(x => x.Name == key.Item2 && !x.IsGenericMethodDefinition && x.GetParameters().Length <= 1)
+                    .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+            return m;
+        });
+
+        // The method of that name that takes no argument, as the loop's messages are called.
+        static MethodInfo Plain(Type type, string name)
+            => plain.GetOrAdd((type, name), key => FindMethod(key.Item1, key.Item2) is MethodInfo m && m.GetParameters().Length == 0 ? m : null);
+
+        // Whether the loop has a message to call on a script of the type: Start until it has started, then the per-frame ones.
+        internal static bool Loops(Type type, bool started)
+        {
+            var (start, frame) = loops.GetOrAdd(type, t => (Plain(t, "Start") != null,
+                Plain(t, "FixedUpdate") != null || Plain(t, "Update") != null || Plain(t, "LateUpdate") != null));
+            return frame || !started && start;
         }
 
-        internal static bool Has(Object target, string name) => FindMethod(target.GetType(), name) is MethodInfo m && m.GetParameters().Length == 0;
+        internal static bool Has(Object target, string name) => Plain(target.GetType(), name) != null;
 
         internal static void Call(Object target, string name)
         {
-            var m = FindMethod(target.GetType(), name);
-            if (m == null || m.GetParameters().Length != 0) return;
+            var m = Plain(target.GetType(), name);
+            if (m == null) return;
             try
             {
                 var result = m.Invoke(target, null);

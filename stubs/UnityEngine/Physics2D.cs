@@ -125,12 +125,12 @@ namespace UnityEngine
         /// OnTriggerExit2D when they part or one is disabled; on the collider's object and on its body's object.</summary>
         internal static void Step()
         {
-            Rigidbody2D.all.RemoveAll(b => b.destroyed);
+            Rigidbody2D.all.RemoveAll(b => b.destroyed || b.gameObject.isAsset);
             foreach (var b in Rigidbody2D.all.ToList())
                 if (b.simulated && b.bodyType != RigidbodyType2D.Static && b.velocity != Vector2.zero && !b.gameObject.isAsset && b.gameObject.activeInHierarchy)
                     b.transform.position += (Vector3)(b.velocity * Time.fixedDeltaTime);
 
-            Collider2D.all.RemoveAll(c => c.destroyed);
+            Collider2D.all.RemoveAll(c => c.destroyed || c.gameObject.isAsset);
             var live = Collider2D.all.Where(c => c.enabled && !c.gameObject.isAsset && c.gameObject.activeInHierarchy).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             foreach (var t in live.Where(c => c.isTrigger))
@@ -171,7 +171,7 @@ namespace UnityEngine
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
         {
-            Collider2D.all.RemoveAll(c => c.destroyed);
+            Collider2D.all.RemoveAll(c => c.destroyed || c.gameObject.isAsset);
             return Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy && (queriesHitTriggers || !c.isTrigger) && ((1 << c.gameObject.layer) & layerMask) != 0).ToList();
         }
 

@@ -195,8 +195,9 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours()
         {
-            MonoBehaviour.all.RemoveAll(mb => mb.destroyed);
-            return MonoBehaviour.all.Where(mb => mb.awoken && mb.enabled && mb.owner != null && mb.owner.activeInHierarchy).ToList();
+            // Assets (prefabs as loaded) never run: their scripts leave the loop, as destroyed ones do.
+            MonoBehaviour.all.RemoveAll(mb => mb.destroyed || mb.owner is { isAsset: true });
+            return MonoBehaviour.all.Where(mb => mb.awoken && mb.enabled && Lifecycle.Loops(mb.GetType(), mb.started) && mb.owner != null && mb.owner.activeInHierarchy).ToList();
         }
 
         /// <summary>Runs one frame of the game.</summary>
