@@ -8,7 +8,7 @@ using Xunit;
 public class MenusTests
 {
     /// <summary>The game closed and started again on the same save folder.</summary>
-    public static void Restart(GameRun game)
+    internal static void Restart(GameRun game)
     {
         Host.Reset();
         Host.DataFolder = Path.Combine(GameRun.RepositoryRoot(), "data");
