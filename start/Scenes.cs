@@ -32,6 +32,7 @@ public static class Scenes
             ("FishingController", new[] { "FishingController" }),
             ("Spot-City", new[] { "FishingSpot", "FishingInteractable" }),
             ("Cashier-Farmhouse", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-Tailor", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
             ("ArcadeMachine", new[] { "UnityEngine.BoxCollider2D", "ArcadeMachine" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
