@@ -1,0 +1,75 @@
+using InControl;
+using PotionEnum;
+using UnityEngine;
+using Xunit;
+
+public class ResearchTests
+{
+    const PotionID Potion = PotionID.KEY_ITEM_DEAN_FP1_01;
+
+    /// <summary>A new game given a research (as the game's RESEARCH command gives it), the research UI called, the research
+    /// chosen, the experiment's tutorial closed and the magnifier moved down until it snaps onto the research point.</summary>
+    static GameRun AtTheResearchPoint(int given = 1)
+    {
+        var game = new GameRun();
+        game.NewGame();
+        for (int i = 0; i < given; i++) PotionDataManager.ADD_RESEARCH(Potion);
+        UIManager.RESEARCH_UI.Call();
+        game.Wait(2f);
+        Assert.Contains("[buttonTxt] Quest/QUEST_DEAN_FP1", game.Screen);
+        game.Press("CONFIRM_BUTTON", 3f);
+        Assert.Contains("TUTORIAL_RESEARCH_MINIGAME_TITLE", game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+
+        var magnifier = UIManager.EXPERIMENT_GAME.GetComponentInChildren<ResearchMagnifier>();
+        HostInput.Hold("Down");
+        for (int f = 0; f < 300 && magnifier.GetCurrentResearchPoint == null; f++) PlayerLoop.Frame();
+        HostInput.Release("Down");
+        Assert.NotNull(magnifier.GetCurrentResearchPoint);
+        game.Wait(0.5f);
+        return game;
+    }
+
+    static void Presses(GameRun game, int times)
+    {
+        for (int i = 0; i < times; i++) game.Press("CONFIRM_BUTTON");
+    }
+
+    [Fact]
+    public void The_right_element_on_the_research_point_completes_the_research_and_unlocks_its_recipe()
+    {
+        using var game = AtTheResearchPoint();
+        Assert.True(PotionDataManager.GET_POTION_LOCK_STATE(Potion));
+
+        // the point's element turned through fire and water to earth
+        Presses(game, 3);
+        Assert.Contains("[PinInfo] UI/UI_ICON_EARTH", game.Screen);
+        Assert.True(game.WaitFor("UI/UI_FEATURE_UNLOCK_RESEARCH", 10f));
+        game.Wait(3f);
+        game.Press("CONFIRM_BUTTON", 3f);
+
+        Assert.False(PotionDataManager.GET_POTION_LOCK_STATE(Potion));
+        Assert.Empty(PotionDataManager.GET_RESEARCH_LIST);
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
+    }
+
+    [Fact]
+    public void A_wrong_element_completes_nothing_and_a_quit_experiment_keeps_the_research_and_the_recipe_locked()
+    {
+        using var game = AtTheResearchPoint(given: 2);
+        Assert.Single(PotionDataManager.GET_RESEARCH_LIST);
+
+        Presses(game, 2);
+        Assert.Contains("[PinInfo] UI/UI_ICON_WATER", game.Screen);
+        Assert.False(game.WaitFor("UI_FEATURE_UNLOCK_RESEARCH", 8f));
+
+        game.Press("CANCEL_BUTTON");
+        Assert.Contains("Quit the research?", game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+
+        Assert.DoesNotContain("Quit the research?", game.Screen);
+        Assert.Contains("[buttonTxt] Quest/QUEST_DEAN_FP1", game.Screen);
+        Assert.True(PotionDataManager.GET_POTION_LOCK_STATE(Potion));
+        Assert.Equal(new[] { Potion }, PotionDataManager.GET_RESEARCH_LIST);
+    }
+}
