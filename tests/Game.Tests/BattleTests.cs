@@ -6,7 +6,7 @@ using Xunit;
 public class BattleTests
 {
     /// <summary>From the new game's start, down the road into the portal that leads to the plains; then the day's blob shows up.</summary>
-    static void GoToTheField(GameRun game, System.Action<EnemyData> blobData = null)
+    internal static void GoToTheField(GameRun game, System.Action<EnemyData> blobData = null)
     {
         game.NewGame();
         blobData?.Invoke(AssetsManager.Instance.enemyDataPool.Find(e => e.monsterID == MonsterEnum.MonsterID.GREEN_BLOB));
@@ -58,7 +58,7 @@ public class BattleTests
         Assert.NotEqual(GlobalEnum.TypeAnimation.Atk1, player.characterAnimation.CurrentAnimation);
 
         GoToTheField(game);
-        var rock = Object.FindObjectsOfType<ResourcesObject>().Single(r => r.gameObject.activeInHierarchy);
+        var rock = Object.FindObjectsOfType<ResourcesObject>().Single(r => r.RESOURCES_ID == ResourcesEnum.ResourcesID.ROCK_LIMESTONE_PLAINS);
         HostInput.Hold("Left");
         game.Wait(3.5f);
         HostInput.Release("Left");
