@@ -26,6 +26,7 @@ public static class Scenes
             ("Game", new[] { "WorldPrefabPool", "RegionDataPool", "CampTentPool", "Game" }),
             ("PlayerCharacter", new[] { "UnityEngine.CircleCollider2D", "PlayerCharacter" }),
             ("GameCamera", new[] { "GameCamera" }),
+            ("WeatherManager", new[] { "WeatherManagerHelper" }),
             ("RoomEditor", new[] { "RoomEditor" }),
             ("BattleController", new[] { "BattleController" }),
             ("DogieManager", new[] { "DogieManager", "DogieAI", "DogieStateController" }),
