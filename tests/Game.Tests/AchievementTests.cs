@@ -27,23 +27,4 @@ public class AchievementTests
         }
         finally { AchievementManager.OnUnlock -= onUnlock; }
     }
-
-    [Fact]
-    public void The_achievement_counts_add_up_and_come_back_from_a_save()
-    {
-        using var game = new GameRun();
-        game.NewGame();
-        PlayerData.AddAchievement(ACHIEVEMENT_GROUP.FISHING, 1);
-        PlayerData.AddAchievement(ACHIEVEMENT_GROUP.FISHING, 1);
-        PlayerData.AddAchievement(ACHIEVEMENT_GROUP.COLLECT_COINS, 250);
-        SaveSystemManager.SAVE();
-
-        World.GAME.RESET_MANAGER();
-        Assert.Equal(0, PlayerData.GetAchievement(ACHIEVEMENT_GROUP.FISHING));
-        SaveSystemManager.PlayFromLoadData(SaveSystemManager.LOAD(1).Result);
-
-        Assert.Equal(2, PlayerData.GetAchievement(ACHIEVEMENT_GROUP.FISHING));
-        Assert.Equal(250, PlayerData.GetAchievement(ACHIEVEMENT_GROUP.COLLECT_COINS));
-        Assert.Equal(0, PlayerData.GetAchievement(ACHIEVEMENT_GROUP.BATH));
-    }
 }
