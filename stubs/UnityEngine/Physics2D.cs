@@ -127,11 +127,11 @@ namespace UnityEngine
         {
             Rigidbody2D.all.RemoveAll(b => b.destroyed || b.gameObject.isAsset);
             foreach (var b in Rigidbody2D.all.ToList())
-                if (b.simulated && b.bodyType != RigidbodyType2D.Static && b.velocity != Vector2.zero && !b.gameObject.isAsset && b.gameObject.activeInHierarchy)
+                if (b.simulated && b.bodyType != RigidbodyType2D.Static && b.velocity != Vector2.zero && b.gameObject.activeInHierarchy)
                     b.transform.position += (Vector3)(b.velocity * Time.fixedDeltaTime);
 
             Collider2D.all.RemoveAll(c => c.destroyed || c.gameObject.isAsset);
-            var live = Collider2D.all.Where(c => c.enabled && !c.gameObject.isAsset && c.gameObject.activeInHierarchy).ToList();
+            var live = Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             foreach (var t in live.Where(c => c.isTrigger))
                 foreach (var c in live)

@@ -234,7 +234,7 @@ namespace UnityEngine
             foreach (var mb in behaviours) if (mb.started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "Update");
             onUpdate?.Invoke();
 
-            foreach (var mb in CoroutineOwners().ToList())
+            foreach (var mb in CoroutineOwners())
                 foreach (var co in mb.coroutines.ToArray())
                     if (co.Ready()) co.Step();
 
@@ -256,7 +256,7 @@ namespace UnityEngine
 
             SceneManager.RunPendingLoads();
 
-            foreach (var mb in CoroutineOwners().ToList())
+            foreach (var mb in CoroutineOwners())
                 foreach (var co in mb.coroutines.ToArray())
                     if (co.WaitsForEndOfFrame) co.Step(true);
             var ends = endOfFrame.ToList(); endOfFrame.Clear();
@@ -268,7 +268,7 @@ namespace UnityEngine
         }
 
         // A coroutine goes on while its object is active, even where its behaviour is disabled.
-        static IEnumerable<MonoBehaviour> CoroutineOwners()
+        static List<MonoBehaviour> CoroutineOwners()
             => MonoBehaviour.all.Where(mb => mb.coroutines.Count > 0 && !mb.destroyed && mb.owner != null && mb.owner.activeInHierarchy).ToList();
 
         /// <summary>Runs frames until the game time has advanced by the given seconds (at least one frame).</summary>

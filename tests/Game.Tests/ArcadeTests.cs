@@ -11,9 +11,7 @@ public class ArcadeTests
     {
         var game = new GameRun();
         game.NewGame();
-        HostInput.Hold("Up");
-        game.Wait(1.5f);
-        HostInput.Release("Up");
+        game.Hold("Up", 1.5f);
         Assert.Contains("PLAY", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
         game.Press("CONFIRM_BUTTON", 1f);
         return game;

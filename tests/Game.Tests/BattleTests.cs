@@ -59,9 +59,7 @@ public class BattleTests
 
         GoToTheField(game);
         var rock = Object.FindObjectsOfType<ResourcesObject>().Single(r => r.RESOURCES_ID == ResourcesEnum.ResourcesID.ROCK_LIMESTONE_PLAINS);
-        HostInput.Hold("Left");
-        game.Wait(3.5f);
-        HostInput.Release("Left");
+        game.Hold("Left", 3.5f);
         game.Press("PETAK", 1.5f);
         Assert.Equal(145, player.characterStatus.curStamina);
         Assert.Equal(20, rock.GetStatus.Health);

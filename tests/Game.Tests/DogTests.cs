@@ -1,4 +1,3 @@
-using InControl;
 using ItemEnum;
 using UnityEngine;
 using Xunit;
@@ -39,9 +38,7 @@ public class DogTests
         using var game = new GameRun();
         game.NewGame();
         var dog = DogieManager.Instance;
-        HostInput.Hold("Right");
-        game.Wait(3f);
-        HostInput.Release("Right");
+        game.Hold("Right", 3f);
         game.Wait(2f);
         Assert.InRange(Vector2.Distance(dog.POSITION, PlayerCharacter.Instance.POSITION), 0f, 60f);
         Assert.True(dog.POSITION.x > -9650f);

@@ -22,9 +22,7 @@ public class FishingTests
     {
         using var game = new GameRun();
         game.NewGame();
-        HostInput.Hold("Right");
-        game.Wait(1.5f);
-        HostInput.Release("Right");
+        game.Hold("Right", 1.5f);
         var interactions = PlayerCharacter.Instance.characterInteractible;
         Assert.DoesNotContain("FISHING", interactions.GetInteractStringList);
         Give(ItemID.KEY_ITEM_WORM, 3);

@@ -30,6 +30,7 @@ public sealed class GameRun : IDisposable
     public string Screen => Host.Screen();
     public void Wait(float seconds) => PlayerLoop.Run(seconds);
     public void Press(string action, float then = 0.5f) { HostInput.Press(action); Wait(then); }
+    public void Hold(string action, float seconds) { HostInput.Hold(action); Wait(seconds); HostInput.Release(action); }
 
     /// <summary>Runs until the screen shows the text (or the time is up); true when it shows.</summary>
     public bool WaitFor(string text, float seconds = 30f)

@@ -1,4 +1,3 @@
-using InControl;
 using ItemEnum;
 using ShopEnum;
 using Xunit;
@@ -25,9 +24,7 @@ public class ShopsTests
     {
         using var game = new GameRun();
         game.NewGame();
-        HostInput.Hold("Left");
-        game.Wait(1.5f);
-        HostInput.Release("Left");
+        game.Hold("Left", 1.5f);
         Assert.Contains("SHOP", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
         game.Press("CONFIRM_BUTTON", 1f);
 

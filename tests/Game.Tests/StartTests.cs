@@ -1,4 +1,3 @@
-using InControl;
 using Xunit;
 
 public class StartTests
@@ -16,9 +15,7 @@ public class StartTests
         Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_OPENING_TRAININTERIOR));
         float hour = TimeManager.GET_TIME_IN_HOUR_FLOAT;
         var before = PlayerCharacter.Instance.transform.position;
-        HostInput.Hold("Right");
-        game.Wait(1f);
-        HostInput.Release("Right");
+        game.Hold("Right", 1f);
         Assert.True(PlayerCharacter.Instance.transform.position.x > before.x);
         Assert.True(TimeManager.GET_TIME_IN_HOUR_FLOAT > hour);
     }
