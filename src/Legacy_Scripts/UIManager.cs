@@ -115,6 +115,7 @@ public static class UIManager
         rangerShopUI = _UIPrefabPool.rangerShopUI;
         blacksmithUI = _UIPrefabPool.blacksmithUI;
         carpenterUI = _UIPrefabPool.carpenterUI;
+        townHallUI = _UIPrefabPool.townHallUI;
         bathhouseUI = _UIPrefabPool.bathhouseUI;
         cookingUI = _UIPrefabPool.cookingUI;
         tailorUI = _UIPrefabPool.tailorUI;
@@ -140,6 +141,7 @@ public static class UIManager
         chemistNotificationUIManager = _UIPrefabPool.chemistNotificationUIManager;
 
         inventoryActionUI = _UIPrefabPool.inventoryActionUI;
+        sortInventoryUI = _UIPrefabPool.sortInventoryUI;
         dogNameUI = _UIPrefabPool.dogNameUI;
 
         _HUD = _UIPrefabPool._HUD;
@@ -153,6 +155,7 @@ public static class UIManager
         chemistLegend = _UIPrefabPool.chemistLegend;
         eventDialogUI = _UIPrefabPool.eventDialogUI;
         eventCheatUI = _UIPrefabPool.eventCheatUI;
+        enemySpawnerUI = _UIPrefabPool.enemySpawnerUI;
         CURRENT_ACTIVE_UI = new List<IControllableUI>();
 
         mapEventIntro = _UIPrefabPool.mapEventIntro;
@@ -161,6 +164,7 @@ public static class UIManager
         thankYouUI = _UIPrefabPool.thankYouUI;
         updateI2Loc = _UIPrefabPool.updateI2Loc;
         creditsRollUI = _UIPrefabPool.creditsRollUI;
+        creditsUI = _UIPrefabPool.creditsUI;
     }
 
     //---------------------------------------------------------------------------------

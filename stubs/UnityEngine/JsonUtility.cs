@@ -156,6 +156,7 @@ namespace UnityEngine
                 var prefab = (GameObject)AssetStore.Load(typeof(GameObject), p.GetString());
                 if (prefab == null) return null;
                 go = (GameObject)Cloner.Clone(prefab, owner.transform, false, null, null);
+                name = prefab.name; // a prefab's instance in a scene keeps the prefab's name
             }
             else
             {

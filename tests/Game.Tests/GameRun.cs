@@ -32,6 +32,25 @@ public sealed class GameRun : IDisposable
     public void Press(string action, float then = 0.5f) { HostInput.Press(action); Wait(then); }
     public void Hold(string action, float seconds) { HostInput.Hold(action); Wait(seconds); HostInput.Release(action); }
 
+    /// <summary>Walks the player to the place as a user does: holds Left or Right until its x, then Up or Down until its y.</summary>
+    public void WalkTo(float x, float y)
+    {
+        Walk(x, true);
+        Walk(y, false);
+    }
+
+    void Walk(float to, bool horizontal)
+    {
+        var player = PlayerCharacter.Instance.transform;
+        float At() => horizontal ? player.position.x : player.position.y;
+        bool down = to < At();
+        string action = horizontal ? (down ? "Left" : "Right") : (down ? "Down" : "Up");
+        HostInput.Hold(action);
+        for (int i = 0; i < 6000 && (down ? At() > to + 0.5f : At() < to - 0.5f); i++) PlayerLoop.Frame();
+        HostInput.Release(action);
+        Wait(0.1f);
+    }
+
     /// <summary>Runs until the screen shows the text (or the time is up); true when it shows.</summary>
     public bool WaitFor(string text, float seconds = 30f)
     {

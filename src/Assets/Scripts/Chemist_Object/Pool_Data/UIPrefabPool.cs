@@ -52,6 +52,7 @@ public class UIPrefabPool : MonoBehaviour
     public RangerShopUI rangerShopUI;
     public BlacksmithUI blacksmithUI;
     public CarpenterUI carpenterUI;
+    public TownHallUI townHallUI;
     public BathhouseUI bathhouseUI;
     public CookingUI cookingUI;
     public TailorUI tailorUI;
