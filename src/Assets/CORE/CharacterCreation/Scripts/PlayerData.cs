@@ -597,6 +597,18 @@ public class PlayerData : System.Runtime.Serialization.ISerializable
     private static bool SwapBetweenItemData(ItemData _data1, ItemData _data2, InventorySortEnum.InventorySortID _inventorySortID)
     {
         bool needSwap = false;
+        string _sortName = _inventorySortID.ToString();
+
+        //Empty slots go last; a sort by an element puts the materials of that element first
+        if (_data2.itemID == ItemEnum.ItemID.EMPTY) return false;
+        if (_data1.itemID == ItemEnum.ItemID.EMPTY) return true;
+
+        bool _isElement1 = _data1.itemType == ItemEnum.ItemType.MATERIAL && _sortName.StartsWith(_data1.itemElement.ToString());
+        bool _isElement2 = _data2.itemType == ItemEnum.ItemType.MATERIAL && _sortName.StartsWith(_data2.itemElement.ToString());
+        if (_isElement1 != _isElement2) return _isElement2;
+
+        if (_sortName.EndsWith("_ASC")) needSwap = _data2.itemQty < _data1.itemQty;
+        else if (_sortName.EndsWith("_DESC")) needSwap = _data2.itemQty > _data1.itemQty;
 
         return needSwap;
     }
