@@ -4,9 +4,11 @@
 // for a component's field is a child object with that component ("$type" picks a subclass, "$name" names
 // it, "$prefab" makes it an instance of a prefab under data/, "$active": false leaves it inactive), and
 // "$children" lists the child objects that no field names (a text under a button), "$components" the
-// object's other components, "$position" its local position, "$layer" its layer by name; {"$self": true} is
+// object's other components, "$position" its local position, "$layer" its layer by name, "$field" the field of
+// the object being read that a part written further down fills (a text inside a container); {"$self": true} is
 // the object's own component of the field's type; null leaves a reference empty (no placeholder). The engine's
-// own components are written with their properties' names ("isTrigger", "size", "radius", ...).
+// own components are written with their properties' names ("isTrigger", "size", "radius", ...). A reference
+// that a save holds is its instance id: it reads back as the object while that lives and is of the field's type.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +24,8 @@ namespace UnityEngine
     {
         /// <summary>The object whose component is being read: the parts written in place become its children.</summary>
         [ThreadStatic] static GameObject owner;
+        /// <summary>The object whose fields are being read: a part written inside one of its fields' parts may fill another ("$field").</summary>
+        [ThreadStatic] static object reading;
 
         public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint)
@@ -103,7 +107,9 @@ namespace UnityEngine
         {
             if (e.ValueKind != JsonValueKind.Object) return target;
             var outer = owner;
+            var outerReading = reading;
             if (target is Component c) owner = c.gameObject;
+            reading = target;
             try
             {
                 foreach (var f in Serialized.Fields(target.GetType()))
@@ -118,7 +124,7 @@ namespace UnityEngine
                     }
                 }
             }
-            finally { owner = outer; }
+            finally { owner = outer; reading = outerReading; }
             if (target is Behaviour b && e.TryGetProperty("enabled", out var on)) b.enabled = on.ValueKind != JsonValueKind.False;
             if (target is Component part) Children(e, part.gameObject);
             if (target is ISerializationCallbackReceiver r) r.OnAfterDeserialize();
@@ -149,7 +155,8 @@ namespace UnityEngine
         static Object Part(JsonElement v, Type t, string name)
         {
             var type = (v.TryGetProperty("$type", out var tn) ? AssetStore.TypeNamed(tn.GetString()) : null) ?? t;
-            name ??= type == typeof(Object) ? "GameObject" : type.Name;
+            var field = v.TryGetProperty("$field", out var fn) && reading != null ? Array.Find(Serialized.Fields(reading.GetType()), f => f.Name == fn.GetString()) : null;
+            name ??= field?.Name ?? (type == typeof(Object) ? "GameObject" : type.Name);
             GameObject go;
             if (v.TryGetProperty("$prefab", out var p))
             {
@@ -165,6 +172,7 @@ namespace UnityEngine
             }
             go.name = v.TryGetProperty("$name", out var n) ? n.GetString() : name;
             if (v.TryGetProperty("$active", out var a) && a.ValueKind == JsonValueKind.False) go.SetActiveSilently(false);
+            if (field != null) field.SetValue(reading, field.FieldType == typeof(GameObject) ? go : go.GetComponent(field.FieldType) ?? go.AddComponent(field.FieldType));
             if (type == typeof(GameObject) || type == typeof(Object)) { Children(v, go); return go; }
             if (typeof(Transform).IsAssignableFrom(type)) { Children(v, go); return go.transform; }
             if (!t.IsAssignableFrom(type) || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
@@ -189,7 +197,7 @@ namespace UnityEngine
             {
                 if (v.ValueKind == JsonValueKind.String) return AssetStore.Load(t, v.GetString());
                 if (v.ValueKind == JsonValueKind.Object && v.TryGetProperty("instanceID", out var id))
-                    return AssetStore.ById(id.GetInt32());
+                    return AssetStore.ById(id.GetInt32()) is Object known && t.IsInstanceOfType(known) ? known : null;
                 if (v.ValueKind == JsonValueKind.Object && owner != null && v.TryGetProperty("$self", out _))
                     return t == typeof(GameObject) ? owner : typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? owner.GetComponent(t) ?? owner.AddComponent(t) : null;
                 if (v.ValueKind == JsonValueKind.Object && owner != null && (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)))

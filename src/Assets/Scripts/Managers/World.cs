@@ -28,6 +28,7 @@ public static class World
     public static void UPDATE()
     {
         Chemist_SFX.UPDATE();
+        PlayerData.PLAYING_TIME_ELAPSED();
 
         if (pause)
         {

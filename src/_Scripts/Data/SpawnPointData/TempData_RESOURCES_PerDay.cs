@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GlobalEnum;
 using ResourcesEnum;
 
@@ -166,6 +167,15 @@ public class TempData_RESOURCES_PerDay
 
     public void Save()
     {
+        foreach (ResourcesCollectionPerDay _collection in resourcesCollectionDict.Values)
+        {
+            foreach (TempSave_RESOURCES_FIELD _resources in _collection.ListResources)
+            {
+                _resources.LOOT_ITEMS = _resources.LOOTS.Keys.Select(_item => _item.GetItemID).ToList();
+                _resources.LOOT_COUNTS = _resources.LOOTS.Values.ToList();
+            }
+        }
+
         SaveSystemManager.saveObject.resourcesRecords = resourcesCollectionDict;
     }
 
@@ -175,6 +185,26 @@ public class TempData_RESOURCES_PerDay
             return;
 
         resourcesCollectionDict = _save.resourcesRecords;
+
+        foreach (ResourcesCollectionPerDay _collection in resourcesCollectionDict.Values)
+        {
+            foreach (TempSave_RESOURCES_FIELD _resources in _collection.ListResources)
+            {
+                _resources.LOOTS = new CollectItems_Dict();
+                for (int i = 0; i < _resources.LOOT_ITEMS.Count; i++)
+                    _resources.LOOTS.Add(GetItemIDData(_resources.LOOT_ITEMS[i]), _resources.LOOT_COUNTS[i]);
+            }
+        }
+    }
+
+    // The item of a loot, as the spawn points hold it
+    private ItemIDData GetItemIDData(ItemEnum.ItemID _itemID)
+    {
+        return RegionDataManager.GET_REGIONS_DATA().Where(_region => _region != null)
+            .SelectMany(_region => _region.regionSpawnPointDict.Values).Where(_field => _field.baseSpawnPointDatas != null)
+            .SelectMany(_field => _field.baseSpawnPointDatas).OfType<SpawnPointData_Resources>()
+            .SelectMany(_spawnPoint => _spawnPoint.RESOURCES_DICT.Values).SelectMany(_loots => _loots.AllLoots.Keys)
+            .FirstOrDefault(_item => _item.GetItemID == _itemID);
     }
 
     private ResourcesData GetResourcesData(ResourcesID _resourcesID)

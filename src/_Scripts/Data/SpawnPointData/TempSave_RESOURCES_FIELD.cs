@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 [Serializable]
 public class TempSave_RESOURCES_FIELD
@@ -11,6 +12,9 @@ public class TempSave_RESOURCES_FIELD
     public int CURRENT_SPAWN_TIME;
     public int CURRENT_DELAY;
     public CollectItems_Dict LOOTS;
+    // the loots by their items' ids, for the save: an asset's reference doesn't outlive the run
+    public List<ItemEnum.ItemID> LOOT_ITEMS = new List<ItemEnum.ItemID>();
+    public List<int> LOOT_COUNTS = new List<int>();
 
     public TempSave_RESOURCES_FIELD() { }
 
