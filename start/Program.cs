@@ -3,6 +3,7 @@
 // and reads commands from its input, one a line:
 //   press <action> | hold <action> [value] | release <action>   the controller (InControl action names)
 //   frames <n> | wait <seconds>                                   let time pass
+//   bind <key>                                                    play a key (InControl Key or control name) to an action that listens for a binding
 //   screen                                                        print the texts on the screen
 //   actions                                                       list the action names
 //   quit
@@ -46,6 +47,7 @@ static class Program
             case "release": Report(arg, HostInput.Release(arg)); break;
             case "frames": PlayerLoop.Run(int.Parse(arg)); break;
             case "wait": PlayerLoop.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+            case "bind": if (!HostInput.Bind(arg)) Console.WriteLine("no action listens for a key, or no key named '" + arg + "'"); break;
             case "screen": Console.Write("--- screen ---\n" + Host.Screen() + "--------------\n"); break;
             case "actions": Console.WriteLine(string.Join(" ", HostInput.ActionNames())); break;
             case "quit": return false;

@@ -137,6 +137,18 @@ namespace I2.Loc
             return codes;
         }
 
+        /// <summary>The name of the language that has the code, or null when no source has it.</summary>
+        public static string GetLanguageFromCode(string Code)
+        {
+            LoadGlobalSources();
+            foreach (var source in sources)
+            {
+                int i = source.GetLanguageIndex(null, Code);
+                if (i >= 0) return source.mLanguages[i].Name;
+            }
+            return null;
+        }
+
         /// <summary>Replaces each "{[NAME]}" with the value that a getter of ParamManagers gives for NAME; with
         /// allowLocalizedParameters, a value that is a term is replaced by its translation. Unknown parameters stay.</summary>
         public static void ApplyLocalizationParams(ref string translation, bool allowLocalizedParameters)

@@ -45,8 +45,8 @@ namespace UnityEngine
         internal static void Raise(string text, LogType type) => logMessageReceived?.Invoke(text, "", type);
 
         public static string persistentDataPath => Directory.CreateDirectory(Host.SaveFolder).FullName;
-        public static string dataPath => Host.DataFolder;
-        public static string streamingAssetsPath => Path.Combine(Host.DataFolder, "StreamingAssets");
+        public static string dataPath => Path.GetFullPath(Host.DataFolder);
+        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
         public static bool isPlaying => true;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using I2.Loc;
 using TMPro;
 using UnityEngine.UI;
 
@@ -16,6 +17,6 @@ public class LanguageSettingButton : SettingButton
     
     public override void LoadSettings ()
     {
-        
+        languageSettingTxt.text = LocalizationManager.GetLanguageFromCode(SettingsManager.GET_CURRENT_LANGUAGE_CODE);
     }
 }
