@@ -3,7 +3,7 @@
 // and reads commands from its input, one a line:
 //   press <action> | hold <action> [value] | release <action>   the controller (InControl action names)
 //   frames <n> | wait <seconds>                                   let time pass
-//   bind <key>                                                    play a key (InControl Key or control name) to an action that listens for a binding
+//   bind <key>                                                    a key (or control) for the action that listens for a binding
 //   screen                                                        print the texts on the screen
 //   actions                                                       list the action names
 //   quit

@@ -6,12 +6,20 @@ public class DogTests
 {
     static float FP => PlayerData.GET_DOGIE_FP_POINT_PERCENT;
 
-    /// <summary>Whistles the dog to sit, talks to it and closes the first-time tutorial: the dog's menu is open.</summary>
-    static void OpenDogMenu(GameRun game)
+    /// <summary>Whistles the dog to sit and talks to it: the first time, its tutorial of four pages opens.</summary>
+    static void TalkToTheDog(GameRun game)
     {
         game.Press("R2_BUTTON", 1f);
         game.Press("CONFIRM_BUTTON", 1f);
-        if (game.Screen.Contains("TUTORIAL_DOG_INTRO")) game.Press("CONFIRM_BUTTON", 1f);
+    }
+
+    /// <summary>Talks to the dog and reads the first-time tutorial to its last page and closes it: the dog's menu is open.</summary>
+    static void OpenDogMenu(GameRun game)
+    {
+        TalkToTheDog(game);
+        if (!game.Screen.Contains("TUTORIAL_DOG_INTRO")) return;
+        for (int i = 0; i < 3; i++) game.Press("Right");
+        game.Press("CONFIRM_BUTTON", 1f);
     }
 
     /// <summary>Picks Feed in the dog's menu; true when the dog's food list opens.</summary>
@@ -100,5 +108,28 @@ public class DogTests
         Assert.Equal("BO", PlayerData.GetDogNameNoColor);
         game.Press("R2_BUTTON", 1f);
         Assert.Contains("[interactTextInfo] BO", game.Screen);
+    }
+
+    [Fact]
+    public void The_dogs_first_time_tutorial_turns_its_pages_and_closes_only_on_the_last()
+    {
+        using var game = new GameRun();
+        game.NewGame();
+        TalkToTheDog(game);
+        Assert.Contains("[Page1] This is Mika, your dog.", game.Screen);
+        Assert.Contains("[totalTxt] 4", game.Screen);
+
+        game.Press("Right");
+        Assert.Contains("[Page2]", game.Screen);
+        Assert.DoesNotContain("[Page1]", game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("[currentTxt] 2", game.Screen);
+        game.Press("Right");
+        game.Press("Right");
+        Assert.Contains("[Page4]", game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+
+        Assert.DoesNotContain("TUTORIAL_DOG_INTRO", game.Screen);
+        Assert.Contains("UI/UI_ANIM_INTERACTION_DOG_PET", game.Screen);
     }
 }

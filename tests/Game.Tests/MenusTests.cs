@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using InControl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -37,8 +39,10 @@ public class MenusTests
         game.Press("Right");
         game.Press("Up");
         game.Press("Up");
+        Assert.Contains("[languageSettingTxt] English", game.Screen);
         game.Press("Right");
         Assert.Contains("Spieleinstellungen", game.Screen);
+        Assert.Contains("[languageSettingTxt] German", game.Screen);
         Assert.Contains("[resolutionTxt] 1920x1080", game.Screen);
         Assert.Contains("[fullscreenTxt] UI/UI_OFF", game.Screen);
         game.Press("CANCEL_BUTTON", 1f);
@@ -47,6 +51,7 @@ public class MenusTests
         OpenGameSettings(game);
 
         Assert.Contains("[buttonTxt] Spieleinstellungen", game.Screen);
+        Assert.Contains("[languageSettingTxt] German", game.Screen);
         Assert.Contains("[resolutionTxt] 1920x1080", game.Screen);
         Assert.Contains("[fullscreenTxt] UI/UI_OFF", game.Screen);
     }
@@ -91,13 +96,22 @@ public class MenusTests
         Assert.Contains("Press a key.", game.Screen);
     }
 
+    /// <summary>A line typed to the host program (start/Program.cs), as a user types it.</summary>
+    static void Type(string line)
+        => typeof(Scenes).Assembly.GetType("Program").GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { line.Split(' ') });
+
     [Fact]
-    public void A_key_bound_in_the_keyboard_settings_swaps_with_its_owner_and_every_binding_is_read_back_after_a_restart()
+    public void A_key_typed_to_the_host_rebinds_an_action_after_a_refused_one_and_every_binding_is_read_back_after_a_restart()
     {
         using var game = new GameRun();
         ListenForAttackKey(game);
+        var before = KeyboardBindings();
 
-        Assert.True(HostInput.Bind("X"));
+        Type("bind Return");
+        game.Wait(0.5f);
+        Assert.Contains("Press a key.", game.Screen);
+        Assert.Equal(before, KeyboardBindings());
+        Type("bind X");
         game.Wait(0.5f);
         Assert.DoesNotContain("Press a key.", game.Screen);
         var controller = ControllerManager.GET_CONTROLLER;
@@ -115,16 +129,14 @@ public class MenusTests
         Assert.Equal(bound, KeyboardBindings());
     }
 
-    [Theory]
-    [InlineData("Return")]
-    [InlineData("W")]
-    public void A_reserved_or_movement_key_is_refused_and_the_action_keeps_listening(string key)
+    [Fact]
+    public void A_movement_key_is_refused_and_the_action_keeps_listening()
     {
         using var game = new GameRun();
         ListenForAttackKey(game);
         var before = KeyboardBindings();
 
-        HostInput.Bind(key);
+        HostInput.Bind("W");
         game.Wait(1f);
 
         Assert.Equal(before, KeyboardBindings());
@@ -162,5 +174,32 @@ public class MenusTests
         game.Press("CONFIRM_BUTTON", 1f);
         Assert.Contains("[itemQtyText] 1", game.Screen);
         Assert.Equal(1, PlayerData.GetTotalItem(ItemEnum.ItemID.FOOD_APPLE));
+    }
+
+    static string MaterialQuantities(GameRun game) => string.Join(",", Regex.Matches(game.Screen, @"\[itemQtyText\] (\d+)").Select(m => m.Groups[1].Value));
+
+    [Fact]
+    public void The_bag_sorts_its_items_by_each_order_of_the_sort_screen()
+    {
+        using var game = new GameRun();
+        game.NewGame();
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_BASIL, 3), false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.FOOD_APPLE, 2), false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_FEVERFEW, 5), false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_STICKY_JELLY, 1), false);
+        game.Press("SEGITIGA", 1f);
+        Assert.Equal("3,5,1", MaterialQuantities(game));
+
+        // the materials' page: basil (earth) 3, feverfew (fire) 5, sticky jelly (fire) 1; no water or wind material
+        string[] sorted = { "1,3,5", "5,3,1", "1,3,5", "5,3,1", "1,5,3", "5,1,3", "1,3,5", "5,3,1", "3,1,5", "3,5,1" };
+        for (int order = 0; order < sorted.Length; order++)
+        {
+            game.Press("ACTION_2_BUTTON");
+            Assert.Contains("[Text] Earth (descending)", game.Screen);
+            for (int i = 0; i < order; i++) game.Press("Down", 0.1f);
+            game.Press("CONFIRM_BUTTON");
+            Assert.Equal(sorted[order], MaterialQuantities(game));
+        }
+        Assert.Equal(2, PlayerData.GetTotalItem(ItemEnum.ItemID.FOOD_APPLE));
     }
 }

@@ -8,8 +8,17 @@ public class SavingTests
     static string SavedJson(GameRun game, int slot)
         => SaveSystemManager.Rot39(File.ReadAllText(Path.Combine(game.Save, "GameSave" + slot + ".rjson")));
 
+    /// <summary>Along the south lane to the way down, and into the plains, where the basil grows.</summary>
+    static void WalkToTheBasil(GameRun game)
+    {
+        game.WalkTo(-9700, 4290);
+        game.WalkTo(-9700, 4000);
+        game.Wait(1.2f);
+        Assert.Equal(GlobalEnum.MapRegion.PLAINS, RegionDataManager.SelectedMapRegion);
+    }
+
     [Fact]
-    public void A_game_saved_by_sleeping_is_loaded_from_its_slot_in_the_main_menu_after_a_restart()
+    public void A_game_saved_by_sleeping_continues_from_its_slot_after_a_restart_with_its_day_gold_bag_and_field()
     {
         using var game = new GameRun();
         Assert.True(game.WaitFor("Play"), game.Screen);
@@ -19,8 +28,9 @@ public class SavingTests
         game.Press("Up");
         game.Press("CONFIRM_BUTTON", 1f);
         game.Press("CONFIRM_BUTTON", 16f);
+        WalkToTheBasil(game);
+        game.Press("PETAK", 3f);
         PlayerData.AddGold(77, false);
-        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_BASIL, 3));
         UIManager.SLEEP_UI.Call();
         game.Press("CONFIRM_BUTTON", 5f);
         Assert.Equal(2, TimeManager.GET_DAY_COUNT);
@@ -30,16 +40,22 @@ public class SavingTests
         game.Press("CONFIRM_BUTTON", 1f);
         Assert.Contains("[characterName] Logan", game.Screen);
         Assert.Contains("[goldTxt] 577", game.Screen);
+        Assert.Contains("[playtimeTxt] 00:00:", game.Screen);
+        Assert.DoesNotContain("[playtimeTxt] 00:00:00", game.Screen);
         game.Press("Down");
         game.Press("CONFIRM_BUTTON", 4f);
 
         Assert.Equal(2, PlayerPrefs.GetInt(SaveSystemManager.SLOT));
         Assert.True(SaveSystemManager.LOAD(1).Result.isEmptyData);
-        Assert.NotNull(PlayerCharacter.Instance);
         Assert.Equal(577, PlayerData.GetGold);
-        Assert.Equal(3, PlayerData.GetTotalItem(ItemEnum.ItemID.MATERIAL_BASIL));
+        Assert.Equal(2, PlayerData.GetTotalItem(ItemEnum.ItemID.MATERIAL_BASIL));
         Assert.Equal(2, TimeManager.GET_DAY_COUNT);
         Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventID.EVENT_NEUTRAL_OPENING_TRAININTERIOR));
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.WalkTo(-10450, 4290);
+        WalkToTheBasil(game);
+        game.Press("PETAK", 3f);
+        Assert.Equal(4, PlayerData.GetTotalItem(ItemEnum.ItemID.MATERIAL_BASIL));
     }
 
     [Fact]
@@ -84,5 +100,6 @@ public class SavingTests
 
         Assert.Equal(emptied, SaveSystemManager.LOAD(1).Result.isEmptyData);
         Assert.Equal(emptied ? 3 : 2, game.Screen.Split("New Game").Length - 1);
+        Assert.Equal(!emptied, game.Screen.Contains("[goldTxt]"));
     }
 }
