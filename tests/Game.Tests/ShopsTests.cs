@@ -1,16 +1,24 @@
 using ItemEnum;
-using ShopEnum;
+using UpgradeEnum;
 using Xunit;
 
 public class ShopsTests
 {
-    /// <summary>A new game at the blacksmith's counter: the UI that its cashier calls (Cashier.Interact).</summary>
-    static GameRun AtTheBlacksmith()
+    // the counters in the row below the south lane (README, Start)
+    const float RangerPost = -10350, Blacksmith = -10270, Carpenter = -10190, TownHall = -10110,
+        MoonBrooch = -10030, Bathhouse = -9950, FishShop = -9870;
+
+    /// <summary>A new game; from the start down to the south lane, along it to the counter, down to it and CONFIRM.</summary>
+    static GameRun AtTheCounter(float x, System.Action setup = null)
     {
         var game = new GameRun();
         game.NewGame();
-        UIManager.BLACKSMITH_UI.Call(ShopID.BLACKSMITH);
-        game.Wait(1f);
+        setup?.Invoke();
+        game.WalkTo(-9700, 4290);
+        game.WalkTo(x, 4290);
+        game.WalkTo(x, 4235);
+        Assert.Contains("SHOP", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
+        game.Press("CONFIRM_BUTTON", 1.5f);
         return game;
     }
 
@@ -41,63 +49,173 @@ public class ShopsTests
     }
 
     [Fact]
-    public void The_ranger_post_offers_only_found_materials_and_without_the_gold_sells_nothing()
+    public void The_ranger_post_offers_only_found_materials_refuses_more_than_the_purse_and_sells_several()
     {
-        using var game = new GameRun();
-        game.NewGame();
-        PlayerData.SpendGold(470);
-        UIManager.RANGER_SHOP_UI.Call();
-        game.Wait(1f);
+        using var game = AtTheCounter(RangerPost, () => PlayerData.SpendGold(450));
 
         // the plain field's materials: feverfew; basil, not yet found, is not offered
         game.Press("CONFIRM_BUTTON", 1f);
         Assert.Contains("MATERIAL_FEVERFEW", game.Screen);
         Assert.DoesNotContain("MATERIAL_BASIL", game.Screen);
 
-        Presses(game, "Right", "Right", "CONFIRM_BUTTON");
+        // three feverfew (20 each) are more than 50 gold
+        Presses(game, "Right", "Right", "Right", "CONFIRM_BUTTON");
         Assert.Contains("Not enough gold.", game.Screen);
-        Assert.Equal(30, PlayerData.GetGold);
+        Assert.Equal(50, PlayerData.GetGold);
         Assert.Equal(0, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
 
-        // the notice closed, one less is within the purse
+        // the notice closed, two are within the purse
         Presses(game, "CONFIRM_BUTTON", "Left", "CONFIRM_BUTTON");
         Assert.DoesNotContain("Not enough gold.", game.Screen);
         Assert.Equal(10, PlayerData.GetGold);
-        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
+        Assert.Equal(2, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
     }
 
     [Fact]
-    public void The_blacksmith_upgrades_the_sickle_for_its_gold_wood_and_stone_and_offers_the_next_level()
+    public void The_blacksmith_refuses_the_sickle_without_the_stone_then_upgrades_it_and_the_cauldron_through_its_event()
     {
-        using var game = AtTheBlacksmith();
-        PlayerData.AddWoodCheat(15);
-        PlayerData.AddStoneCheat(10);
+        // the cauldron stands (its first level, CAULDRON_00, comes from the cauldron's introduction)
+        using var game = AtTheCounter(Blacksmith, () =>
+        {
+            ChemistUpgradeManager.UPGRADE_COMPLETE(UpgradeID.CAULDRON_00);
+            PlayerData.AddWoodCheat(25);
+        });
 
-        // the sickle (first on the list) bought; the feature shown, then closed
+        // the sickle (first on the list): 100 gold, 10 wood, 10 stone; no stone
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("Not enough materials.", game.Screen);
+        Assert.Equal((500, 25, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.DoesNotContain("Not enough materials.", game.Screen);
+
+        // the stone found, the sickle bought; the feature shown, then closed; the next level waits for the blacksmith's own
+        PlayerData.AddStoneCheat(20);
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.Contains("UI/UI_FEATURE_UNLOCK_TOOL_SICKLE_01", game.Screen);
         game.Press("CONFIRM_BUTTON", 3f);
-
         Assert.Equal(1, ChemistUpgradeManager.GET_SICKLE_LEVEL);
         Assert.Equal(0, ChemistUpgradeManager.GET_AXE_LEVEL);
-        Assert.Equal((400, 5, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        Assert.Equal((400, 15, 10), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
         Assert.Contains("Upgrade/TOOL_SICKLE_02_NAME", game.Screen);
+        Assert.Contains("UI/UI_BLACKSMITH_UPGRADE_REQUIRE", game.Screen);
         Assert.DoesNotContain("Upgrade/TOOL_SICKLE_01_NAME", game.Screen);
+
+        // the cauldron (last: sickle, axe, hammer, health, cauldron): its event plays and the list comes back
+        Presses(game, "Down", "Down", "Down", "Down");
+        game.Press("CONFIRM_BUTTON", 6f);
+        Assert.Equal(2, ChemistUpgradeManager.GET_CAULDRON_LEVEL);
+        Assert.Equal((300, 5, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+        Assert.Contains("Upgrade/CAULDRON_02_NAME", game.Screen);
     }
 
     [Fact]
-    public void Without_the_materials_an_upgrade_is_refused_and_nothing_is_spent()
+    public void The_carpenter_upgrades_the_clinic_through_its_event_comes_back_and_then_refuses_the_house_for_the_materials()
     {
-        using var game = AtTheBlacksmith();
-        PlayerData.AddWoodCheat(10);
+        // the clinic stands (its first level, CLINIC_00, comes from the clinic's introduction)
+        using var game = AtTheCounter(Carpenter, () =>
+        {
+            ChemistUpgradeManager.UPGRADE_COMPLETE(UpgradeID.CLINIC_00);
+            PlayerData.AddWoodCheat(10);
+            PlayerData.AddStoneCheat(10);
+        });
+        Assert.Contains("Upgrade/POTION_HOUSE_01_NAME", game.Screen);
+        Assert.Contains("Upgrade/CLINIC_01_NAME", game.Screen);
 
+        // the clinic (second on the list): its event plays, the level rises, the list comes back
+        game.Press("Down");
+        game.Press("CONFIRM_BUTTON", 6f);
+        Assert.Equal(2, ChemistUpgradeManager.GET_CLINIC_LEVEL);
+        Assert.True(ChemistUpgradeManager.GET_UPGRADE_STATE(UpgradeID.CLINIC_01));
+        Assert.Equal((400, 0, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+        Assert.Equal(new UnityEngine.Vector2(Carpenter, 4235), (UnityEngine.Vector2)PlayerCharacter.Instance.transform.position);
+        Assert.Contains("Upgrade/CLINIC_02_NAME", game.Screen);
+        Assert.DoesNotContain("Upgrade/CLINIC_01_NAME", game.Screen);
+
+        // the house (first) costs wood and stone again: refused, nothing spent
+        game.Press("Up");
         game.Press("CONFIRM_BUTTON", 1f);
         Assert.Contains("Not enough materials.", game.Screen);
-        Assert.Equal((500, 10, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
-        Assert.False(ChemistUpgradeManager.GET_UPGRADE_STATE(UpgradeEnum.UpgradeID.TOOL_SICKLE_01));
+        Assert.Equal(400, PlayerData.GetGold);
+        Assert.Equal(0, ChemistUpgradeManager.GET_HOUSE_LEVEL);
+    }
+
+    [Fact]
+    public void The_town_hall_opens_its_upgrade_list_and_gives_the_control_back()
+    {
+        using var game = AtTheCounter(TownHall);
+        Assert.Contains("UI/UI_LEGEND_UPGRADE", game.Screen);
+        Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+
+        game.Press("CANCEL_BUTTON", 1f);
+        Assert.DoesNotContain("UI/UI_LEGEND_UPGRADE", game.Screen);
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
+    }
+
+    [Fact]
+    public void The_moon_brooch_counter_trades_five_moon_cloves_for_a_brooch_and_refuses_fewer()
+    {
+        using var game = AtTheCounter(MoonBrooch, () => PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemID.GIFT_MOON_CLOVE, 6)));
+        Assert.Contains("[currentTxt] 6", game.Screen);
+        Assert.Contains("[targetTxt] 5", game.Screen);
 
         game.Press("CONFIRM_BUTTON", 1f);
-        Assert.Contains("Upgrade/TOOL_SICKLE_01_NAME", game.Screen);
-        Assert.DoesNotContain("Not enough materials.", game.Screen);
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.GIFT_MOON_CLOVE));
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.GIFT_MOON_BROOCH));
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
+
+        // with one clove left the trade is refused and the counter stays open
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("[currentTxt] 1", game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.GIFT_MOON_CLOVE));
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.GIFT_MOON_BROOCH));
+        Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+    }
+
+    [Fact]
+    public void A_bath_at_the_bathhouse_plays_its_event_passes_two_hours_and_restores_half_the_stamina()
+    {
+        var status = (CharacterStatus)null;
+        using var game = AtTheCounter(Bathhouse, () =>
+        {
+            status = PlayerCharacter.Instance.characterStatus;
+            status.CalculateStatus(0, -status.maxStamina, 0);
+        });
+        Assert.Contains("Take a bath?", game.Screen);
+        int hour = TimeManager.GET_TIME_IN_HOUR;
+
+        game.Press("CONFIRM_BUTTON", 4f);
+        Assert.False(ChemistEventManager.ON_EVENT);
+        Assert.Equal(hour + 2, TimeManager.GET_TIME_IN_HOUR);
+        Assert.Equal(UnityEngine.Mathf.RoundToInt(status.maxStamina * 0.5f), status.curStamina);
+        Assert.DoesNotContain("Take a bath?", game.Screen);
+        Assert.Equal(new UnityEngine.Vector2(Bathhouse, 4235), (UnityEngine.Vector2)PlayerCharacter.Instance.transform.position);
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
+    }
+
+    [Fact]
+    public void At_the_fish_shop_a_rod_and_worms_are_bought_within_the_purse_and_the_fishing_spot_takes_them()
+    {
+        using var game = AtTheCounter(FishShop, () => PlayerData.SpendGold(390));
+
+        // a rod (100) and three worms (5 each) are more than 110 gold; one worm less is bought
+        Presses(game, "Right", "Down", "Right", "Right", "Right", "CONFIRM_BUTTON");
+        Assert.Contains("Not enough gold.", game.Screen);
+        Assert.Equal(0, PlayerData.GetTotalItem(ItemID.KEY_ITEM_BASIC_FISHING_ROD));
+        Presses(game, "CONFIRM_BUTTON", "Left", "CONFIRM_BUTTON");
+        Assert.Equal(0, PlayerData.GetGold);
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.KEY_ITEM_BASIC_FISHING_ROD));
+        Assert.Equal(2, PlayerData.GetTotalItem(ItemID.KEY_ITEM_WORM));
+        game.Press("CANCEL_BUTTON", 1f);
+
+        // up to the lane, along it to the spot's column, up to the spot
+        game.WalkTo(FishShop, 4290);
+        game.WalkTo(-9600, 4290);
+        game.WalkTo(-9600, 4345);
+        Assert.Contains("FISHING", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.True(game.WaitFor("TUTORIAL_FISHING_MINI"), game.Screen);
     }
 }

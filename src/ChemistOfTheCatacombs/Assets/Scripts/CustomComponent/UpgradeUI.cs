@@ -126,6 +126,7 @@ public class UpgradeUI : ChemistCustomUI
 
             // apply chosen upgrade
             ChemistEventManager.OnEventComplete = ReturnToUpgradeUI;
+            World.PAUSE = false;
 
               ChemistUpgradeManager.APPLY_UPGRADE(_upgradeData.upgradeID);
         });
@@ -135,6 +136,7 @@ public class UpgradeUI : ChemistCustomUI
     {
         shopVCam.gameObject.SetActive(true);
         shopUIVCam.gameObject.SetActive(true);
+        World.PAUSE = true;
 
         ShowLayout((int)UpgradeLayoutID.UPGRADE);
         ChangeLayout((int)UpgradeLayoutID.UPGRADE);

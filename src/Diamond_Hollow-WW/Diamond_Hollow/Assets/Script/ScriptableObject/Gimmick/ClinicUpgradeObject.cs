@@ -21,7 +21,7 @@ public class ClinicUpgradeObject : UpgradeObject
 
     public override void RefreshUpgradeObject()
     {
-        int level = ChemistUpgradeManager.GET_POST_DROP_LEVEL;
+        int level = ChemistUpgradeManager.GET_CLINIC_LEVEL;
         for (int i = 0; i < clinicObjectList.Count; i++)
         {
             this.clinicObjectList[i].SetActive(false);
@@ -32,7 +32,7 @@ public class ClinicUpgradeObject : UpgradeObject
 
     public override void ApplyUpgrade()
     {
-        int level = ChemistUpgradeManager.GET_POST_DROP_LEVEL;
+        int level = ChemistUpgradeManager.GET_CLINIC_LEVEL;
         ChemistEventEnum.ChemistEventID clinicEventID = this.clinicEventIDList[level];
         switch (clinicEventID)
         {
@@ -47,7 +47,7 @@ public class ClinicUpgradeObject : UpgradeObject
 
     public override void ApplyBeforeAfter()
     {
-        int level = ChemistUpgradeManager.GET_POST_DROP_LEVEL;
+        int level = ChemistUpgradeManager.GET_CLINIC_LEVEL;
         for (int i = 0; i < clinicObjectList.Count; i++)
         {
             this.clinicObjectList[i].SetActive(false);
