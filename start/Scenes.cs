@@ -46,6 +46,7 @@ public static class Scenes
             ("MCHouse", new[] { "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
             ("DLCObject", new[] { "DLCObject" }),
+            ("Stove", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 

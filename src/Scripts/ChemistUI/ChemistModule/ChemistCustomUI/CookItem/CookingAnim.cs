@@ -109,9 +109,9 @@ public class CookingAnim : MonoBehaviour {
         LeanTween.value (0.0f, 1.0f, 0.3f).setOnComplete (() => {
           float delay = 0.2f;
           List<ItemIDStacking> iingredientIDList = RecipeDataManager.GET_INGREDIENT_LIST (_foodID);
+          ingredientsCount = 0;
           for (int i = 0; i < iingredientIDList.Count; i += 1) {
-            ingredientsCount = 0;
-            while (ingredientsCount < iingredientIDList[i].itemQty) {
+            for (int n = 0; n < iingredientIDList[i].itemQty; n += 1) {
               Vector3 position = new Vector3 ();
               position.x = UnityEngine.Random.Range (this.panWidthMin, this.panWidthMax);
               this.ingredientsList[ingredientsCount].Set (iingredientIDList[i].itemID, i * delay, this.rotateSpeed);
