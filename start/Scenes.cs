@@ -47,6 +47,8 @@ public static class Scenes
             ("MCHouseDoor", new[] { "Door" }),
             ("DLCObject", new[] { "DLCObject" }),
             ("Stove", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("RoomEditorSpot", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("VendingMachine", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 
