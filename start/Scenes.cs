@@ -49,6 +49,7 @@ public static class Scenes
             ("Stove", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("RoomEditorSpot", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("VendingMachine", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("PartTime-Church", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 
