@@ -54,6 +54,10 @@ public static class Scenes
             ("MCHouse", new[] { "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
             ("DLCObject", new[] { "DLCObject" }),
+            ("Stove", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("RoomEditorSpot", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("VendingMachine", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("PartTime-Church", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 
