@@ -49,7 +49,7 @@ public static class Scenes
         }.Concat(TownNpcs()).ToArray(),
     };
 
-    // The town's people: each stands in the scene as an object named after its NpcID, with its NPC class.
+    // The town's people: each stands in the scene as an object named after its NpcID, with its trigger and its NPC class.
     static IEnumerable<(string, string[])> TownNpcs()
     {
         var own = new Dictionary<string, string> { ["DAN"] = "Dan", ["DEV"] = "Dev", ["FORREST"] = "Forrest", ["KIPPS"] = "Kipps",
@@ -57,7 +57,7 @@ public static class Scenes
         foreach (var id in new[] { "BUBBLE", "CASSANDRA", "DAN", "DEAN", "DERREK", "DEV", "FORREST", "GARRET", "HANNAH", "HELENE",
             "KIPPS", "LAURA", "LEANO", "LUCKE", "MARIELE", "MARTHA", "MATHEO", "MERCY", "MYER", "NOVA", "OLIVE", "OPALHEART",
             "OSMAN", "OTTMAR", "REYNER", "RUE", "RUNEHEART", "RUSSO", "SOCELLIA", "VICTOR", "XIAO", "YORN", "ZEKE" })
-            yield return (id, new[] { own.TryGetValue(id, out var c) ? c : "NPC" });
+            yield return (id, new[] { "UnityEngine.BoxCollider2D", own.TryGetValue(id, out var c) ? c : "NPC" });
     }
 
     public static void Register()

@@ -6,7 +6,7 @@ using Xunit;
 
 public class NpcDayTests
 {
-    static readonly Vector2 DanHome = new Vector2(-10208, 4560), DanCounter = new Vector2(-9980, 4480), Plaza = new Vector2(-10100, 4380), HannahHome = new Vector2(-9632, 4560);
+    static readonly Vector2 DanHome = new Vector2(-10320, 5110), DanCounter = new Vector2(-10240, 4990), Plaza = new Vector2(-10320, 4990), HannahHome = new Vector2(-10160, 4990);
 
     static void Sleep(GameRun game)
     {
