@@ -337,6 +337,7 @@ public class NpcInteractionUI : ChemistCustomUI {
 
         switch (fpIncreaseType) {
             case NPCEnum.FPIncreaseType.TALK:
+                eventTalkQuestEnd?.Invoke(currentNpcID);
                 if (!npcData.talkedToday) {
                     npcData.talkedToday = true;
 

@@ -73,8 +73,7 @@ public class QuestReportUI : ChemistCustomUI
                 questData.Complete();
             }
             UIManager.GAME_HUD.GetQuestHUD.ReloadQuestHUD();
-            base.OnCircleButtonPress();
-            ControllerManager.CONTROL_ACTIVE = false;
+            OnCircleButtonPress();
         }
         else
         {

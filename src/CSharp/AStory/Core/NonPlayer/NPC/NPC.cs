@@ -2271,6 +2271,8 @@ public class NPC : MainCharacter, IInteractiveObject
 
     public void ResetCurrentPlan()
     {
+        this.currentPlan = null;
+        this.ResumeSchedule();
     }
     
     public void ExtendPatrolWait(float time)

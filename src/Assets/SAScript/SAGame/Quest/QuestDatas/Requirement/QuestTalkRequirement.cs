@@ -90,10 +90,12 @@ public class QuestTalkRequirement : QuestRequirement
 
     public override void SetQuestTrackerEvent()
     {
+        NpcInteractionUI.eventTalkQuestEnd += EventTalkToNPC;
     }
 
     public override void RemoveQuestTrackerEvent()
     {
+        NpcInteractionUI.eventTalkQuestEnd -= EventTalkToNPC;
     }
 
     /// <summary>
