@@ -12,12 +12,6 @@ public class QuestTests
         return game;
     }
 
-    static void TalkToDan(GameRun game)
-    {
-        NPCManager.GET_NPC(NPCEnum.NpcID.DAN).Interact(PlayerCharacter.Instance);
-        game.Wait(1f);
-    }
-
     static void GiveHoney(int count)
     {
         var honey = new ItemData();
@@ -26,10 +20,12 @@ public class QuestTests
         PlayerData.AddItem(honey);
     }
 
-    /// <summary>Meets Dan: his introduction plays, read to its end; he asks for honey.</summary>
+    /// <summary>Walks to Dan, at home on the first day at (-10320, 5110), and meets him: his introduction plays, read
+    /// to its end; he asks for honey.</summary>
     static void MeetDan(GameRun game)
     {
-        TalkToDan(game);
+        NpcTalkTests.WalkToThePeople(game, -10320, 5080);
+        game.Press("CONFIRM_BUTTON", 1f);
         game.Press("CONFIRM_BUTTON", 1f);
         game.Press("CONFIRM_BUTTON", 3f);
     }
@@ -37,7 +33,7 @@ public class QuestTests
     /// <summary>Talks to Dan, picks the quest (third of Talk, Gift, Quest, Leave) and hands the items over.</summary>
     static void ReportToDan(GameRun game)
     {
-        TalkToDan(game);
+        game.Press("CONFIRM_BUTTON", 1f);
         game.Press("Right");
         game.Press("Right");
         game.Press("CONFIRM_BUTTON", 1f);
@@ -61,6 +57,12 @@ public class QuestTests
         Assert.Equal(0, PlayerData.GetTotalItem(ItemEnum.ItemID.FOOD_HONEY));
         Assert.Equal(4, NPCManager.GET_NPC_FP_DATA(NPCEnum.NpcID.DAN).fpPoint);
         Assert.Equal("COMPLETE", QuestDataManager.questProgressList.Find(x => x.questID == "QUEST_DAN_FP2_01").questState);
+
+        // the quest-complete notice holds the player a while, then the player walks on and Dan is free again
+        game.Wait(8f);
+        game.Hold("Up", 0.3f);
+        Assert.True(PlayerCharacter.Instance.transform.position.y > 5090f, "the player stands still at " + PlayerCharacter.Instance.transform.position);
+        Assert.False(NPCManager.GET_NPC(NPCEnum.NpcID.DAN).onInteract);
     }
 
     [Fact]
