@@ -46,6 +46,12 @@ public static class Scenes
             ("MCHouse", new[] { "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
             ("DLCObject", new[] { "DLCObject" }),
+            ("Capsule-Note", new[] { "UnityEngine.BoxCollider2D", "CapsuleObject" }),
+            ("BulletinBoard", new[] { "UnityEngine.BoxCollider2D", "BulletinBoard" }),
+            ("EventObject-DogName", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("IRE_LANDSLIDE", new[] { "UpgradeObject" }),
+            ("EventObject-EventCheat", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("EventObject-Credits", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 

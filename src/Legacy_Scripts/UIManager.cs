@@ -383,6 +383,24 @@ public static class UIManager
             return;
         }
 
+        if (uiObj == clearObstacleUI.name)
+        {
+            string[] param = _cmd.Substring(dollerIndex + 1).Split('$');
+            UpgradeData upgradeData = ChemistUpgradeManager.GET_UPGRADE_DATA_BY_ID((UpgradeEnum.UpgradeID)System.Enum.Parse(typeof(UpgradeEnum.UpgradeID), param[0]));
+            ItemEnum.ItemID itemID = (ItemEnum.ItemID)System.Enum.Parse(typeof(ItemEnum.ItemID), param[1]);
+
+            clearObstacleUI.OnClearObstacleConfirm = (s, e) =>
+            {
+                PlayerData.SpendGold(upgradeData.upgradeGold);
+                PlayerData.SpendWood(upgradeData.upgradeWood);
+                PlayerData.SpendStone(upgradeData.upgradeStone);
+                PlayerData.RemoveItem(itemID);
+                ChemistUpgradeManager.UPGRADE_COMPLETE(upgradeData.upgradeID);
+            };
+            clearObstacleUI.Call(upgradeData, itemID);
+            return;
+        }
+
         for (int i = 0; i < CHEMIST_CUSTOM_UI_POOL.Count; i++)
         {
             if (uiObj == CHEMIST_CUSTOM_UI_POOL[i].name)

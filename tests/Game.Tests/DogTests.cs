@@ -91,14 +91,55 @@ public class DogTests
     {
         using var game = new GameRun();
         game.NewGame();
-        UIManager.DOG_NAME_UI.Call(true);
-        game.Wait(1f);
+        // the dog's post right of the east lane plays the naming event
+        ScreensTests.WalkToColumn(game, -8760, 4470);
+        game.Press("CONFIRM_BUTTON", 3f);
+        Assert.True(UIManager.DOG_NAME_UI.isActive);
         // erase "Noxe", type B (row 0) and O (row 1), go down to OK, confirm the name
         foreach (var key in "EEEE RRRRRRRRRRR C DLL C DDDD C C".Replace(" ", ""))
             game.Press(key switch { 'E' => "ACTION_1_BUTTON", 'R' => "Right", 'L' => "Left", 'D' => "Down", _ => "CONFIRM_BUTTON" }, 0.2f);
         game.Wait(1f);
         Assert.Equal("BO", PlayerData.GetDogNameNoColor);
+        Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_DOG_NAME));
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
         game.Press("R2_BUTTON", 1f);
         Assert.Contains("[interactTextInfo] BO", game.Screen);
+    }
+
+    [Fact]
+    public void The_dog_finds_a_person_the_chemist_has_met_and_not_a_stranger()
+    {
+        using var game = new GameRun();
+        game.NewGame();
+        ChemistEventManager.COMPLETE_EVENT(ChemistEventEnum.ChemistEventID.EVENT_DAN_INTRODUCTION); // Dan met (as the quest tests meet him)
+        var dog = DogieManager.Instance;
+        OpenDogMenu(game);
+        game.Press("Right");
+        game.Press("Right");
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("[buttonTxt] NPC/DAN", game.Screen);
+        Assert.Contains("[buttonTxt] ????????", game.Screen);
+
+        // the first of the list, not met yet, can't be looked for
+        game.Press("CONFIRM_BUTTON", 0.5f);
+        Assert.True(UIManager.DOG_FIND_NPC_UI.isActive);
+        Assert.False(dog.findingNPC);
+
+        for (int i = NPCManager.GET_ACTIVE_NPC_LIST.IndexOf(NPCEnum.NpcID.DAN); i > 0; i--) game.Press("Down", 0.2f);
+        game.Press("CONFIRM_BUTTON", 0.5f);
+        Assert.False(UIManager.DOG_FIND_NPC_UI.isActive);
+        Assert.True(dog.findingNPC);
+
+        // the player follows the dog until it has found the one it looks for (Dan, or Dev when Dan is out)
+        var target = dog.targetNpc.transform.position;
+        for (float t = 0; t < 30f && dog.findingNPC; t += 0.1f)
+        {
+            var at = PlayerCharacter.Instance.POSITION;
+            string key = Vector2.Distance(at, target) < 120f ? null : Mathf.Abs(at.x - target.x) > 30f ? (at.x > target.x ? "Left" : "Right") : (at.y > target.y ? "Down" : "Up");
+            if (key == null) game.Wait(0.1f); else game.Hold(key, 0.1f);
+        }
+        Assert.False(dog.findingNPC);
+        Assert.InRange(Vector2.Distance(dog.POSITION, target), 0f, 45f);
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
     }
 }

@@ -32,6 +32,9 @@ public static class World
         if (pause)
         {
             NPCManager.UPDATE();
+
+            if (ChemistEventPlayer.Instance != null)
+                ChemistEventPlayer.Instance.ChemistEventUpdate();
             return;
         }
 

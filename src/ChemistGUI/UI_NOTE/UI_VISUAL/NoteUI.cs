@@ -41,7 +41,7 @@ public class NoteUI : ChemistCustomUI {
         //blackscreen fade in
         Color _c = blackscreen.color;
 
-        LeanTween.value(0, StaticParameter.BLACKSCREEN_ALPHA, 0.2f).setOnUpdate((float _a)=>
+        LeanTween.value(0, StaticParameter.BLACKSCREEN_ALPHA, 0.2f).setIgnoreTimeScale(true).setOnUpdate((float _a)=>
         {
             _c.a = _a;
             blackscreen.color = _c;
@@ -74,7 +74,7 @@ public class NoteUI : ChemistCustomUI {
         //blackscreen fade in
         Color _c = blackscreen.color;
 
-        LeanTween.value(0, StaticParameter.BLACKSCREEN_ALPHA, 0.2f).setOnUpdate((float _a) =>
+        LeanTween.value(0, StaticParameter.BLACKSCREEN_ALPHA, 0.2f).setIgnoreTimeScale(true).setOnUpdate((float _a) =>
         {
             _c.a = _a;
             blackscreen.color = _c;
@@ -177,6 +177,11 @@ public class NoteUI : ChemistCustomUI {
 
 
     public override void OnXButtonPress() {
+        OnCircleButtonPress();
+    }
+
+    public override void OnCircleButtonPress() {
+        Time.timeScale = 1;
         base.OnCircleButtonPress();
     }
 

@@ -86,7 +86,7 @@ public class ClearObstacleUI : ChemistCustomUI
     {
         if (!canClear)
             return;
-        Remove();
+        OnCircleButtonPress();
 
         if (OnClearObstacleConfirm != null)
             OnClearObstacleConfirm(true, EventArgs.Empty);
