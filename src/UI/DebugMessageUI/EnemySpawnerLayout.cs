@@ -42,4 +42,9 @@ public class EnemySpawnerLayout : ChemistGridUILayout
             base.RefreshLayout();
         }
     }
+
+    public override void OnLanguageChange()
+    {
+        base.RefreshLayout();
+    }
 }
