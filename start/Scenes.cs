@@ -58,6 +58,12 @@ public static class Scenes
             ("RoomEditorSpot", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("VendingMachine", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("PartTime-Church", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
+            ("Capsule-Note", new[] { "UnityEngine.BoxCollider2D", "CapsuleObject" }),
+            ("BulletinBoard", new[] { "UnityEngine.BoxCollider2D", "BulletinBoard" }),
+            ("EventObject-DogName", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("IRE_LANDSLIDE", new[] { "UpgradeObject" }),
+            ("EventObject-EventCheat", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("EventObject-Credits", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 
