@@ -43,9 +43,13 @@ public static class Scenes
             ("ButterflyManager", new[] { "ButterflyManager" }),
             ("VibrationManager", new[] { "VibrationManager" }),
             ("AStar", new[] { "AstarPath", "AStarScanner" }),
-            ("MCHouse", new[] { "MCHouseProps" }),
+            ("MCHouse", new[] { "UnityEngine.BoxCollider2D", "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
             ("DLCObject", new[] { "DLCObject" }),
+            ("MC_HOUSE", new[] { "InteriorLocator" }),
+            ("Portal_MC_HOME", new[] { "UnityEngine.BoxCollider2D", "AreaChangeTriggerObject" }),
+            ("Bed", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("FAST_TRAVEL_MOONBURY_TOWN_01", new[] { "UnityEngine.BoxCollider2D", "FastTravelActivePoint" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 

@@ -8,12 +8,6 @@ public class NpcDayTests
 {
     static readonly Vector2 DanHome = new Vector2(-10208, 4560), DanCounter = new Vector2(-9980, 4480), Plaza = new Vector2(-10100, 4380), HannahHome = new Vector2(-9632, 4560);
 
-    static void Sleep(GameRun game)
-    {
-        UIManager.SLEEP_UI.Call();
-        game.Wait(0.2f);
-        game.Press("CONFIRM_BUTTON", 4f);
-    }
 
     static void Until(GameRun game, float hour) => game.Wait((hour - TimeManager.GET_TIME_IN_HOUR_FLOAT) * TimeManager.GET_HOUR_PER_SEC);
 
@@ -25,9 +19,7 @@ public class NpcDayTests
     {
         using var game = new GameRun();
         game.NewGame();
-        Sleep(game);
-        Assert.True(game.WaitFor("TUTORIAL_NAVIGATION", 1f), game.Screen);
-        game.Press("CONFIRM_BUTTON", 1f);
+        TravelTests.Sleep(game);
 
         Assert.Equal(TimeEnum.DayID.TUESDAY, TimeManager.GET_DAY_ID);
         At(NPCEnum.NpcID.DAN, DanHome);
@@ -35,7 +27,7 @@ public class NpcDayTests
         At(NPCEnum.NpcID.DAN, DanCounter);
         At(NPCEnum.NpcID.HANNAH, HannahHome);
 
-        Sleep(game);
+        TravelTests.Sleep(game);
         Assert.Equal(TimeEnum.DayID.WEDNESDAY, TimeManager.GET_DAY_ID);
         At(NPCEnum.NpcID.DAN, DanHome);
         Until(game, 6.8f);
@@ -47,8 +39,7 @@ public class NpcDayTests
     {
         using var game = new GameRun();
         game.NewGame();
-        Sleep(game);
-        game.Press("CONFIRM_BUTTON", 1f);
+        TravelTests.Sleep(game);
 
         TimeManager.SKIP_TIME(4);
         At(NPCEnum.NpcID.DAN, DanCounter);

@@ -21,8 +21,7 @@ public class SavingTests
         game.Press("CONFIRM_BUTTON", 16f);
         PlayerData.AddGold(77, false);
         PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.MATERIAL_BASIL, 3));
-        UIManager.SLEEP_UI.Call();
-        game.Press("CONFIRM_BUTTON", 5f);
+        TravelTests.Sleep(game);
         Assert.Equal(2, TimeManager.GET_DAY_COUNT);
 
         MenusTests.Restart(game);

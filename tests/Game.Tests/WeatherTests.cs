@@ -17,10 +17,7 @@ public class WeatherTests
         Random.InitState(1);
         for (int day = 0; day < 10 && WeatherManager.WEATHER_STATE == WeatherState.NORMAL; day++)
         {
-            UIManager.SLEEP_UI.Call();
-            game.Wait(0.2f);
-            game.Press("CONFIRM_BUTTON", 4f);
-            if (game.WaitFor("TUTORIAL_NAVIGATION", 0.5f)) game.Press("CONFIRM_BUTTON", 1f);
+            TravelTests.Sleep(game);
             Assert.Equal(WeatherManager.WEATHER_STATE != WeatherState.NORMAL, Rain(GlobalEnum.MapRegion.CITY).isPlaying);
             Assert.Equal(WeatherManager.WEATHER_STATE == WeatherState.NORMAL, Helper.weatherEmiterNormal.activeSelf);
         }

@@ -15,18 +15,26 @@ public class WorldMapTests
         game.NewGame();
         if (open)
         {
-            WorldMapManager.SAVE();
-            SaveSystemManager.saveObject.fastTravelState[Town.ToString()] = true;
-            WorldMapManager.LOAD(SaveSystemManager.saveObject);
+            game.WalkTo(-9700, 4290);
+            game.WalkTo(-10650, 4290);
+            game.WalkTo(-10650, 4415);
+            game.Press("CONFIRM_BUTTON", 1f);
+            Assert.True(WorldMapManager.GET_FAST_TRAVEL_STATE_BY_ID(Town));
+            Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+            game.Press("CANCEL_BUTTON", 1f);
+            game.WalkTo(-10650, 4290);
+            game.WalkTo(-9700, 4290);
+            game.WalkTo(-9700, 4380);
         }
+        Assert.Equal(open, WorldMapManager.GET_FAST_TRAVEL_STATE_BY_ID(Town));
         var start = PlayerCharacter.Instance.transform.position;
 
         game.Press("SELECT_BUTTON");
         Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
         string pin = "[infoTxt] Location/" + Town;
-        HostInput.Hold("Right");
-        for (float t = 0; t < 1f && !game.Screen.Contains(pin); t += 0.05f) game.Wait(0.05f);
-        HostInput.Release("Right");
+        HostInput.Hold("Left");
+        for (float t = 0; t < 1.5f && !game.Screen.Contains(pin); t += 0.05f) game.Wait(0.05f);
+        HostInput.Release("Left");
         Assert.Equal(open, game.Screen.Contains(pin));
         game.Press("CONFIRM_BUTTON", 3f);
 
@@ -34,5 +42,6 @@ public class WorldMapTests
         var expected = open ? WorldMapManager.GET_FAST_TRAVEL_POSITION(Town) : start;
         Assert.Equal((expected.x, expected.y), (at.x, at.y));
         Assert.Equal(open ? ControllerEnum.ControlType.GAME : ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+        Assert.True(UIManager.GAME_HUD.isActive);
     }
 }

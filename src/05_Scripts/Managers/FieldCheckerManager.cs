@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 using GlobalEnum;
 
@@ -18,5 +19,20 @@ public static class FieldCheckerManager
         {
             fieldDimensionDict.Add(_fieldID, _d);
         }
+    }
+
+    /// <summary>
+    /// true when the position is outside the area registered for the field ID (false for a field with no area)
+    /// </summary>
+    public static bool IS_OUTSIDE(FieldID _fieldID, Vector3 _position)
+    {
+        DimensionDummy _d;
+        if (!fieldDimensionDict.TryGetValue(_fieldID, out _d))
+        {
+            return false;
+        }
+
+        return _position.x < _d.x - _d.w / 2f || _position.x > _d.x + _d.w / 2f ||
+               _position.y < _d.y - _d.h / 2f || _position.y > _d.y + _d.h / 2f;
     }
 }

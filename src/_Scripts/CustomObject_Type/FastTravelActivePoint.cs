@@ -15,6 +15,9 @@ public class FastTravelActivePoint : ChemistCustomObject, IInteractiveObject
     {
         if (chara is PlayerCharacter)
         {
+            if (System.Enum.TryParse(gameObject.name, out FastTravelEnum.FastTravelID _id))
+                WorldMapManager.OPEN_FAST_TRAVEL_POINT(_id);
+
             UIManager.WORLD_MAP_UI.Call();
             Chemist_SFX.PLAY_SFX_UI(fastTravelUseSFX);
         }

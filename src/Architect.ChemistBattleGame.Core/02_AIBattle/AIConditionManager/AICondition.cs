@@ -12,7 +12,7 @@ namespace ChemistBattleAI
 
         protected bool IsPlayerOutsideArea(Enemy _enemy, PlayerCharacter _player)
         {
-            return false;
+            return FieldCheckerManager.IS_OUTSIDE(_enemy.FIELD_ID, _player.POSITION);
         }
         
         public virtual bool IsFullFilled(MainCharacter char1, MainCharacter char2)

@@ -91,6 +91,7 @@ public class RegionDataManager
 
     private static Dictionary<GlobalEnum.FieldID, BuildingInteriorProps> buildingInteriorDict = new Dictionary<GlobalEnum.FieldID, BuildingInteriorProps>();
     private static Dictionary<GlobalEnum.FieldID, InteriorLocator> interiorLocatorDict = new Dictionary<GlobalEnum.FieldID, InteriorLocator>();
+    private static Dictionary<GlobalEnum.PortalID, Vector3> portalDogieDestDict = new Dictionary<GlobalEnum.PortalID, Vector3>();
     private static List<FieldArea> fieldAreaList = new List<FieldArea>();
     private static int CURRENT_MAP_CHUNK_COL = 0;
     private static int CURRENT_MAP_CHUNK_ROW = 0;
@@ -112,7 +113,7 @@ public class RegionDataManager
 
     public static void REGISTER(GlobalEnum.PortalID _portalID, Vector3 _pos)
     {
-
+        portalDogieDestDict[_portalID] = _pos;
     }
 
     public static void REGISTER(GlobalEnum.FieldID _fieldID, InteriorLocator _temp)
@@ -200,6 +201,11 @@ public class RegionDataManager
         }
 
         return doorDataPool.Find(x => x.GetDoorID == IndoorFieldID[id]);
+    }
+
+    public static Vector3 GET_PORTAL_DOGIE_DEST(GlobalEnum.PortalID _portalID)
+    {
+        return portalDogieDestDict[_portalID];
     }
 
     public static List<RegionData> GET_REGIONS_DATA()

@@ -58,6 +58,16 @@ public static class WorldMapManager
         OnResourcesPointUpdate?.Invoke(true, EventArgs.Empty);
     }
 
+    public static void OPEN_FAST_TRAVEL_POINT(FastTravelEnum.FastTravelID _id)
+    {
+        if (_id == FastTravelEnum.FastTravelID.NONE || GET_FAST_TRAVEL_STATE_BY_ID(_id))
+            return;
+
+        fastTravelState[_id.ToString()] = true;
+        UIManager.NOTIFICATION_UI_MANAGER.CallEtcNotification(NotificationEnum.NotificationID.FAST_TRAVEL);
+        OnFastTravelPointUpdate?.Invoke(true, EventArgs.Empty);
+    }
+
     #region SAVE SYSTEM
     public static void SAVE()
     {

@@ -480,6 +480,7 @@ public class WorldMapUI : ChemistCustomUI
     {
         if (UIManager.GAME_HUD != null)
         {
+            UIManager.GAME_HUD.Show();
             UIManager.GAME_HUD.GetAreaInfoHUD.Call(tempFieldID);
         }
         OnCircleButtonPress();

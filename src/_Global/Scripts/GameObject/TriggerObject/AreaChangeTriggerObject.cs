@@ -64,6 +64,7 @@ public class AreaChangeTriggerObject : TriggerObject
 
         RegionDataManager.REFRESH_FIELD_ID(this.destPoint.transform.position);
         RegionDataManager.CHUNK_TEST(this.destPoint.transform.position);
+        DogieManager.Instance.EnterNewArea(RegionDataManager.GET_PORTAL_DOGIE_DEST(this.portalID));
 
         if (!this.isFieldInterior)
             RegionDataManager.SET_NEW_REGION(this.nextMapRegion);

@@ -14,7 +14,7 @@ namespace ChemistBattleAI
         {
             var result =
 
-                false;
+                FieldCheckerManager.IS_OUTSIDE(_enemy.FIELD_ID, _enemy.POSITION);
             return result;
         }
 
