@@ -31,8 +31,8 @@ public class SavingTests
         WalkToTheBasil(game);
         game.Press("PETAK", 3f);
         PlayerData.AddGold(77, false);
-        UIManager.SLEEP_UI.Call();
-        game.Press("CONFIRM_BUTTON", 5f);
+        TravelTests.BackToTown(game);
+        TravelTests.Sleep(game);
         Assert.Equal(2, TimeManager.GET_DAY_COUNT);
 
         MenusTests.Restart(game);
@@ -52,8 +52,8 @@ public class SavingTests
         Assert.Equal(2, TimeManager.GET_DAY_COUNT);
         Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventID.EVENT_NEUTRAL_OPENING_TRAININTERIOR));
         game.Press("CONFIRM_BUTTON", 1f);
-        game.WalkTo(-10450, 4290);
-        WalkToTheBasil(game);
+        TravelTests.ToThePlains(game);
+        Assert.Equal(GlobalEnum.MapRegion.PLAINS, RegionDataManager.SelectedMapRegion);
         game.Press("PETAK", 3f);
         Assert.Equal(4, PlayerData.GetTotalItem(ItemEnum.ItemID.MATERIAL_BASIL));
     }
