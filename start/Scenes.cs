@@ -46,6 +46,14 @@ public static class Scenes
             ("MCHouse", new[] { "MCHouseProps" }),
             ("MCHouseDoor", new[] { "Door" }),
             ("DLCObject", new[] { "DLCObject" }),
+            ("QuestBoard", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("DeliveryBox", new[] { "UnityEngine.BoxCollider2D", "DeliveryBoxObject" }),
+            ("Chest", new[] { "UnityEngine.BoxCollider2D", "ChestObject" }),
+            ("Collectible", new[] { "UnityEngine.BoxCollider2D", "CollectibleObject" }),
+            ("BadgeInfo", new[] { "UnityEngine.BoxCollider2D", "BadgeInfoObject" }),
+            ("Album", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("Chair", new[] { "UnityEngine.BoxCollider2D", "ChairObject" }),
+            ("Elevator", new[] { "UnityEngine.BoxCollider2D", "ElevatorObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 

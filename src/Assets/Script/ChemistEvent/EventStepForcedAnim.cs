@@ -28,5 +28,6 @@ public class EventStepForcedAnim : EventStep {
 	}
 
 	public override void SkipStepHandle() {
+		actorEvent.SkipHandle();
 	}
 }

@@ -887,7 +887,7 @@ public class QuestData
 
     public void SetQuestBoardRequiremenetText()
     {
-
+        SetQuestRequirementText();
     }
 
     public void UpdateQuestBoardRequiremenetText()

@@ -8,6 +8,12 @@ public class CollectibleObject : ChemistCustomObject, IInteractiveObject
     [SerializeField] ItemEnum.ItemID collectibleItemID;
 
     #region INITIALIZATION
+    protected override void InitChemistCustomObject()
+    {
+        base.InitChemistCustomObject();
+        ResetObject();
+    }
+
     public override void ResetObject()
     {
         if (collectibleItemData == null)
