@@ -34,6 +34,14 @@ public static class Scenes
             ("Spot-City", new[] { "FishingSpot", "FishingInteractable" }),
             ("Cashier-Farmhouse", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
             ("Cashier-Tailor", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-RangerPost", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-Blacksmith", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-Carpenter", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-TownHall", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-MoonBrooch", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-Bathhouse", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("Cashier-FishShop", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
+            ("UpgradeObjects", new[] { "ClinicUpgradeObject", "CauldronUpgradeObject" }),
             ("ArcadeMachine", new[] { "UnityEngine.BoxCollider2D", "ArcadeMachine" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
@@ -54,10 +62,14 @@ public static class Scenes
             ("Album", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("Chair", new[] { "UnityEngine.BoxCollider2D", "ChairObject" }),
             ("Elevator", new[] { "UnityEngine.BoxCollider2D", "ElevatorObject" }),
+            ("Stove", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("RoomEditorSpot", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("VendingMachine", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("PartTime-Church", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
         }.Concat(TownNpcs()).ToArray(),
     };
 
-    // The town's people: each stands in the scene as an object named after its NpcID, with its NPC class.
+    // The town's people: each stands in the scene as an object named after its NpcID, with its trigger and its NPC class.
     static IEnumerable<(string, string[])> TownNpcs()
     {
         var own = new Dictionary<string, string> { ["DAN"] = "Dan", ["DEV"] = "Dev", ["FORREST"] = "Forrest", ["KIPPS"] = "Kipps",
@@ -65,7 +77,7 @@ public static class Scenes
         foreach (var id in new[] { "BUBBLE", "CASSANDRA", "DAN", "DEAN", "DERREK", "DEV", "FORREST", "GARRET", "HANNAH", "HELENE",
             "KIPPS", "LAURA", "LEANO", "LUCKE", "MARIELE", "MARTHA", "MATHEO", "MERCY", "MYER", "NOVA", "OLIVE", "OPALHEART",
             "OSMAN", "OTTMAR", "REYNER", "RUE", "RUNEHEART", "RUSSO", "SOCELLIA", "VICTOR", "XIAO", "YORN", "ZEKE" })
-            yield return (id, new[] { own.TryGetValue(id, out var c) ? c : "NPC" });
+            yield return (id, new[] { "UnityEngine.BoxCollider2D", own.TryGetValue(id, out var c) ? c : "NPC" });
     }
 
     public static void Register()
