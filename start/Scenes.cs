@@ -35,6 +35,8 @@ public static class Scenes
             ("Cashier-Farmhouse", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
             ("Cashier-Tailor", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
             ("ArcadeMachine", new[] { "UnityEngine.BoxCollider2D", "ArcadeMachine" }),
+            ("Cauldron", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("ResearchTable", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
             ("BirdManager", new[] { "BirdManager" }),

@@ -3,17 +3,27 @@ using Xunit;
 
 public class CraftingTests
 {
-    /// <summary>A new game with the ingredients in the bag, at the cauldron (its event opens the potion craft screen),
-    /// the wound cleanser chosen (first the cauldron's and the brewing tutorial, each closed).</summary>
+    /// <summary>A new game with the ingredients in the bag, walked to the cauldron (by the south, west and north lanes) and
+    /// pressed: its event opens the potion craft screen, the wound cleanser chosen (first the cauldron's and the brewing
+    /// tutorial, each closed).</summary>
     static GameRun AtTheCauldron(int feverfew)
     {
         var game = new GameRun();
         game.NewGame();
         PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemID.MATERIAL_FEVERFEW, feverfew), false);
-        ChemistEventManager.PLAY_EVENT(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_CAULDRON_INTRO_01);
-        game.Wait(1f);
+        WalkToTheCauldron(game);
+        game.Press("CONFIRM_BUTTON", 1f);
         Presses(game, "CONFIRM_BUTTON", "CONFIRM_BUTTON", "CONFIRM_BUTTON");
         return game;
+    }
+
+    static void WalkToTheCauldron(GameRun game)
+    {
+        game.WalkTo(-9700, 4290);
+        game.WalkTo(-10450, 4290);
+        game.WalkTo(-10450, 4650);
+        game.WalkTo(-9880, 4650);
+        game.WalkTo(-9880, 4715);
     }
 
     static void Presses(GameRun game, params string[] actions)
@@ -22,7 +32,7 @@ public class CraftingTests
     }
 
     [Fact]
-    public void The_cauldron_brews_the_potion_from_its_ingredients_into_the_inventory()
+    public void The_cauldron_brews_the_potion_from_its_ingredients_into_the_inventory_and_stands_ready_again()
     {
         using var game = AtTheCauldron(3);
 
@@ -30,12 +40,20 @@ public class CraftingTests
         Presses(game, "CONFIRM_BUTTON", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON", "Right", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON");
         game.Wait(8f);
         Presses(game, "CONFIRM_BUTTON", "CANCEL_BUTTON", "CANCEL_BUTTON");
+        game.Wait(1f);
 
         Assert.Equal(1, PlayerData.GetTotalItem(ItemID.POTION_WOUND_CLEANSER));
         Assert.Equal(1, PlayerData.GetTotalItem(ItemID.MATERIAL_FEVERFEW));
         Assert.Equal(1, PotionDataManager.GET_POTION_DATA_2(PotionEnum.PotionID.POTION_WOUND_CLEANSER).craftCount);
-        Assert.Equal(EventState.COMPLETED, ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_CAULDRON_INTRO_01));
         Assert.Equal(1, ChemistUpgradeManager.GET_CAULDRON_LEVEL);
+        Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
+
+        // the event leaves the player at the cauldron and is played again by the next press (its tutorials seen)
+        Assert.Equal(EventState.NONE, ChemistEventManager.GET_EVENT_STATE(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_CAULDRON_INTRO_01));
+        game.Press("CONFIRM_BUTTON", 2f);
+        Assert.True(UIManager.POTION_CRAFT_UI.gameObject.activeSelf);
+        Assert.Contains("[buttonTxt] Item/POTION_WOUND_CLEANSER_NAME", game.Screen);
+        Assert.DoesNotContain("TUTORIAL_CAULDRON_TITLE", game.Screen);
     }
 
     [Fact]
