@@ -263,11 +263,12 @@ public class NPCDatas
             return lastPlan;
         }
 
-        int index = npcSchedule[indexLevelPlan].daySchedule.FindIndex(x => x.day == day);
         if (GetHealthData.isSick || day == TimeEnum.DayID.SICK_DAY)
         {
             return sickPlanList.plan[0];
         }
+
+        int index = npcSchedule[indexLevelPlan].daySchedule.FindIndex(x => x.day == day);
 
         if (indexLevelPlan == -1 || index == -1)
         {
