@@ -43,6 +43,8 @@ public static class Scenes
             ("Cashier-FishShop", new[] { "UnityEngine.BoxCollider2D", "Cashier" }),
             ("UpgradeObjects", new[] { "ClinicUpgradeObject", "CauldronUpgradeObject" }),
             ("ArcadeMachine", new[] { "UnityEngine.BoxCollider2D", "ArcadeMachine" }),
+            ("Cauldron", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("ResearchTable", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
             ("BirdManager", new[] { "BirdManager" }),
