@@ -170,11 +170,22 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal static readonly List<MonoBehaviour> all = new List<MonoBehaviour>();
+        /// <summary>The behaviours that have coroutines running (the loop steps them in the order they were made).</summary>
+        internal static readonly HashSet<MonoBehaviour> withCoroutines = new HashSet<MonoBehaviour>();
+        static long made;
+        internal readonly long serial = made++;
         internal bool awoken, started, enabledCalled;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+        /// <summary>The behaviours that the loop may have something to run for: Start before it started, or a per-frame message.</summary>
+        internal static readonly List<MonoBehaviour> loopers = new List<MonoBehaviour>();
+        readonly (bool start, bool frame) loops;
+        internal bool Loops => loops.frame || !started && loops.start;
 
-        protected MonoBehaviour() { all.Add(this); }
+        protected MonoBehaviour()
+        {
+            loops = Lifecycle.LoopsOf(GetType());
+            if (Loops) loopers.Add(this);
+        }
 
         public bool useGUILayout { get; set; }
 
@@ -188,6 +199,7 @@ namespace UnityEngine
             }
             var co = new Coroutine(this, routine);
             coroutines.Add(co);
+            withCoroutines.Add(this);
             co.Step();
             return co;
         }
@@ -499,12 +511,9 @@ namespace UnityEngine
             => plain.GetOrAdd((type, name), key => FindMethod(key.Item1, key.Item2) is MethodInfo m && m.GetParameters().Length == 0 ? m : null);
 
         // Whether the loop has a message to call on a script of the type: Start until it has started, then the per-frame ones.
-        internal static bool Loops(Type type, bool started)
-        {
-            var (start, frame) = loops.GetOrAdd(type, t => (Plain(t, "Start") != null,
+        internal static (bool start, bool frame) LoopsOf(Type type)
+            => loops.GetOrAdd(type, t => (Plain(t, "Start") != null,
                 Plain(t, "FixedUpdate") != null || Plain(t, "Update") != null || Plain(t, "LateUpdate") != null));
-            return frame || !started && start;
-        }
 
         internal static bool Has(Object target, string name) => Plain(target.GetType(), name) != null;
 

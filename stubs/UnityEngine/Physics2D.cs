@@ -131,15 +131,15 @@ namespace UnityEngine
                     b.transform.position += (Vector3)(b.velocity * Time.fixedDeltaTime);
 
             Collider2D.all.RemoveAll(c => c.destroyed || c.gameObject.isAsset);
-            var live = Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
+            var live = Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy)
+                .Select(c => (collider: c, body: c.attachedRigidbody, bounds: c.bounds)).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var t in live.Where(c => c.isTrigger))
+            foreach (var t in live.Where(c => c.collider.isTrigger))
                 foreach (var c in live)
                 {
-                    if (c == t || (c.isTrigger && c.GetInstanceID() < t.GetInstanceID())) continue;
-                    var bt = t.attachedRigidbody; var bc = c.attachedRigidbody;
-                    if ((bt == null && bc == null) || bt == bc || !Overlap(t.bounds, c.bounds)) continue;
-                    now.Add(t.GetInstanceID() < c.GetInstanceID() ? (t, c) : (c, t));
+                    if (c.collider == t.collider || (c.collider.isTrigger && c.collider.GetInstanceID() < t.collider.GetInstanceID())) continue;
+                    if ((t.body == null && c.body == null) || t.body == c.body || !Overlap(t.bounds, c.bounds)) continue;
+                    now.Add(t.collider.GetInstanceID() < c.collider.GetInstanceID() ? (t.collider, c.collider) : (c.collider, t.collider));
                 }
             var before = contacts;
             contacts = now;
@@ -171,8 +171,7 @@ namespace UnityEngine
 
         static IEnumerable<Collider2D> Colliders(int layerMask)
         {
-            Collider2D.all.RemoveAll(c => c.destroyed || c.gameObject.isAsset);
-            return Collider2D.all.Where(c => c.enabled && c.gameObject.activeInHierarchy && (queriesHitTriggers || !c.isTrigger) && ((1 << c.gameObject.layer) & layerMask) != 0).ToList();
+            return Collider2D.all.Where(c => !c.destroyed && ((1 << c.gameObject.layer) & layerMask) != 0 && c.enabled && (queriesHitTriggers || !c.isTrigger) && c.gameObject.activeInHierarchy).ToList();
         }
 
         /// <summary>The distance along the ray at which it enters the box (expanded by a radius), or -1.</summary>

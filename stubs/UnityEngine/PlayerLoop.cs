@@ -84,7 +84,12 @@ namespace UnityEngine
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
         internal bool Runs(IEnumerator routine) => stack.Contains(routine);
-        internal void Stop() { done = true; owner.coroutines.Remove(this); }
+        internal void Stop()
+        {
+            done = true;
+            owner.coroutines.Remove(this);
+            if (owner.coroutines.Count == 0) MonoBehaviour.withCoroutines.Remove(owner);
+        }
         internal bool WaitsForEndOfFrame => atEndOfFrame && !done;
 
         internal bool Ready()
@@ -196,8 +201,8 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours()
         {
             // Assets (prefabs as loaded) never run: their scripts leave the loop, as destroyed ones do.
-            MonoBehaviour.all.RemoveAll(mb => mb.destroyed || mb.owner is { isAsset: true });
-            return MonoBehaviour.all.Where(mb => mb.awoken && mb.enabled && Lifecycle.Loops(mb.GetType(), mb.started) && mb.owner != null && mb.owner.activeInHierarchy).ToList();
+            MonoBehaviour.loopers.RemoveAll(mb => mb.destroyed || mb.owner is { isAsset: true } || !mb.Loops);
+            return MonoBehaviour.loopers.Where(mb => mb.awoken && mb.enabled && mb.owner is { } go && go.activeInHierarchy).ToList();
         }
 
         /// <summary>Runs one frame of the game.</summary>
@@ -269,7 +274,10 @@ namespace UnityEngine
 
         // A coroutine goes on while its object is active, even where its behaviour is disabled.
         static List<MonoBehaviour> CoroutineOwners()
-            => MonoBehaviour.all.Where(mb => mb.coroutines.Count > 0 && !mb.destroyed && mb.owner != null && mb.owner.activeInHierarchy).ToList();
+        {
+            MonoBehaviour.withCoroutines.RemoveWhere(mb => mb.destroyed);
+            return MonoBehaviour.withCoroutines.Where(mb => mb.owner != null && mb.owner.activeInHierarchy).OrderBy(mb => mb.serial).ToList();
+        }
 
         /// <summary>Runs frames until the game time has advanced by the given seconds (at least one frame).</summary>
         public static void Run(float seconds)
