@@ -45,6 +45,7 @@ public static class Scenes
             ("ArcadeMachine", new[] { "UnityEngine.BoxCollider2D", "ArcadeMachine" }),
             ("Cauldron", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("ResearchTable", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
+            ("Clinic", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("ChemistEventPlayer", new[] { "ChemistEventPlayer" }),
             ("ChemistEventHelper", new[] { "ChemistEventHelper" }),
             ("BirdManager", new[] { "BirdManager" }),

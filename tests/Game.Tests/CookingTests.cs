@@ -4,7 +4,7 @@ using Xunit;
 
 public class CookingTests
 {
-    /// <summary>A new game with apples and honey in the bag and the apple juice recipe learnt, walked up to the
+    /// <summary>A new game with apples and honey in the bag and the apple juice recipe learnt (Dan's honey request teaches it), walked up to the
     /// stove (east lane, north lane, up) and pressed: the cooking screen open, its tutorial closed.</summary>
     static GameRun AtTheStove(int apples, int honey)
     {

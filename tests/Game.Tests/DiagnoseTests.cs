@@ -8,55 +8,54 @@ public class DiagnoseTests
 {
     static readonly string[] Directions = { "Down", "Right", "Up", "Left" };
 
-    /// <summary>A new game with the clinic built (the carpenter's upgrade) and the two potions in the bag; the next day
-    /// starts and the clinic's patients lie in the camp beds. The player walks (by the south, west and north lanes) to
-    /// the first bed and talks to its patient: the complaints (each shown whole, then gone on), the body (the diagnose
-    /// tutorial closed). The first patient's cure (the prologue's) has been played, as its event shows.</summary>
-    static GameRun AtThePatient(out DiseaseData disease)
+    /// <summary>A new game with two of each potion in the bag: the clinic opened at its door (by the south, west and north
+    /// lanes), a night slept in the bed, and the next day its patients lie in the camp beds.</summary>
+    static GameRun ClinicOpenedAndSlept()
     {
         var game = new GameRun();
         game.NewGame();
-        ChemistUpgradeManager.SET_UPGRADE_STATE(UpgradeEnum.UpgradeID.CLINIC_00, true);
-        ChemistEventManager.COMPLETE_EVENT(ChemistEventEnum.ChemistEventID.EVENT_NEUTRAL_DISEASE_INTRO_04);
-        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.POTION_WOUND_CLEANSER, 1), false);
-        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.POTION_NEUTRALIZING_HERBAL, 1), false);
-        TimeManager.StartANewDay(false);
-        game.Wait(1f);
-        game.Press("CONFIRM_BUTTON", 1f);
-
-        var bed = Object.FindObjectsOfType<CampBedObject>().Single(b => b.name == "CampBed_1");
-        NPC patient = bed.GetNpcOnBed;
-        Assert.NotNull(patient);
-        disease = DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(patient.GetNpcID);
-        GiveTheNpcItsTrigger(patient);
-
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.POTION_WOUND_CLEANSER, 2), false);
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.POTION_NEUTRALIZING_HERBAL, 2), false);
         game.WalkTo(-9700, 4290);
         game.WalkTo(-10450, 4290);
         game.WalkTo(-10450, 4650);
+        game.WalkTo(-10040, 4650);
+        game.WalkTo(-10040, 4715);
+        game.Press("CONFIRM_BUTTON", 2f);
+        Assert.Equal(1, ChemistUpgradeManager.GET_CLINIC_LEVEL);
+        TravelTests.Sleep(game);
+        return game;
+    }
+
+    /// <summary>From the house to a camp bed, and its patient talked to: the complaints (each shown whole, then gone
+    /// on), the body (the diagnose tutorial closed the first time).</summary>
+    static DiseaseData ToThePatient(GameRun game, string bedName)
+    {
+        var bed = Object.FindObjectsOfType<CampBedObject>().Single(b => b.name == bedName);
+        NPC patient = bed.GetNpcOnBed;
+        Assert.NotNull(patient);
+        var disease = DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(patient.GetNpcID);
+
+        game.WalkTo(PlayerCharacter.Instance.POSITION.x, 4650);
         game.WalkTo(bed.transform.position.x, 4650);
         game.WalkTo(bed.transform.position.x, bed.transform.position.y - 35);
+        bool played = Played(TutorialEnum.TutorialID.DIAGNOSE);
         game.Press("CONFIRM_BUTTON", 2f);
         for (int i = 0; i < disease.symptomDataList.Count; i++)
         {
             game.Press("CONFIRM_BUTTON");
             game.Press("CONFIRM_BUTTON", 1f);
         }
-        CloseTutorial(game, "DIAGNOSE");
-        return game;
+        CloseTutorial(game, TutorialEnum.TutorialID.DIAGNOSE, played);
+        return disease;
     }
 
-    /// <summary>The town's people get their colliders with the NPC issue (14); until then the patient gets the same
-    /// trigger here, so that the player's interaction finds it.</summary>
-    static void GiveTheNpcItsTrigger(NPC npc)
-    {
-        if (npc.GetComponent<Collider2D>() != null) return;
-        var box = npc.gameObject.AddComponent<BoxCollider2D>();
-        box.isTrigger = true;
-        box.size = new Vector2(32, 32);
-    }
+    static bool Played(TutorialEnum.TutorialID tutorial) => TutorialManager.GET_TUTORIAL_STATE(tutorial) == TutorialEnum.TutorialState.PLAYED;
 
-    static void CloseTutorial(GameRun game, string tutorial)
+    /// <summary>A tutorial that shows the first time only (not played before the screen opened): closed.</summary>
+    static void CloseTutorial(GameRun game, TutorialEnum.TutorialID tutorial, bool playedBefore)
     {
+        if (playedBefore) return;
         Assert.True(game.WaitFor("TUTORIAL_" + tutorial + "_TITLE", 10f), game.Screen);
         game.Press("CONFIRM_BUTTON", 1f);
     }
@@ -74,9 +73,9 @@ public class DiagnoseTests
     }
 
     /// <summary>The memory game (its tutorial closed): the blinking inputs watched on the screen and answered.</summary>
-    static void PlayTheMemoryGame(GameRun game)
+    static void PlayTheMemoryGame(GameRun game, bool playedBefore)
     {
-        CloseTutorial(game, "DIAGNOSE_MEMORY");
+        CloseTutorial(game, TutorialEnum.TutorialID.DIAGNOSE_MEMORY, playedBefore);
         var seen = new List<string>();
         string lit = null;
         for (int g = 0; g < 600 && UIManager.DIAGNOSE_MEMORY_GAME.gameObject.activeSelf; g++)
@@ -95,47 +94,66 @@ public class DiagnoseTests
 
     /// <summary>The dodge game (its tutorial closed): the player's row moved up out of the middle row that the objects
     /// come along, or left there.</summary>
-    static void PlayTheDodgeGame(GameRun game, bool dodge)
+    static void PlayTheDodgeGame(GameRun game, bool dodge, bool playedBefore)
     {
-        CloseTutorial(game, "DIAGNOSE_DODGE");
+        CloseTutorial(game, TutorialEnum.TutorialID.DIAGNOSE_DODGE, playedBefore);
         if (dodge) game.Press("Up", 0.2f);
         Assert.Contains("dodge: life", game.Screen);
         for (int g = 0; g < 600 && UIManager.DIAGNOSE_DODGE_GAME.gameObject.activeSelf; g++) game.Wait(0.1f);
         game.Wait(5f);
     }
 
-    [Fact]
-    public void A_clinic_patient_is_diagnosed_through_two_minigames_cured_with_the_potions_of_her_symptoms_and_pays()
+    /// <summary>Each symptom found, diagnosed by its minigame (memory, dodge) and given its potion.</summary>
+    static void Cure(GameRun game, DiseaseData disease)
     {
-        using var game = AtThePatient(out var disease);
         var memory = disease.symptomDataList.Single(s => s.miniGameID == MiniGameEnum.MiniGameID.MEMORY);
         var dodge = disease.symptomDataList.Single(s => s.miniGameID == MiniGameEnum.MiniGameID.DODGE);
-        Assert.False(PlayerData.GetTrustLevel);
 
-        // each symptom: found, diagnosed by its minigame, then given its potion
+        bool played = Played(TutorialEnum.TutorialID.DIAGNOSE_MEMORY);
         ToTheSymptom(game, memory);
-        PlayTheMemoryGame(game);
+        PlayTheMemoryGame(game, played);
         Assert.Equal(DiseaseEnum.SymptomState.SICK, memory.symptomState);
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.Equal(DiseaseEnum.SymptomState.CURE, memory.symptomState);
 
+        played = Played(TutorialEnum.TutorialID.DIAGNOSE_DODGE);
         ToTheSymptom(game, dodge);
-        PlayTheDodgeGame(game, true);
+        PlayTheDodgeGame(game, true, played);
         Assert.Equal(DiseaseEnum.SymptomState.SICK, dodge.symptomState);
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.Equal(DiseaseEnum.SymptomState.CURE, dodge.symptomState);
+    }
 
-        // the diagnosis complete, the patient's thanks, the reward
+    [Fact]
+    public void Patients_of_the_opened_clinic_are_diagnosed_through_two_minigames_and_cured_the_first_earns_trust_the_next_pays()
+    {
+        using var game = ClinicOpenedAndSlept();
+        Assert.False(PlayerData.GetTrustLevel);
+
+        // the first patient cured: the prologue's event, then the mayor's word, the town's trust; no gold yet
+        var first = ToThePatient(game, "CampBed_1");
+        Cure(game, first);
+        Assert.True(game.WaitFor("UI/UI_DIAGNOSE_CURE_SUCCESS", 5f), game.Screen);
+        for (int i = 0; i < 6 && !game.Screen.Contains("MYER/EVENT_NEUTRAL_SOCIAL_INTRO_01"); i++) game.Press("CONFIRM_BUTTON", 2f);
+        Assert.True(game.WaitFor("MYER/EVENT_NEUTRAL_SOCIAL_INTRO_01", 10f), game.Screen);
+        game.Press("CONFIRM_BUTTON");
+        game.Press("CONFIRM_BUTTON", 2f);
+        Assert.True(NPCManager.GET_NPC_DATA(first.npcID).GetHealthData.isCure);
+        Assert.Null(DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(first.npcID));
+        Assert.True(PlayerData.GetTrustLevel);
+        Assert.Equal(500, PlayerData.GetGold);
+
+        // the next one: the diagnosis complete, the patient's thanks, the reward
+        var second = ToThePatient(game, "CampBed_2");
+        Cure(game, second);
         Assert.True(game.WaitFor("UI/UI_DIAGNOSE_CURE_SUCCESS", 5f), game.Screen);
         for (int i = 0; i < 4; i++) game.Press("CONFIRM_BUTTON", 2f);
         game.Wait(2f);
 
-        Assert.True(NPCManager.GET_NPC_DATA(disease.npcID).GetHealthData.isCure);
-        Assert.Null(DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(disease.npcID));
+        Assert.True(NPCManager.GET_NPC_DATA(second.npcID).GetHealthData.isCure);
         Assert.Equal(0, PlayerData.GetTotalItem(ItemEnum.ItemID.POTION_WOUND_CLEANSER));
         Assert.Equal(0, PlayerData.GetTotalItem(ItemEnum.ItemID.POTION_NEUTRALIZING_HERBAL));
         Assert.True(PlayerData.GetGold > 500, "gold " + PlayerData.GetGold);
-        Assert.True(PlayerData.GetTrustLevel);
         Assert.Equal(1, PlayerData.GetTotalItem(ItemEnum.ItemID.GIFT_MOON_CLOVE));
         Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
     }
@@ -143,19 +161,20 @@ public class DiagnoseTests
     [Fact]
     public void A_lost_dodge_game_leaves_the_symptom_undiagnosed_and_the_patient_sick_in_the_journal()
     {
-        using var game = AtThePatient(out var disease);
+        using var game = ClinicOpenedAndSlept();
+        var disease = ToThePatient(game, "CampBed_1");
         var dodge = disease.symptomDataList.Single(s => s.miniGameID == MiniGameEnum.MiniGameID.DODGE);
 
         // every object of the middle row hits: the lives run out
         ToTheSymptom(game, dodge);
-        PlayTheDodgeGame(game, false);
+        PlayTheDodgeGame(game, false, false);
         game.Press("CANCEL_BUTTON", 1f);
 
         Assert.Equal(DiseaseEnum.SymptomState.DIAGNOSE, dodge.symptomState);
         Assert.False(dodge.isHidden);
         Assert.Contains(disease, DiseaseDataManager.GET_ALL_NPC_DIAGNOSE_DATA);
         Assert.False(NPCManager.GET_NPC_DATA(disease.npcID).GetHealthData.isCure);
-        Assert.Equal(1, PlayerData.GetTotalItem(ItemEnum.ItemID.POTION_NEUTRALIZING_HERBAL));
+        Assert.Equal(2, PlayerData.GetTotalItem(ItemEnum.ItemID.POTION_NEUTRALIZING_HERBAL));
         Assert.Equal(500, PlayerData.GetGold);
         Assert.Equal(0, UIManager.ACTIVE_UI_COUNT);
     }

@@ -57,6 +57,7 @@ public class QuestTests
         Assert.Equal(0, PlayerData.GetTotalItem(ItemEnum.ItemID.FOOD_HONEY));
         Assert.Equal(4, NPCManager.GET_NPC_FP_DATA(NPCEnum.NpcID.DAN).fpPoint);
         Assert.Equal("COMPLETE", QuestDataManager.questProgressList.Find(x => x.questID == "QUEST_DAN_FP2_01").questState);
+        Assert.False(RecipeDataManager.GET_RECIPE_LOCK_STATE(ItemEnum.ItemID.FOOD_APPLE_JUICE));
 
         // the quest-complete notice holds the player a while, then the player walks on and Dan is free again
         game.Wait(8f);
