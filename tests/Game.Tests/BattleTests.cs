@@ -93,6 +93,20 @@ public class BattleTests
         Assert.Equal(20, Blob.characterStatus.curHealth);
     }
 
+    [Fact]
+    public void Beaten_in_the_plains_on_the_first_day_the_player_wakes_late_the_next_day()
+    {
+        using var game = new GameRun();
+        GoToTheField(game, data => data.atkMultiplier = 100);
+        Assert.Contains("[dateText] UI/UI_MONDAY", game.Screen);
+
+        Assert.True(game.WaitFor("UI/UI_TUESDAY", 30f), game.Screen);
+        game.Wait(10f);
+
+        Assert.Equal((TimeEnum.DayID.TUESDAY, 2, 10), (TimeManager.GET_DAY_ID, TimeManager.GET_DAY_COUNT, TimeManager.GET_TIME_IN_HOUR));
+        Assert.Contains("[dateText] UI/UI_TUESDAY", game.Screen);
+    }
+
     [Theory]
     [InlineData(0, 10, 10)]
     [InlineData(1, 5, 20)]

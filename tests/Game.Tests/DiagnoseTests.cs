@@ -23,6 +23,7 @@ public class DiagnoseTests
         game.WalkTo(-10040, 4715);
         game.Press("CONFIRM_BUTTON", 2f);
         Assert.Equal(1, ChemistUpgradeManager.GET_CLINIC_LEVEL);
+        Assert.True(Vector2.Distance(PlayerCharacter.Instance.transform.position, new Vector2(-10040, 4715)) < 1f);
         TravelTests.Sleep(game);
         return game;
     }

@@ -103,6 +103,7 @@ public class DogTests
         ScreensTests.WalkToColumn(game, -8760, 4470);
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.True(UIManager.DOG_NAME_UI.isActive);
+        Assert.Contains("[targetText] B", game.Screen);
         // erase "Noxe", type B (row 0) and O (row 1), go down to OK, confirm the name
         foreach (var key in "EEEE RRRRRRRRRRR C DLL C DDDD C C".Replace(" ", ""))
             game.Press(key switch { 'E' => "ACTION_1_BUTTON", 'R' => "Right", 'L' => "Left", 'D' => "Down", _ => "CONFIRM_BUTTON" }, 0.2f);

@@ -158,8 +158,11 @@ public class MenusTests
         Assert.DoesNotContain("UI/UI_JOURNAL_NPC_LOCK", game.Screen);
         game.Press("CHANGE_PAGE_RIGHT", 1f);
         Assert.Contains("UI/UI_JOURNAL_NPC_LOCK", game.Screen);
-        game.Press("CHANGE_PAGE_LEFT", 1f);
-        game.Press("CHANGE_PAGE_LEFT", 1f);
+        game.Press("CHANGE_PAGE_RIGHT", 1f);
+        game.Press("CHANGE_PAGE_RIGHT", 1f);
+        Assert.Contains("[buttonTxt] Item/MATERIAL_BASIL_NAME", game.Screen);
+        Assert.DoesNotContain("EMPTY", game.Screen);
+        for (int i = 0; i < 4; i++) game.Press("CHANGE_PAGE_LEFT", 1f);
         Assert.Contains("UI/UI_OPTIONS_BACK_TO_MAIN_MENU", game.Screen);
         game.Press("CANCEL_BUTTON", 1f);
         Assert.DoesNotContain("UI/UI_OPTIONS_BACK_TO_MAIN_MENU", game.Screen);

@@ -62,6 +62,11 @@ public class ResearchTests
         Assert.Empty(PotionDataManager.GET_RESEARCH_LIST);
         Assert.Equal(ControllerEnum.ControlType.GAME, ControllerManager.CURRENT_ACTIVE_CONTROL);
         Assert.True(Vector2.Distance(PlayerCharacter.Instance.transform.position, new Vector2(-9800, 4715)) < 1f);
+
+        // the table pressed again: the completed research is not offered again
+        game.Press("CONFIRM_BUTTON", 4f);
+        Assert.Empty(PotionDataManager.GET_RESEARCH_LIST);
+        Assert.DoesNotContain("QUEST_DEAN_FP1", game.Screen);
     }
 
     [Fact]

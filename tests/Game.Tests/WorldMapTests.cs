@@ -36,6 +36,15 @@ public class WorldMapTests
         for (float t = 0; t < 1.5f && !game.Screen.Contains(pin); t += 0.05f) game.Wait(0.05f);
         HostInput.Release("Left");
         Assert.Equal(open, game.Screen.Contains(pin));
+        if (open)
+        {
+            // off the pin and back: its name goes and comes back
+            game.Hold("Up", 0.3f);
+            Assert.DoesNotContain(pin, game.Screen);
+            HostInput.Hold("Down");
+            for (float t = 0; t < 1.5f && !game.Screen.Contains(pin); t += 0.05f) game.Wait(0.05f);
+            HostInput.Release("Down");
+        }
         game.Press("CONFIRM_BUTTON", 3f);
 
         var at = PlayerCharacter.Instance.transform.position;

@@ -80,6 +80,7 @@ public class HUD : MonoBehaviour
             var _type = _tools[i];
             toolsHUD.UpdateTools(_type, ChemistUpgradeManager.GetToolsLevel(_type));
         }
+        timeUI.SetDate();
         reputationHUD.Refresh();
         badgeHUD.Refresh();
         dogNeedsHint.Init();

@@ -40,7 +40,7 @@ public class TimeUI : MonoBehaviour
         SetDate();
     }
 
-    private void SetDate()
+    public void SetDate()
     {
         TimeEnum.DayID _day = TimeManager.GET_DAY_ID;
 

@@ -179,7 +179,7 @@ public static class PotionDataManager
     public static void ADD_RESEARCH(PotionEnum.PotionID _potionID)
     {
         string _key = _potionID.ToString();
-        if (researchList.Contains(_key))
+        if (researchList.Contains(_key) || !GET_POTION_LOCK_STATE(_potionID))
             return;
 
         researchList.Add(_key);

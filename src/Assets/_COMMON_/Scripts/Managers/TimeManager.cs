@@ -232,14 +232,14 @@ public static class TimeManager {
 
         OnDayChange?.Invoke(isFromLoad, EventArgs.Empty);
 
+        if (!isFromLoad && !IS_LATE_NIGHT) {
+            SetNextDay();
+        }
+
         if (IS_LATE) {
             DAY_ELAPSED = timeManagerSetting.wakeUpLate * HOUR_PER_SEC;
             CURRENT_HOUR = (int)timeManagerSetting.wakeUpLate;
         } else {
-            if (!isFromLoad && !IS_LATE_NIGHT) {
-                SetNextDay();
-            }
-
             DAY_ELAPSED = timeManagerSetting.wakeUpNormal * HOUR_PER_SEC;
             CURRENT_HOUR = (int)timeManagerSetting.wakeUpNormal;
         }

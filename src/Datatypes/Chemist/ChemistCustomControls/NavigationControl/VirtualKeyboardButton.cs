@@ -29,7 +29,7 @@ public class VKeyboardKeys : ChemistCustomButton
     protected override void InitChemistButton()
     {
         base.InitChemistButton();
-        targetText.text = "a";
+        targetText.text = charValue;
     }
 
     public void setText()
