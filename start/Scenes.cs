@@ -69,6 +69,8 @@ public static class Scenes
             ("RoomEditorSpot", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("VendingMachine", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
             ("PartTime-Church", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
+            ("PartTime-PoliceStation", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
+            ("PartTime-PostOffice", new[] { "UnityEngine.BoxCollider2D", "PartTimeInteractObject" }),
             ("Capsule-Note", new[] { "UnityEngine.BoxCollider2D", "CapsuleObject" }),
             ("BulletinBoard", new[] { "UnityEngine.BoxCollider2D", "BulletinBoard" }),
             ("EventObject-DogName", new[] { "UnityEngine.BoxCollider2D", "EventObject" }),
