@@ -7,6 +7,8 @@ using Xunit;
 public class DiagnoseTests
 {
     static readonly string[] Directions = { "Down", "Right", "Up", "Left" };
+    static readonly MiniGameEnum.MiniGameInputID[] Arrows = { MiniGameEnum.MiniGameInputID.DOWN, MiniGameEnum.MiniGameInputID.RIGHT,
+        MiniGameEnum.MiniGameInputID.TOP, MiniGameEnum.MiniGameInputID.LEFT };
 
     /// <summary>A new game with two of each potion in the bag: the clinic opened at its door (by the south, west and north
     /// lanes), a night slept in the bed, and the next day its patients lie in the camp beds.</summary>
@@ -49,6 +51,10 @@ public class DiagnoseTests
         CloseTutorial(game, TutorialEnum.TutorialID.DIAGNOSE, played);
         return disease;
     }
+
+    /// <summary>The first camp bed (by name) whose patient, not cured yet, has a symptom of the minigame.</summary>
+    static string Bed(MiniGameEnum.MiniGameID miniGame) => Object.FindObjectsOfType<CampBedObject>().OrderBy(b => b.name)
+        .First(b => b.GetNpcOnBed != null && DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(b.GetNpcOnBed.GetNpcID)?.symptomDataList.Any(s => s.miniGameID == miniGame) == true).name;
 
     static bool Played(TutorialEnum.TutorialID tutorial) => TutorialManager.GET_TUTORIAL_STATE(tutorial) == TutorialEnum.TutorialState.PLAYED;
 
@@ -103,6 +109,26 @@ public class DiagnoseTests
         game.Wait(5f);
     }
 
+    /// <summary>The rhythm game (its tutorial closed): each note that reaches the cue pressed by its arrow (the first
+    /// one by another arrow), or none pressed.</summary>
+    static void PlayTheRhythmGame(GameRun game, bool press, bool playedBefore)
+    {
+        CloseTutorial(game, TutorialEnum.TutorialID.DIAGNOSE_RHYTHM, playedBefore);
+        var rhythm = UIManager.DIAGNOSE_RHYTHM_GAME;
+        var notes = rhythm.GetComponentsInChildren<RhythmObject>(true);
+        int pressed = 0;
+        for (int f = 0; f < 300 && !rhythm.gameObject.activeSelf; f++) PlayerLoop.Frame();
+        Assert.True(rhythm.gameObject.activeSelf);
+        for (int f = 0; f < 6000 && rhythm.gameObject.activeSelf; f++)
+        {
+            var note = System.Array.Find(notes, n => n.isActive && n.GetObjectX >= -6);
+            if (press && note != null)
+                HostInput.Press(Directions[(System.Array.IndexOf(Arrows, note.GetInputID) + (pressed++ == 0 ? 1 : 0)) % 4]);
+            PlayerLoop.Frame();
+        }
+        game.Wait(5f);
+    }
+
     /// <summary>Each symptom found, diagnosed by its minigame (memory, dodge) and given its potion.</summary>
     static void Cure(GameRun game, DiseaseData disease)
     {
@@ -131,7 +157,7 @@ public class DiagnoseTests
         Assert.False(PlayerData.GetTrustLevel);
 
         // the first patient cured: the prologue's event, then the mayor's word, the town's trust; no gold yet
-        var first = ToThePatient(game, "CampBed_1");
+        var first = ToThePatient(game, Bed(MiniGameEnum.MiniGameID.DODGE));
         Cure(game, first);
         Assert.True(game.WaitFor("UI/UI_DIAGNOSE_CURE_SUCCESS", 5f), game.Screen);
         for (int i = 0; i < 6 && !game.Screen.Contains("MYER/EVENT_NEUTRAL_SOCIAL_INTRO_01"); i++) game.Press("CONFIRM_BUTTON", 2f);
@@ -144,7 +170,7 @@ public class DiagnoseTests
         Assert.Equal(500, PlayerData.GetGold);
 
         // the next one: the diagnosis complete, the patient's thanks, the reward
-        var second = ToThePatient(game, "CampBed_2");
+        var second = ToThePatient(game, Bed(MiniGameEnum.MiniGameID.DODGE));
         Cure(game, second);
         Assert.True(game.WaitFor("UI/UI_DIAGNOSE_CURE_SUCCESS", 5f), game.Screen);
         for (int i = 0; i < 4; i++) game.Press("CONFIRM_BUTTON", 2f);
@@ -162,7 +188,7 @@ public class DiagnoseTests
     public void A_lost_dodge_game_leaves_the_symptom_undiagnosed_and_the_patient_sick_in_the_journal()
     {
         using var game = ClinicOpenedAndSlept();
-        var disease = ToThePatient(game, "CampBed_1");
+        var disease = ToThePatient(game, Bed(MiniGameEnum.MiniGameID.DODGE));
         var dodge = disease.symptomDataList.Single(s => s.miniGameID == MiniGameEnum.MiniGameID.DODGE);
 
         // every object of the middle row hits: the lives run out
@@ -190,5 +216,23 @@ public class DiagnoseTests
         Assert.Equal(TimeEnum.DayID.TUESDAY, TimeManager.GET_DAY_ID);
         Assert.Empty(DiseaseDataManager.GET_ALL_ACTIVE_DISEASE_DATA);
         Assert.All(Object.FindObjectsOfType<CampBedObject>(), b => Assert.Null(b.GetNpcOnBed));
+    }
+
+    [Fact]
+    public void A_racing_heart_is_diagnosed_through_the_rhythm_game_the_notes_let_pass_miss_a_note_missed_then_the_rest_hit_succeed()
+    {
+        using var game = ClinicOpenedAndSlept();
+        var disease = ToThePatient(game, Bed(MiniGameEnum.MiniGameID.RHYTHM));
+        var heart = disease.symptomDataList.Single(s => s.miniGameID == MiniGameEnum.MiniGameID.RHYTHM);
+
+        ToTheSymptom(game, heart);
+        PlayTheRhythmGame(game, false, false);
+        Assert.Equal(DiseaseEnum.SymptomState.DIAGNOSE, heart.symptomState);
+
+        // the magnifier still on it: pressed again
+        game.Press("CONFIRM_BUTTON", 1f);
+        PlayTheRhythmGame(game, true, true);
+        Assert.Equal(DiseaseEnum.SymptomState.SICK, heart.symptomState);
+        Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
     }
 }

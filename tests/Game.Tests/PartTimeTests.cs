@@ -19,6 +19,16 @@ public class PartTimeTests
 
     static GameRun AtTheChurchJob() => AtTheJob(-9200, "CHURCH");
 
+    /// <summary>A new game at a job, taken: its confirmation answered yes, its tutorial closed.</summary>
+    static GameRun JobTaken(float x, string place, string tutorial)
+    {
+        var game = AtTheJob(x, place);
+        game.Press("CONFIRM_BUTTON");
+        Assert.True(game.WaitFor("TUTORIAL_PART_TIME_" + tutorial + "_TITLE", 5f));
+        game.Press("CONFIRM_BUTTON", 1f);
+        return game;
+    }
+
     /// <summary>The job taken again (its confirmation asked and answered yes), played by the given press until the
     /// time is up unpaid, the board closed: the gold and the job's count as they were.</summary>
     static void FailTheJob(GameRun game, MiniGameID job, System.Func<string> press)
@@ -86,10 +96,7 @@ public class PartTimeTests
     [Fact]
     public void The_police_station_job_sorted_to_its_target_pays_and_sorted_wrong_until_the_time_is_up_pays_nothing()
     {
-        using var game = AtTheJob(-9080, "POLICE_STATION");
-        game.Press("CONFIRM_BUTTON");
-        Assert.True(game.WaitFor("TUTORIAL_PART_TIME_POLICE_TITLE", 5f));
-        game.Press("CONFIRM_BUTTON", 1f);
+        using var game = JobTaken(-9080, "POLICE_STATION", "POLICE");
 
         // each object sent to the side its look belongs to, until the five are sorted
         var look = GameObject.Find("PartTime-PoliceStation").GetComponentInChildren<SeparateObject>().GetComponentInChildren<tk2dSprite>(true);
@@ -103,10 +110,7 @@ public class PartTimeTests
     [Fact]
     public void The_post_office_job_keyed_in_sequence_pays_and_keyed_wrong_until_the_time_is_up_pays_nothing()
     {
-        using var game = AtTheJob(-9680, "POST_OFFICE");
-        game.Press("CONFIRM_BUTTON");
-        Assert.True(game.WaitFor("TUTORIAL_PART_TIME_POST_TITLE", 5f));
-        game.Press("CONFIRM_BUTTON", 1f);
+        using var game = JobTaken(-9680, "POST_OFFICE", "POST");
 
         // the first input of the parcel's sequence on the screen pressed, until five parcels are done
         for (int i = 0; i < 200 && !game.Screen.Contains("[currentTxt] 5"); i++)
