@@ -18,13 +18,21 @@ public class BattleTests
 
     static Enemy Blob => Object.FindObjectsOfType<Enemy>().SingleOrDefault(e => e.gameObject.activeInHierarchy);
 
+    /// <summary>Turned to the blob (it comes from the right) and hit until it falls.</summary>
+    internal static void SlayTheBlob(GameRun game)
+    {
+        var blob = Blob;
+        game.Press("Right", 0.05f);
+        Attack(game, () => !blob.gameObject.activeSelf);
+    }
+
     static int Slain(MonsterEnum.MonsterID id)
     {
         BattleManager.SaveData();
         return SaveSystemManager.saveObject.enemySlainDatas.Where(d => d.monsterID == id).Sum(d => d.qty);
     }
 
-    static void Attack(GameRun game, System.Func<bool> until)
+    internal static void Attack(GameRun game, System.Func<bool> until)
     {
         for (int i = 0; i < 20 && !until(); i++) game.Press("PETAK", 1f);
     }
@@ -38,8 +46,7 @@ public class BattleTests
         var blob = Blob;
         Assert.Equal(MonsterEnum.MonsterID.GREEN_BLOB, blob.GetID);
 
-        game.Press("Right", 0.05f);
-        Attack(game, () => !blob.gameObject.activeSelf);
+        SlayTheBlob(game);
         game.Wait(3f);
 
         Assert.False(blob.gameObject.activeSelf);
@@ -68,8 +75,8 @@ public class BattleTests
         Assert.Equal(GlobalEnum.WeaponTypeEnum.HAMMER, player.WeaponType);
         Attack(game, () => rock.IsDied);
         game.Wait(3f);
-        Assert.Equal(3, PlayerData.GetStone);
-        Assert.Contains("[numberText] 3", game.Screen);
+        Assert.Equal(20, PlayerData.GetStone);
+        Assert.Contains("[numberText] 20", game.Screen);
     }
 
     [Fact]

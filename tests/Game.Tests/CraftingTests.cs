@@ -17,7 +17,7 @@ public class CraftingTests
         return game;
     }
 
-    static void WalkToTheCauldron(GameRun game)
+    internal static void WalkToTheCauldron(GameRun game)
     {
         game.WalkTo(-9700, 4290);
         game.WalkTo(-10450, 4290);

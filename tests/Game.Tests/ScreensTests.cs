@@ -62,7 +62,7 @@ public class ScreensTests
     }
 
     [Fact]
-    public void The_landslide_is_cleared_as_a_community_service_once_the_gold_wood_stone_and_potion_are_there()
+    public void The_landslide_is_cleared_as_a_community_service_with_two_days_gathering_and_the_plains_potion_brewed_at_the_cauldron()
     {
         using var game = NewGameAt(-8840, 4430);
         Assert.Contains("REPAIR", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
@@ -77,19 +77,34 @@ public class ScreensTests
         Assert.Equal(500, PlayerData.GetGold);
         Assert.False(ChemistUpgradeManager.GET_UPGRADE_STATE(UpgradeEnum.UpgradeID.IRE_LANDSLIDE));
 
-        // wood and stone (gathered) and the potion (brewed) in the bag
-        PlayerData.AddWoodCheat(30);
-        PlayerData.AddStoneCheat(30);
-        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemID.KEY_ITEM_EXPLOIT_PLAINS, 1));
+        // a day in the plains; at the cauldron the plains potion (third, on the list since the landslide was seen) brewed
+        // from the day's two basil (the earth page of the materials); a night slept, another day in the plains
+        TravelTests.ToThePlains(game);
+        GatherTests.GatherTheDay(game);
+        TravelTests.BackToTown(game);
+        CraftingTests.WalkToTheCauldron(game);
+        game.Press("CONFIRM_BUTTON", 1f);
+        foreach (var a in new[] { "CONFIRM_BUTTON", "Down", "Down", "CONFIRM_BUTTON", "CONFIRM_BUTTON", "CHANGE_PAGE_RIGHT", "CHANGE_PAGE_RIGHT",
+            "CONFIRM_BUTTON", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON", "Right", "Right", "CONFIRM_BUTTON", "CONFIRM_BUTTON" })
+            game.Press(a, 1f);
+        game.Wait(8f);
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.Press("CANCEL_BUTTON", 1f);
+        Assert.Equal(1, PlayerData.GetTotalItem(ItemID.KEY_ITEM_EXPLOIT_PLAINS));
+        Assert.Equal(0, PlayerData.GetTotalItem(ItemID.MATERIAL_BASIL));
+        TravelTests.Sleep(game);
+        TravelTests.ToThePlains(game);
+        GatherTests.GatherTheDay(game);
+        TravelTests.BackToTown(game);
+
+        WalkToColumn(game, -8840, 4430);
         game.Press("CONFIRM_BUTTON", 3f);
-        Assert.Contains("[woodTxt] 30 / 30", game.Screen);
+        Assert.Contains("[woodTxt] 40 / 30", game.Screen);
         game.Press("CONFIRM_BUTTON", 2f);
 
         Assert.False(UIManager.CLEAR_OBSTACLE_UI.isActive);
         Assert.True(ChemistUpgradeManager.GET_UPGRADE_STATE(UpgradeEnum.UpgradeID.IRE_LANDSLIDE));
-        Assert.Equal(200, PlayerData.GetGold);
-        Assert.Equal(0, PlayerData.GetWood);
-        Assert.Equal(0, PlayerData.GetStone);
+        Assert.Equal((200, 10, 10), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
         Assert.Equal(0, PlayerData.GetTotalItem(ItemID.KEY_ITEM_EXPLOIT_PLAINS));
         // the landslide is gone from the way
         Assert.Empty(PlayerCharacter.Instance.characterInteractible.GetInteractStringList);

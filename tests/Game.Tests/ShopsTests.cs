@@ -5,8 +5,10 @@ using Xunit;
 public class ShopsTests
 {
     // the counters in the row below the south lane (README, Start)
-    const float RangerPost = -10350, Blacksmith = -10270, Carpenter = -10190, TownHall = -10110,
+    internal const float RangerPost = -10350, Blacksmith = -10270, Carpenter = -10190, TownHall = -10110,
         MoonBrooch = -10030, Bathhouse = -9950, FishShop = -9870;
+    // up by the north lane (README, Start)
+    internal const float Cauldron = -9880, ClinicDoor = -10040;
 
     /// <summary>A new game; from the start down to the south lane, along it to the counter, down to it and CONFIRM.</summary>
     static GameRun AtTheCounter(float x, System.Action setup = null)
@@ -18,6 +20,32 @@ public class ShopsTests
         game.WalkTo(x, 4290);
         game.WalkTo(x, 4235);
         Assert.Contains("SHOP", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
+        game.Press("CONFIRM_BUTTON", 1.5f);
+        return game;
+    }
+
+    /// <summary>A new game and a day's gathering in the plains (20 wood, 20 stone); back in town, by the west and north lanes to
+    /// the cauldron or the clinic's door, pressed (its introduction gives its first level) and closed by the presses given;
+    /// then back by the lanes to the counter, CONFIRM.</summary>
+    internal static GameRun GatheredAtTheCounter(float x, float introduction, params string[] close)
+    {
+        var game = new GameRun();
+        game.NewGame();
+        TravelTests.ToThePlains(game);
+        GatherTests.GatherTheDay(game);
+        TravelTests.BackToTown(game);
+        game.WalkTo(-9700, 4290);
+        game.WalkTo(-10450, 4290);
+        game.WalkTo(-10450, 4650);
+        game.WalkTo(introduction, 4650);
+        game.WalkTo(introduction, 4715);
+        game.Press("CONFIRM_BUTTON", 2f);
+        Presses(game, close);
+        game.WalkTo(introduction, 4650);
+        game.WalkTo(-10450, 4650);
+        game.WalkTo(-10450, 4290);
+        game.WalkTo(x, 4290);
+        game.WalkTo(x, 4235);
         game.Press("CONFIRM_BUTTON", 1.5f);
         return game;
     }
@@ -72,30 +100,18 @@ public class ShopsTests
     }
 
     [Fact]
-    public void The_blacksmith_refuses_the_sickle_without_the_stone_then_upgrades_it_and_the_cauldron_through_its_event()
+    public void The_blacksmith_upgrades_the_sickle_and_the_cauldron_through_its_event_with_gathered_wood_and_stone_then_refuses_the_axe()
     {
-        // the cauldron stands (its first level, CAULDRON_00, comes from the cauldron's introduction)
-        using var game = AtTheCounter(Blacksmith, () =>
-        {
-            ChemistUpgradeManager.UPGRADE_COMPLETE(UpgradeID.CAULDRON_00);
-            PlayerData.AddWoodCheat(25);
-        });
+        using var game = GatheredAtTheCounter(Blacksmith, Cauldron, "CONFIRM_BUTTON", "CANCEL_BUTTON");
+        Assert.Equal((500, 20, 20), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
 
-        // the sickle (first on the list): 100 gold, 10 wood, 10 stone; no stone
-        game.Press("CONFIRM_BUTTON", 1f);
-        Assert.Contains("Not enough materials.", game.Screen);
-        Assert.Equal((500, 25, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
-        game.Press("CONFIRM_BUTTON", 1f);
-        Assert.DoesNotContain("Not enough materials.", game.Screen);
-
-        // the stone found, the sickle bought; the feature shown, then closed; the next level waits for the blacksmith's own
-        PlayerData.AddStoneCheat(20);
+        // the sickle (first on the list): 100 gold, 10 wood, 10 stone; the feature shown, then closed; the next level waits for the blacksmith's own
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.Contains("UI/UI_FEATURE_UNLOCK_TOOL_SICKLE_01", game.Screen);
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.Equal(1, ChemistUpgradeManager.GET_SICKLE_LEVEL);
         Assert.Equal(0, ChemistUpgradeManager.GET_AXE_LEVEL);
-        Assert.Equal((400, 15, 10), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        Assert.Equal((400, 10, 10), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
         Assert.Contains("Upgrade/TOOL_SICKLE_02_NAME", game.Screen);
         Assert.Contains("UI/UI_BLACKSMITH_UPGRADE_REQUIRE", game.Screen);
         Assert.DoesNotContain("Upgrade/TOOL_SICKLE_01_NAME", game.Screen);
@@ -104,41 +120,43 @@ public class ShopsTests
         Presses(game, "Down", "Down", "Down", "Down");
         game.Press("CONFIRM_BUTTON", 6f);
         Assert.Equal(2, ChemistUpgradeManager.GET_CAULDRON_LEVEL);
-        Assert.Equal((300, 5, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        Assert.Equal((300, 0, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
         Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
         Assert.Contains("Upgrade/CAULDRON_02_NAME", game.Screen);
+
+        // the axe (second) is refused for the materials, nothing spent
+        Presses(game, "Up", "Up", "Up");
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Contains("Not enough materials.", game.Screen);
+        Assert.Equal(300, PlayerData.GetGold);
+        Assert.Equal(0, ChemistUpgradeManager.GET_AXE_LEVEL);
     }
 
     [Fact]
-    public void The_carpenter_upgrades_the_clinic_through_its_event_comes_back_and_then_refuses_the_house_for_the_materials()
+    public void The_carpenter_upgrades_the_clinic_through_its_event_with_gathered_wood_and_stone_rises_a_level_and_refuses_the_next_for_the_materials()
     {
-        // the clinic stands (its first level, CLINIC_00, comes from the clinic's introduction)
-        using var game = AtTheCounter(Carpenter, () =>
-        {
-            ChemistUpgradeManager.UPGRADE_COMPLETE(UpgradeID.CLINIC_00);
-            PlayerData.AddWoodCheat(10);
-            PlayerData.AddStoneCheat(10);
-        });
+        using var game = GatheredAtTheCounter(Carpenter, ClinicDoor);
         Assert.Contains("Upgrade/POTION_HOUSE_01_NAME", game.Screen);
         Assert.Contains("Upgrade/CLINIC_01_NAME", game.Screen);
+        Assert.Equal(0, ChemistUpgradeManager.GET_CARPENTER_LEVEL);
 
         // the clinic (second on the list): its event plays, the level rises, the list comes back
         game.Press("Down");
         game.Press("CONFIRM_BUTTON", 6f);
         Assert.Equal(2, ChemistUpgradeManager.GET_CLINIC_LEVEL);
         Assert.True(ChemistUpgradeManager.GET_UPGRADE_STATE(UpgradeID.CLINIC_01));
-        Assert.Equal((400, 0, 0), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
+        Assert.Equal((400, 10, 10), (PlayerData.GetGold, PlayerData.GetWood, PlayerData.GetStone));
         Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
         Assert.Equal(new UnityEngine.Vector2(Carpenter, 4235), (UnityEngine.Vector2)PlayerCharacter.Instance.transform.position);
         Assert.Contains("Upgrade/CLINIC_02_NAME", game.Screen);
         Assert.DoesNotContain("Upgrade/CLINIC_01_NAME", game.Screen);
 
-        // the house (first) costs wood and stone again: refused, nothing spent
-        game.Press("Up");
+        // the event raised the carpenter's level, so the clinic's next upgrade is offered; it costs 25 wood and 25 stone: refused, nothing spent
+        Assert.Equal(1, ChemistUpgradeManager.GET_CARPENTER_LEVEL);
         game.Press("CONFIRM_BUTTON", 1f);
         Assert.Contains("Not enough materials.", game.Screen);
         Assert.Equal(400, PlayerData.GetGold);
-        Assert.Equal(0, ChemistUpgradeManager.GET_HOUSE_LEVEL);
+        Assert.Equal(2, ChemistUpgradeManager.GET_CLINIC_LEVEL);
     }
 
     [Fact]
