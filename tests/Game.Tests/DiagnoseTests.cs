@@ -220,7 +220,7 @@ public class DiagnoseTests
     }
 
     [Fact]
-    public void A_racing_heart_is_diagnosed_through_the_rhythm_game_the_notes_let_pass_miss_a_note_missed_then_the_rest_hit_succeed()
+    public void A_racing_heart_is_diagnosed_through_the_rhythm_game_the_notes_let_pass_miss_a_note_missed_then_the_rest_hit_succeed_and_the_balm_cures_it()
     {
         using var game = ClinicOpenedAndSlept();
         var disease = ToThePatient(game, Bed(MiniGameEnum.MiniGameID.RHYTHM));
@@ -235,5 +235,11 @@ public class DiagnoseTests
         PlayTheRhythmGame(game, true, true);
         Assert.Equal(DiseaseEnum.SymptomState.SICK, heart.symptomState);
         Assert.Equal(ControllerEnum.ControlType.UI, ControllerManager.CURRENT_ACTIVE_CONTROL);
+
+        // given its potion, the relaxing balm
+        PlayerData.AddItem(ItemDataManager.CREATE_ITEM_DATA(ItemEnum.ItemID.POTION_RELAXING_BALM, 1), false);
+        game.Press("CONFIRM_BUTTON", 3f);
+        Assert.Equal(DiseaseEnum.SymptomState.CURE, heart.symptomState);
+        Assert.Equal(0, PlayerData.GetTotalItem(ItemEnum.ItemID.POTION_RELAXING_BALM));
     }
 }
