@@ -11,7 +11,9 @@ public class DiagnoseTests
         MiniGameEnum.MiniGameInputID.TOP, MiniGameEnum.MiniGameInputID.LEFT };
 
     /// <summary>A new game with two of each potion in the bag: the clinic opened at its door (by the south, west and north
-    /// lanes), a night slept in the bed, and the next day its patients lie in the camp beds.</summary>
+    /// lanes), a night slept in the bed, and the next day its patients lie in the camp beds. The patients are drawn at
+    /// random, and on a new game's second day Rue, not yet gone out of town, may be drawn and lie in no bed: such a game is
+    /// started again.</summary>
     static GameRun ClinicOpenedAndSlept()
     {
         var game = new GameRun();
@@ -27,6 +29,12 @@ public class DiagnoseTests
         Assert.Equal(1, ChemistUpgradeManager.GET_CLINIC_LEVEL);
         Assert.True(Vector2.Distance(PlayerCharacter.Instance.transform.position, new Vector2(-10040, 4715)) < 1f);
         TravelTests.Sleep(game);
+        if (DiseaseDataManager.GET_DISEASE_DATA_BY_NPC_ID(NPCEnum.NpcID.RUE) != null)
+        {
+            game.Dispose();
+            return ClinicOpenedAndSlept();
+        }
+        Assert.All(DiseaseDataManager.GET_ALL_ACTIVE_DISEASE_DATA, d => Assert.NotNull(CampTentManager.GetBed(d.npcID)));
         return game;
     }
 
@@ -241,5 +249,25 @@ public class DiagnoseTests
         game.Press("CONFIRM_BUTTON", 3f);
         Assert.Equal(DiseaseEnum.SymptomState.CURE, heart.symptomState);
         Assert.Equal(0, PlayerData.GetTotalItem(ItemEnum.ItemID.POTION_RELAXING_BALM));
+    }
+
+    [Fact]
+    public void The_cauldron_counts_only_the_potions_that_a_diagnosed_patient_still_needs()
+    {
+        // the racing heart diagnosed, with no balm in the bag; two of each other potion in it, that no patient needs yet
+        using var game = ClinicOpenedAndSlept();
+        var disease = ToThePatient(game, Bed(MiniGameEnum.MiniGameID.RHYTHM));
+        ToTheSymptom(game, disease.symptomDataList.Single(s => s.miniGameID == MiniGameEnum.MiniGameID.RHYTHM));
+        PlayTheRhythmGame(game, true, false);
+        game.Press("CANCEL_BUTTON", 1f);
+        game.Press("CANCEL_BUTTON", 1f);
+        game.WalkTo(PlayerCharacter.Instance.POSITION.x, 4650);
+        CraftingTests.WalkToTheCauldron(game);
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.Press("CONFIRM_BUTTON", 1f);
+
+        var counts = game.Screen.Split('\n').Where(l => l.Contains("[potionCnt]"));
+        Assert.Equal("[potionCnt] 1", Assert.Single(counts));
+        Assert.Contains("[potionCnt] 1\n[buttonTxt] Item/POTION_RELAXING_BALM_NAME", game.Screen);
     }
 }
