@@ -24,7 +24,10 @@ public class LightHeight : MonoBehaviour
     void Start()
     {
 
-        texture = GetComponent<SpriteRenderer>().sprite.texture;
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+        Sprite sourceSprite = spriteRenderer.sprite;
+        texture = Instantiate(sourceSprite.texture);
+        spriteRenderer.sprite = Sprite.Create(texture, sourceSprite.rect, new Vector2(sourceSprite.pivot.x / sourceSprite.rect.width, sourceSprite.pivot.y / sourceSprite.rect.height), sourceSprite.pixelsPerUnit);
         _x = texture.width - 1;
         _y = texture.height - 1;
         temp2 = texture.GetPixel(4,4);
@@ -246,7 +249,7 @@ Debug.Log("bound: " + GetComponent<BoxCollider2D>().size.y / 2 +" & " + "texture
             int outShadowY = texture.height - (int)offset;
             if(outShadowY >0){
                 int outShadowX = texture.width -1;
-                int NotoutShadowY = (int)offset-1;
+                int NotoutShadowY = texture.height -(int)offset -1;
 
                 for (int j = 0; j < texture.width; j++){
                     for (int i = 0; i < outShadowY; i++)
@@ -255,7 +258,7 @@ Debug.Log("bound: " + GetComponent<BoxCollider2D>().size.y / 2 +" & " + "texture
                         NotoutShadowY--;
                     }
 
-                    NotoutShadowY =  (int)offset-1;
+                    NotoutShadowY =  texture.height -(int)offset -1;
                     outShadowX--;
                 }
 
@@ -404,7 +407,7 @@ Debug.Log("bound: " + GetComponent<BoxCollider2D>().size.y / 2 +" & " + "texture
                 for (int i = 0; i < h; i++)
                 {
                     
-                    if (y4 > 0 && otherTexture.GetPixel(j, i + y4).a > 0)
+                    if (y4 > 0 && otherTexture.GetPixel(otherTexture.width - 1 - Mathf.Max(0, (int)otherRight - (int)shadowRight) - j, i + y4).a > 0)
                     {
                         texture.SetPixel(displacementX, displacementY, fillColor);
                     }
