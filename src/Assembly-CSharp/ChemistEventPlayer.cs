@@ -129,7 +129,10 @@ public class ChemistEventPlayer : MonoBehaviour, IControllable
 
     public void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     public void ChemistEventUpdate()
@@ -379,7 +382,7 @@ public class ChemistEventPlayer : MonoBehaviour, IControllable
                     System.Random random = new System.Random();
                     NPCEnum.NpcID npcID = list[random.Next(list.Count)];
 
-                    while (randomActorMap.ContainsValue(npcID))
+                    while (randomActorMap.ContainsValue(npcID) || eventSO.chemistEventActor.Any(a => a.GetActorNPC == npcID))
                     {
                         npcID = list[random.Next(list.Count)];
                     }
@@ -692,12 +695,13 @@ public class ChemistEventPlayer : MonoBehaviour, IControllable
                 Vector3 cordZY10 = new Vector3(propsData.eventObjectPos.x, propsData.eventObjectPos.y, propsData.eventObjectPos.y / 10f + propsData.eventObjectPos.z);
                 var go = GameObject.Instantiate(obj, cordZY10, Quaternion.identity);
                 go.GetComponent<SpriteRenderer>().sprite = propsData.eventObjectTex;
+                this.activeEventProps[propsData.eventPropsIndex] = go;
             }
             else
             {
                 GameObject obj = propsData.eventObjectPrefab;
                 Vector3 cordZY10 = new Vector3(propsData.eventObjectPos.x, propsData.eventObjectPos.y, propsData.eventObjectPos.y / 10f + propsData.eventObjectPos.z);
-                GameObject.Instantiate(obj, cordZY10, Quaternion.identity);
+                this.activeEventProps[propsData.eventPropsIndex] = GameObject.Instantiate(obj, cordZY10, Quaternion.identity);
             }
         }
     }
