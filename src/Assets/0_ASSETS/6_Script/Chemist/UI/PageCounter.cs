@@ -17,7 +17,8 @@ public class PageCounter : MonoBehaviour
         current = _current;
         total = _target;
 
-        leftArrow.gameObject.SetActive(twoWay);
+        leftArrow.gameObject.SetActive(twoWay || current > 1);
+        rightArrow.gameObject.SetActive(twoWay || current < total);
 
         gameObject.SetActive(_target > 1);
 
