@@ -32,6 +32,7 @@ public class QuestBoardRecord : QuestRecord
                 questStateInfo.SetActive(false);
                 break;
             case QuestEnum.QuestState.FULFILL:
+                questStateTxt.text = GetQuestStateText(REPORT);
                 break;
         }
     }
