@@ -372,7 +372,7 @@ public class NPCDatas
 
         if (WeatherManager.WEATHER_STATE == TimeEnum.WeatherState.RAIN)
         {
-            if (npcSchedule[indexLevelPlan].daySchedule[index].isOffDay)
+            if (index != -1 && npcSchedule[indexLevelPlan].daySchedule[index].isOffDay)
             {
                 npcDayPlan = rainFreePlanList.plan;
             }
@@ -607,7 +607,7 @@ public class NPCDatas
             int _random = UnityEngine.Random.Range(0, 2);
             if (npcGreetingDialogData != null && npcGreetingDialogData.Count > 0 && npcGreetingDialogData[0].dialogList.Count > 0)
             {
-                _currentDialog = npcGreetingDialogData[0].dialogList[_random].GetLocalizeDialog;
+                _currentDialog = npcGreetingDialogData[0].dialogList[_random % npcGreetingDialogData[0].dialogList.Count].GetLocalizeDialog;
             }
             return _currentDialog;
         }
