@@ -360,9 +360,9 @@ public class MainCharacter : MonoBehaviour
             RaycastHit2D hit = Physics2D.Raycast(transform.position, direction, rayDistance, rayLayerMask);
             if (hit.collider != null && hit.distance <= rayDistance && hit.distance >= 1f)
             {
-                if (hit.collider.gameObject.layer == LayerMask.NameToLayer("AreaEnemy")
-                    && hit.collider.gameObject.layer == LayerMask.NameToLayer("Helper")
-                    && hit.collider.gameObject.layer == LayerMask.NameToLayer("HelperTarget") && cType == CharacterIDEnum.CharacterType.PLAYER)
+                if ((hit.collider.gameObject.layer == LayerMask.NameToLayer("AreaEnemy")
+                    || hit.collider.gameObject.layer == LayerMask.NameToLayer("Helper")
+                    || hit.collider.gameObject.layer == LayerMask.NameToLayer("HelperTarget")) && cType == CharacterIDEnum.CharacterType.PLAYER)
                     isRay = false;
                 else
                     isRay = true;
@@ -380,9 +380,9 @@ public class MainCharacter : MonoBehaviour
             RaycastHit2D hit = Physics2D.Raycast(transform.position, direction, rayDistance, rayLayerMask);
             if (hit.collider != null && hit.distance <= rayDistance && hit.distance >= 1f)
             {
-                if (hit.collider.gameObject.layer == LayerMask.NameToLayer("AreaEnemy")
-                    && hit.collider.gameObject.layer == LayerMask.NameToLayer("Helper")
-                    && hit.collider.gameObject.layer == LayerMask.NameToLayer("HelperTarget") && cType == CharacterIDEnum.CharacterType.PLAYER)
+                if ((hit.collider.gameObject.layer == LayerMask.NameToLayer("AreaEnemy")
+                    || hit.collider.gameObject.layer == LayerMask.NameToLayer("Helper")
+                    || hit.collider.gameObject.layer == LayerMask.NameToLayer("HelperTarget")) && cType == CharacterIDEnum.CharacterType.PLAYER)
                     isRay = false;
                 else
                     isRay = true;
