@@ -119,6 +119,7 @@ public class CyclopsNail : Enemy
 		animAttack1.Init(obj);
 		animChargeAttack2.Init(obj);
 		animAttack2.Init(obj);
+		animAttack3.Init(obj);
 		animAttack4Up.Init(obj);
 		animAttack4Down.Init(obj);
 
@@ -221,7 +222,7 @@ public class CyclopsNail : Enemy
 					t1 += Time.deltaTime;
 					if (t1 < 0.5f)
 					{
-						this.gameObject.transform.localPosition = Vector3.Lerp(this.transform.localPosition, defaultPosition, t1/0.5f);	
+						this.gameObject.transform.localPosition = Vector3.Lerp(this.transform.localPosition, offsetPositionBase, t1/0.5f);	
 					}
 					
 				}
