@@ -1180,6 +1180,8 @@ public class PlayerData : System.Runtime.Serialization.ISerializable
         trustPoint = save.trustPoint;
         trustPenalty = save.trustPenalty;
         diseaseLevel = save.diseaseLevel;
+        blacksmithLevel = save.blacksmithLevel;
+        carpenterLevel = save.carpenterLevel;
 
         UIManager.GAME_HUD.GetGoldUI.UpdateValue(_gold);
         UIManager.GAME_HUD.GetWoodUI.UpdateValue(_wood);
