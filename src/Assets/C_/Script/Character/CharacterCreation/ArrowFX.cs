@@ -66,7 +66,7 @@ public class ArrowFX : MonoBehaviour
                 }
             }
             currentCnt++;
-            if (currentCnt >= arrowCnt)
+            if (currentCnt > arrowCnt)
             {
                 currentCnt = 0;
             }
