@@ -85,7 +85,7 @@ public class CharacterCreationGenderAndHair : MonoBehaviour
                 break;
         }
 
-        PlayerData.HAIR_STYLE_ID = _hairStyleID;
+        PlayerData.HAIR_STYLE_ID = hairStyleID;
 
         Vector2 value = Vector2.zero;
         animPlayer.UPDATE(ref value, "NONE", GlobalEnum.Direction.Bottom, null, null, false, false, false);
