@@ -39,7 +39,13 @@ public class TreeNodeStructure<T> {
 
     public void RemoveChild(TreeNodeStructure<T> child)
     {
-        child.Parent.Children.Remove(child);
+        TreeNodeStructure<T> parent = child.Parent;
+        parent.Children.Remove(child);
+
+        foreach (var node in child.ElementsIndex)
+            parent.UnregisterChildForSearch(node);
+
+        child.Parent = null;
     }
 
     public override string ToString() {
@@ -79,6 +85,13 @@ public class TreeNodeStructure<T> {
 
         if (this.Parent != null)
             this.Parent.RegisterChildForSearch(node);
+    }
+
+    private void UnregisterChildForSearch(TreeNodeStructure<T> node) {
+        ElementsIndex.Remove(node);
+
+        if (this.Parent != null)
+            this.Parent.UnregisterChildForSearch(node);
     }
 
     public TreeNodeStructure<T> FindTreeNode(Func<TreeNodeStructure<T>, bool> predicate)
