@@ -197,10 +197,13 @@ public class MiniMap : MonoBehaviour
 						if (_target != null)
 						{
 							_target.isTarget = true;
-							targetMarkerList.Add(_target);
+							if (_questArrowCounter < questArrowList.Count)
+							{
+								targetMarkerList.Add(_target);
 
-							questArrowList[_questArrowCounter].Show();
-							_questArrowCounter++;
+								questArrowList[_questArrowCounter].Show();
+								_questArrowCounter++;
+							}
 						}
 					}
                 }
@@ -215,10 +218,13 @@ public class MiniMap : MonoBehaviour
                 {
 					_lq[i].isTarget = true;
 					_lq[i].SetQuestIcon(_questType);
-					targetMarkerList.Add(_lq[i]);
+					if (_questArrowCounter < questArrowList.Count)
+					{
+						targetMarkerList.Add(_lq[i]);
 
-					questArrowList[_questArrowCounter].Show();
-					_questArrowCounter++;
+						questArrowList[_questArrowCounter].Show();
+						_questArrowCounter++;
+					}
 				}
 			}
 		}
