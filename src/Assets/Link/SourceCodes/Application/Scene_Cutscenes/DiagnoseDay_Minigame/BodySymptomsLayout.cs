@@ -83,7 +83,7 @@ public class BodySymptomsLayout : ChemistGridUILayout
         
         listContainer.transform.localPosition = StaticParameter.VECTOR_OUT_FROM_SCREEN;
         
-        LeanTween.move(bodySprite.gameObject, bodyHidePos, 0.2f);
+        LeanTween.moveLocal(bodySprite.gameObject, bodyHidePos, 0.2f);
 
         LeanTween.value(1f, 0f, 0.3f).setDelay(0.3f).setOnUpdate((float _a) =>
         {
