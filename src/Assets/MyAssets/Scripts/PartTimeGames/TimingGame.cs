@@ -31,6 +31,7 @@ public class TimingGame : PartTimeGame, IControllable
     public void Call()
     {
         base.Call(separateObject);
+        separateObject.OnSetObjectComplete = new EventHandler(OnSetObjectComplete);
 
         ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.PART_TIME_TIMING);
         direction = 1;
@@ -43,8 +44,8 @@ public class TimingGame : PartTimeGame, IControllable
         if (separateObject == null)
         {
             separateObject = (SeparateObject)_partTimeObject;
-            separateObject.OnSetObjectComplete = new EventHandler(OnSetObjectComplete);
         }
+        separateObject.OnSetObjectComplete = new EventHandler(OnSetObjectComplete);
         ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.PART_TIME_SEPARATE);
     }
 
