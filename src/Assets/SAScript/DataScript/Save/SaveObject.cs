@@ -537,6 +537,10 @@ public class SaveObject
 		{
 			upgradeDataDict = new ChemistUpgradeState();
 		}
+		else
+		{
+			upgradeDataDict.Clear();
+		}
 		if(capsuleDict == null)
 		{
 			capsuleDict = new CapsuleDict();
