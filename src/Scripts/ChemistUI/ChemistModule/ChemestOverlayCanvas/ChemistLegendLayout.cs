@@ -33,6 +33,11 @@ public class ChemistLegendLayout : MonoBehaviour {
     this.gameObject.SetActive (false);
   }
 
+  private void OnDestroy () {
+    ControllerManager.OnDeviceChange -= this.OnDeviceChange;
+    I2.Loc.LocalizationManager.OnLocalizeEvent -= this.OnLanguageChange;
+  }
+
   /// <summary>
   /// To set the data for the control legend.
   /// </summary>
