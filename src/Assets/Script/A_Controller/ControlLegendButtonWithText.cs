@@ -18,6 +18,10 @@ public class ControlLegendButtonWithText : MonoBehaviour
         buttonIcon.SetSprite(ControllerManager.GET_CONTROLLER_SPRITE_BY_LEGEND_ID(legendID));
         legendTxt.text = FungsiJagat.GetLocalizeText("Legend/" + legendID.ToString());
     }
+    private void OnDestroy()
+    {
+        ControllerManager.OnDeviceChange -= OnDeviceChange;
+    }
     private void OnDeviceChange(object s, System.EventArgs e)
     {
         buttonIcon.SetSprite(ControllerManager.GET_CONTROLLER_SPRITE_BY_LEGEND_ID(legendID));
