@@ -15,6 +15,10 @@ public class ControllerSettingsLegend : MonoBehaviour
         ControllerManager.OnDeviceChange += OnDeviceChange;
         buttonIcon.SetSprite(ControllerManager.GET_CONTROLLER_SPRITE_BY_LEGEND_ID(actionLegend));
     }
+    private void OnDestroy()
+    {
+        ControllerManager.OnDeviceChange -= OnDeviceChange;
+    }
     private void OnDeviceChange(object s, System.EventArgs e)
     {
         if ((ControllerEnum.ControllerDevice)s == ControllerEnum.ControllerDevice.GAME_PAD)
