@@ -13,6 +13,10 @@ public class MiniLegenButton : MonoBehaviour
         ControllerManager.OnDeviceChange += OnDeviceChange;
         buttonIcon.SetSprite(ControllerManager.GET_CONTROLLER_SPRITE_BY_LEGEND_ID(actionLegend));
     }
+    private void OnDestroy()
+    {
+        ControllerManager.OnDeviceChange -= OnDeviceChange;
+    }
     private void OnDeviceChange(object s, System.EventArgs e)
     {
         buttonIcon.SetSprite(ControllerManager.GET_CONTROLLER_SPRITE_BY_LEGEND_ID(actionLegend));
