@@ -19,7 +19,7 @@ public class EventStepCameraSpawnProps : EventStepCamera {
 				return;
 			}
 			var propsBase = Resources.Load<GameObject>("EventPropData/EVENT_OBJECT_BASE_PREFAB");
-			var position = new Vector3(propsPosition.x, propsPosition.y, propsPosition.y / 10 + propsPosition.z);
+			var position = new Vector3(propsPosition.x, propsPosition.y, propsPosition.z);
 			propsInstance = Object.Instantiate(propsBase, position, Quaternion.identity);
 			propsInstance.GetComponent<SpriteRenderer>().sprite = props.eventObjectTex;
 		}
@@ -29,11 +29,12 @@ public class EventStepCameraSpawnProps : EventStepCamera {
 				return;
 			}
 			var propsBase = props.eventObjectPrefab;
-			var position = new Vector3(propsPosition.x, propsPosition.y, propsPosition.y / 10 + propsPosition.z);
+			var position = new Vector3(propsPosition.x, propsPosition.y, propsPosition.z);
 			propsInstance = Object.Instantiate(propsBase, position, Quaternion.identity);
 		}
 
 		if (propsInstance != null) {
+			ChemistEventPlayer.Instance.DeleteActiveProps(propsIndex);
 			ChemistEventPlayer.Instance.activeEventProps.Add(propsIndex, propsInstance);
 		}
 		
