@@ -227,10 +227,14 @@ namespace ChemistBattleAI
             }
             else
             {
-                BattleController.Instance.explosionPoolingController.SpawnExplosion(spawnBy, explosionID, gameObject.transform.position + (Vector3)data.bulletDetails[index - 1].offsetColliderAndSpawnExplosion);
+                tmpMaxDurationMoving = maxDurationMoving;
+                if (explosionID != GlobalEnum.ExplosionID.NONE)
+                {
+                    BattleController.Instance.explosionPoolingController.SpawnExplosion(spawnBy, explosionID, gameObject.transform.position + (Vector3)data.bulletDetails[Mathf.Max(index - 1, 0)].offsetColliderAndSpawnExplosion);
+                }
                 if (data.explosionID_shadow != GlobalEnum.ExplosionID.NONE)
                 {
-                    BattleController.Instance.explosionPoolingController.SpawnExplosion(spawnBy, data.explosionID_shadow, gameObject.transform.position + (Vector3)data.bulletDetails[index - 1].offsetColliderAndSpawnExplosion);
+                    BattleController.Instance.explosionPoolingController.SpawnExplosion(spawnBy, data.explosionID_shadow, gameObject.transform.position + (Vector3)data.bulletDetails[Mathf.Max(index - 1, 0)].offsetColliderAndSpawnExplosion);
                 }
                 if (!data.isLooping)
                 {
@@ -270,12 +274,12 @@ namespace ChemistBattleAI
             {
                 if (col.gameObject.layer == ListLayerCanBeHit[i] && counterHit == 0)
                 {
-                    counterHit++;
-
                     if (col.gameObject.layer == LayerMask.NameToLayer(StaticText.LAYER_OBSTACLES) && index < 3)
                     {
                         return;
                     }
+
+                    counterHit++;
 
                     if (explosionID != GlobalEnum.ExplosionID.NONE && !isSpawnExplosion)
                     {
@@ -297,7 +301,7 @@ namespace ChemistBattleAI
 
                         if (data.explosionID_shadow != GlobalEnum.ExplosionID.NONE)
                         {
-                            BattleController.Instance.explosionPoolingController.SpawnExplosion(spawnBy, data.explosionID_shadow, hitPos + (Vector3)data.bulletDetails[index-1].offsetColliderAndSpawnExplosion);
+                            BattleController.Instance.explosionPoolingController.SpawnExplosion(spawnBy, data.explosionID_shadow, hitPos + (Vector3)data.bulletDetails[Mathf.Max(index - 1, 0)].offsetColliderAndSpawnExplosion);
                         }
                     }
 
