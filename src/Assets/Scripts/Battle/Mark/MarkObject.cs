@@ -82,6 +82,11 @@ namespace ChemistBattleAI
                 if (tDur < data.duration)
                 {
                     tDur += Time.deltaTime;
+                    if (data.useMultile && countermultiple < data.totalSprite && tDur >= div * countermultiple)
+                    {
+                        countermultiple++;
+                        render.sprite = ChemistTextureAtlasManager.GET_SPRITE(data.prefixSpriteName + countermultiple.ToString());
+                    }
                 }
                 else
                 {
