@@ -22,6 +22,11 @@ public class BulletinBoard : ChemistCustomObject, IInteractiveObject
         questHint.SetActive(gotUpdate);
     }
 
+    void OnDestroy()
+    {
+        ChemistEventManager.OnBulletinNewsUpdate -= CheckBulletinUpdate;
+    }
+
     #region INTERACTION
 
     public void Interact(MainCharacter chara)
