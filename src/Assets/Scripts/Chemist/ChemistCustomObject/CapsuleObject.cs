@@ -36,6 +36,7 @@ public class CapsuleObject : ChemistCustomObject, IInteractiveObject
     {
         if (ChemistObjectManager.capsuleDict.ContainsKey(GetCapsuleID))
         {
+            isInteract = !ChemistObjectManager.capsuleDict[GetCapsuleID];
             CheckState(ChemistObjectManager.capsuleDict[GetCapsuleID]);
         }
     }
