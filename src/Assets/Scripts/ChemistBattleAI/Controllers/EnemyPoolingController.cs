@@ -404,7 +404,7 @@ namespace ChemistBattleAI
             var dataList = list;
             foreach (var item in dataList)
             {
-                if (BattleManager.IsHaveEnemyQuestData(item.GetMonster)) return;
+                if (BattleManager.IsHaveEnemyQuestData(item.GetMonster)) continue;
 
                 MonsterID monsterID = item.GetMonster;
                 FieldID field = _fieldID;
