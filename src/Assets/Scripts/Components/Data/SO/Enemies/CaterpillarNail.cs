@@ -37,11 +37,11 @@ public class CaterpillarNail : MonoBehaviour
         switch (enemy.GetID)
         {
             case MonsterEnum.MonsterID.GRAVE_CATERPILLAR:
-                anim = Instantiate(graveBody);
+                anim = Instantiate(isTail ? graveTail : graveBody);
             break;
 
             case MonsterEnum.MonsterID.BROWN_CATERPILLAR:
-                anim = Instantiate(brownBody);
+                anim = Instantiate(isTail ? brownTail : brownBody);
             break;
         }
         anim.Init(enemy);
