@@ -155,7 +155,7 @@ public class FPLevelInfo : MonoBehaviour
 
         Vector2 _maskSize = mask.size;
 
-        if (_fpPercentage < 1)
+        if (_fpPercentage >= 1) // full bar
         {
             barBrightFX.gameObject.SetActive(false);
             padlockIcon.gameObject.SetActive(true);
@@ -176,7 +176,15 @@ public class FPLevelInfo : MonoBehaviour
                 _maskSize.x = value;
                 mask.size = _maskSize;
                 mask.Build();
-            }).setOnComplete(PlayFPFullAnim); 
+            }).setOnComplete(() => {
+                LeanTween.value(gameObject, 0, 1, 0.5f).setOnComplete(() => {
+                    gameObject.SetActive(false);
+                    if (OnBarFillComplete != null)
+                    {
+                        OnBarFillComplete(this, EventArgs.Empty);
+                    }
+                });
+            });
         }
     }
 
