@@ -592,7 +592,7 @@ public class DiseaseDataManager
         tempDiseaseData.symptomDataList.Add(new SymptomPointData(
             DiseaseEnum.BodyPartID.R_KNEE,
             ChemistSymptomEnum.SymptomID.GARRETLEGS,
-            PotionEnum.PotionID.KEY_ITEM_REYNER_FP1_01,
+            GET_POTION_ID(ChemistSymptomEnum.SymptomID.GARRETLEGS),
             MiniGameEnum.MiniGameID.DODGE,
             DiseaseEnum.SymptomDifficulty.SPECIAL,
             true
@@ -606,7 +606,7 @@ public class DiseaseDataManager
         tempDiseaseData.symptomDataList.Add(new SymptomPointData(
             DiseaseEnum.BodyPartID.L_PALM,
             ChemistSymptomEnum.SymptomID.CASSANDRAHAND,
-            PotionEnum.PotionID.KEY_ITEM_REYNER_FP1_01,
+            GET_POTION_ID(ChemistSymptomEnum.SymptomID.CASSANDRAHAND),
             MiniGameEnum.MiniGameID.RHYTHM,
             DiseaseEnum.SymptomDifficulty.SPECIAL,
             true
