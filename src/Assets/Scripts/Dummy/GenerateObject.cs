@@ -43,6 +43,8 @@ public class GenerateObject : MonoBehaviour
                         objTester.transform.position = vcell + vector;
                     }
                     objTester.transform.SetParent(transform);
+                    sizeY ++;
+                    continue;
                 }
 
                 // Cliff
