@@ -38,6 +38,7 @@ public class AStarScanner : MonoBehaviour {
         if (isActive)
         {
             go.SetActive(isActive);
+            cols = go.GetComponentsInChildren(typeof(Collider2D));
             foreach (Component com in cols)
             {
                 GraphUpdateObject guo = new GraphUpdateObject(((Collider2D)com).bounds);
