@@ -431,7 +431,7 @@ public class WorldMapUI : ChemistCustomUI
     void GoToDestination()
     {
 
-        FastTravelMarker tempTarget = (FastTravelMarker)currentSelectedPin[0];
+        FastTravelMarker tempTarget = (FastTravelMarker)currentSelectedPin.Find(_marker => _marker is FastTravelMarker);
         Vector3 pos = WorldMapManager.GET_FAST_TRAVEL_POSITION(tempTarget.GetFastTravelID);
         _player = (PlayerCharacter)World.GET_PLAYER;
         currentSelectedPin.Clear();
