@@ -18,6 +18,16 @@ public class ResourcesObject : MonoBehaviour
         controller = c;
     }
 
+    void Awake()
+    {
+        if (materialTilt != null) materialTilt = new Material(materialTilt);
+    }
+
+    void OnDestroy()
+    {
+        if (materialTilt != null) Destroy(materialTilt);
+    }
+
     public GlobalEnum.FieldID FIELD_ID;
     public GlobalEnum.SpawnPointType SPAWN_POINT_TYPE;
     public int INDEX_POSITION;
