@@ -31,7 +31,9 @@ public class StaticObject : MonoBehaviour
     }
     private void SetTransparent(float _a)
     {
+        spriteColor = objectSprite.color;
         spriteColor.a = _a;
+        objectSprite.color = spriteColor;
     }
 
 }
