@@ -12,6 +12,7 @@ public class TimingGame : PartTimeGame, IControllable
     [SerializeField] private float speed;
     [SerializeField] private float snapDelay;
     private int direction;
+    private bool isInitialized;
 
     [SerializeField] private SpriteAnimator inputFX;
 
@@ -24,6 +25,8 @@ public class TimingGame : PartTimeGame, IControllable
 
     protected override void Init()
     {
+        if (isInitialized) return;
+        isInitialized = true;
         base.Init();
         InitController();
     }

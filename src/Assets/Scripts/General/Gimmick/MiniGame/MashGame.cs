@@ -25,6 +25,7 @@ public class MashGame : PartTimeGame, IControllable
     [SerializeField] private SpriteAnimator buttonHitFXPrefab;
     private List<SpriteAnimator> buttonHitFXList;
     private const int FX_POOL = 10;
+    private bool isInitialized;
 
     [SerializeField] private AudioEnum.SFXID grindSuccessSFX;
 
@@ -35,6 +36,8 @@ public class MashGame : PartTimeGame, IControllable
 
     protected override void Init()
     {
+        if (isInitialized) return;
+        isInitialized = true;
         base.Init();
         buttonHitFXList = new List<SpriteAnimator>();
         for (int i = 0; i < FX_POOL; i++)

@@ -8,6 +8,7 @@ using InControl;
 public class SeparateGame : PartTimeGame, IControllable
 {
     private SeparateObject separateObject;
+    private bool isInitialized;
     [SerializeField] private AudioEnum.SFXID correctSFX;
     [SerializeField] private AudioEnum.SFXID wrongSFX;
 
@@ -18,6 +19,8 @@ public class SeparateGame : PartTimeGame, IControllable
 
     protected override void Init()
     {
+        if (isInitialized) return;
+        isInitialized = true;
         base.Init();
 
         InitController();
