@@ -61,6 +61,9 @@ public class QuestJournalInfo : JournalInfo
 			if (activeDiseaseDataList.Count > 0) {
 				questID = _id - (activeDiseaseDataList.Count + 1);
 			}
+			if (questID < 0) {
+				return;
+			}
 			questRecord.SetQuestRecord (activeQuestDataList [questID]);
 			JournalNotificationManager.REMOVE_NOTIFICATION (activeQuestDataList [questID]);
 		}
@@ -72,7 +75,7 @@ public class QuestJournalInfo : JournalInfo
 		}
 		int _qid = _id;
 		if (activeDiseaseDataList.Count > 0) {
-			_qid = _id - activeDiseaseDataList.Count;
+			_qid = _id - (activeDiseaseDataList.Count + 1);
 		}
 		if (_qid < 0) {
 			return null;
