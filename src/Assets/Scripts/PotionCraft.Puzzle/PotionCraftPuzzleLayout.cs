@@ -364,21 +364,21 @@ public class PotionCraftPuzzleLayout : ChemistGridUILayout
         // Hide cursor
         puzzlePieceCursor.Hide();
 
-        puzzleFXList[itemIDList.Count].transform.localPosition = posPuzzleFX;
+        puzzleFXList[itemIDList.Count - 1].transform.localPosition = posPuzzleFX;
 
         switch (elementProp)
         {
             case ItemEnum.ItemProps.FIRE:
-                puzzleFXList[itemIDList.Count].PlayStartingAtFrame(FX_FIRE, 0, true, false);
+                puzzleFXList[itemIDList.Count - 1].PlayStartingAtFrame(FX_FIRE, 0, true, false);
                 break;
             case ItemEnum.ItemProps.WATER:
-                puzzleFXList[itemIDList.Count].PlayStartingAtFrame(FX_WATER, 0, true, false);
+                puzzleFXList[itemIDList.Count - 1].PlayStartingAtFrame(FX_WATER, 0, true, false);
                 break;
             case ItemEnum.ItemProps.WIND:
-                puzzleFXList[itemIDList.Count].PlayStartingAtFrame(FX_WIND, 0, true, false);
+                puzzleFXList[itemIDList.Count - 1].PlayStartingAtFrame(FX_WIND, 0, true, false);
                 break;
             case ItemEnum.ItemProps.EARTH:
-                puzzleFXList[itemIDList.Count].PlayStartingAtFrame(FX_EARTH, 0, true, false);
+                puzzleFXList[itemIDList.Count - 1].PlayStartingAtFrame(FX_EARTH, 0, true, false);
                 break;
         }
 
