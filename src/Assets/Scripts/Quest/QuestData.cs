@@ -643,6 +643,7 @@ public class QuestData
                     _currentCollect = 0;
                     break;
                 case QuestEnum.QuestState.TAKEN:
+                case QuestEnum.QuestState.FULFILL:
                 case QuestEnum.QuestState.COMPLETE:
                     if (_item.itemID != ItemEnum.ItemID.EMPTY)
                     {
@@ -831,7 +832,7 @@ public class QuestData
 
         for (int i = 0; i < questDeliveryReq.TARGET_DELIVERY.Count; i++)
         {
-            var _checker = new QuestRequirementChecker();
+            var _checker = questRequirementCheckerList[i];
             Enum.TryParse(questDeliveryReq.TARGET_DELIVERY[i].npcID, out _checkNpcId);
             _checker.complete = questDeliveryReq.CURRENT_DELIVERY.Contains(_checkNpcId);
             _checker.requirementText = _checker.prefixText;
