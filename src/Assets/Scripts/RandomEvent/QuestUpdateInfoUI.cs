@@ -138,15 +138,26 @@ public class QuestUpdateInfoUI : MonoBehaviour
         _questNotification.questRequirement = _questRequirement;
         _questNotification.itemCollected = item;
 
-        SetQuestUpdateInfoUI(_questNotification, item);
-        gameObject.SetActive(true);
-        LeanTween.value(0f, 1f, 1f)
-            .setOnComplete(
-            () =>
+        if (!isActive)
+        {
+            SetQuestUpdateInfoUI(_questNotification, item);
+            Set();
+        }
+        else
+        {
+            if (currentQuestNotification != _questNotification)
             {
-                gameObject.SetActive(false);
+                if (!questNotificationQueueList.Contains(_questNotification))
+                {
+                    questNotificationQueueList.Add(_questNotification);
+                }
             }
-            );
+            else
+            {
+                SetQuestUpdateInfoUI(_questNotification, item);
+                timeElapsed += 0.1f;
+            }
+        }
     }
 
     public void Call(QuestTalkRequirement _questRequirement, NPCEnum.NpcID npc)
@@ -311,6 +322,7 @@ public class QuestUpdateInfoUI : MonoBehaviour
             }
 
             questNotificationQueueList.RemoveAt(0);
+            Set();
         }
         else
         {
