@@ -130,6 +130,11 @@ public class GivePotionUI : ChemistCustomUI
 
     void ReturnPotion()
     {
+        foreach (ItemData _item in tempItemDataList)
+            _item.itemQty++;
+        tempItemDataList.Clear();
+        inventoryLayout.RefreshLayout();
+
         HideLayout((int)GivePotionUIState.CONFIRMATION);
         ChangeLayout((int)GivePotionUIState.INVENTORY);
         givePotionUIState = GivePotionUIState.INVENTORY;
