@@ -91,6 +91,8 @@ public class GiftUI : ChemistCustomUI
     {
         selectedInventorySlot = (InventorySlot)s;
         selectedItemData = selectedInventorySlot.GetItemData;
+        if (selectedItemData == null)
+            return;
         selectedItemData.itemQty--;
         selectedInventorySlot.RefreshButton();
 
