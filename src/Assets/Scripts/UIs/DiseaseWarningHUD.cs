@@ -23,6 +23,12 @@ public class DiseaseWarningHUD : MonoBehaviour
         DiseaseDataManager.OnDiseaseUpdate += OnDiseaseUpdate;
     }
 
+    void OnDestroy()
+    {
+        TimeManager.OnDayStart -= OnDayStart;
+        DiseaseDataManager.OnDiseaseUpdate -= OnDiseaseUpdate;
+    }
+
     private void OnDayStart(object s, System.EventArgs e)
     {
         bool hasActiveDisease = DiseaseDataManager.GET_ALL_ACTIVE_DISEASE_DATA.Count > 0;
