@@ -96,10 +96,12 @@ public class DogNeedsHint : MonoBehaviour
             this.activeAnimList.Remove(removedAnim);
         }
 
-        if (this.dogAnim.CurrentAnimation.ToString() == removedAnim
-                && this.activeAnimList.Count > 0)
+        if (this.activeAnimList.Count > 0)
         {
-            this.dogAnim.PlayStartingAtFrame(this.activeAnimList[0], 0, false, false, Cynobex.SpritedowAnimator.LoopType.repeat);
+            if (this.dogAnim.CurrentAnimation.ToString() == removedAnim)
+            {
+                this.dogAnim.PlayStartingAtFrame(this.activeAnimList[0], 0, false, false, Cynobex.SpritedowAnimator.LoopType.repeat);
+            }
             return;
         }
 
