@@ -294,6 +294,7 @@ public static class Chemist_SFX
             {
                 EventInstance sfx = libSfxSaved[i].sfx;
                 sfx.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+                sfx.release();
                 indexRemove = i;
                 break;
             }
