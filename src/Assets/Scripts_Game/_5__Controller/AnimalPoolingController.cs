@@ -265,7 +265,7 @@ namespace ChemistBattleAI
                 else
                 {
                     if (_animal is Animal_Bird && ((Animal_Bird)_animal).IsFeeding)
-                        return;
+                        continue;
 
                     _animal.active = false;
                 }
