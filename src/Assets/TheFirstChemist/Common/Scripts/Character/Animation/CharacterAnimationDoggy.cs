@@ -15,6 +15,7 @@ public class CharacterAnimationDoggy : CharacterChemist.Animation.CharacterAnima
     private GlobalEnum.Direction currentDirection;
     private float currentDuration;
     private int currentTotalFrame;
+    private int lastSFXIndex = -1;
 
     public GlobalEnum.Direction CurrentDirection { get { return currentDirection; } }
     public float CurrentDuration { get { return currentDuration; } }
@@ -71,7 +72,11 @@ public class CharacterAnimationDoggy : CharacterChemist.Animation.CharacterAnima
         {
             if (frame == animationList.GetData(currentAnimation).ListSFXperFrame[i].index)
             {
-                Chemist_SFX.PLAY_SFX_ONE_SHOT_3D(animationList.GetData(currentAnimation).ListSFXperFrame[i].sfxID, gameObject);
+                if (lastSFXIndex != i)
+                {
+                    Chemist_SFX.PLAY_SFX_ONE_SHOT_3D(animationList.GetData(currentAnimation).ListSFXperFrame[i].sfxID, gameObject);
+                    lastSFXIndex = i;
+                }
                 break;
             }
         }
@@ -104,6 +109,7 @@ public class CharacterAnimationDoggy : CharacterChemist.Animation.CharacterAnima
     public override void Reset(int totalFrame = 0)
     {
         base.Reset(currentTotalFrame);
+        lastSFXIndex = -1;
 
         if (partAnimation != null)
         {
