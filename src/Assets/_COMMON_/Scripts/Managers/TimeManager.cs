@@ -67,7 +67,7 @@ public static class TimeManager {
     }
     
     public static void SET_DAY(TimeEnum.DayID _day, bool isFromLoad = false) {
-        DAY = (TimeEnum.DayID)(((int)_day - 1) % 7);
+        DAY = (TimeEnum.DayID)(((int)_day - ((isFromLoad || IS_LATE_NIGHT) ? 0 : 1)) % 7);
         if((int)DAY < 0) {
             DAY = DAY + 7;
         }
@@ -270,19 +270,19 @@ public static class TimeManager {
         float realTime = GET_TIME_IN_HOUR_FLOAT;
 
         if(realTime < 6) {
-            realTime += 16;
+            realTime += 18;
         } else {
             realTime -= 6;
         }
 
         if(minTime < 6) {
-            minTime += 16;
+            minTime += 18;
         } else {
             minTime -= 6;
         }
 
         if (maxTime < 6) {
-            maxTime += 16;
+            maxTime += 18;
         } else {
             maxTime -= 6;
         }
