@@ -46,13 +46,14 @@ public class BarUIPoolingController : PoolingController
                 usedBarUI[i].transform.SetParent(objectsRoot);
 
                 //delete from parrent existing
-                if (usedBarUI[i].ConnectedWith as Enemy != null)
+                GameObject connectedObj = usedBarUI[i].ConnectedWith as GameObject;
+                if (connectedObj != null && connectedObj.GetComponent<Enemy>() != null)
                 {
-                    (usedBarUI[i].ConnectedWith as Enemy).SetBarUIObject(null);
+                    connectedObj.GetComponent<Enemy>().SetBarUIObject(null);
                 }
-                else if (usedBarUI[i].ConnectedWith as ResourcesObject != null)
+                else if (connectedObj != null && connectedObj.GetComponent<ResourcesObject>() != null)
                 {
-                    (usedBarUI[i].ConnectedWith as ResourcesObject).SetBarUIObject(null);
+                    connectedObj.GetComponent<ResourcesObject>().SetBarUIObject(null);
                 }
 
                 unusedBarUI.Add(usedBarUI[i]);
@@ -69,13 +70,14 @@ public class BarUIPoolingController : PoolingController
             usedBarUI[i].gameObject.SetActive(false);
 
             //delete from parrent existing
-            if (usedBarUI[i].ConnectedWith as Enemy != null)
+            GameObject connectedObj = usedBarUI[i].ConnectedWith as GameObject;
+            if (connectedObj != null && connectedObj.GetComponent<Enemy>() != null)
             {
-                (usedBarUI[i].ConnectedWith as Enemy).SetBarUIObject(null);
+                connectedObj.GetComponent<Enemy>().SetBarUIObject(null);
             }
-            else if (usedBarUI[i].ConnectedWith as ResourcesObject != null)
+            else if (connectedObj != null && connectedObj.GetComponent<ResourcesObject>() != null)
             {
-                (usedBarUI[i].ConnectedWith as ResourcesObject).SetBarUIObject(null);
+                connectedObj.GetComponent<ResourcesObject>().SetBarUIObject(null);
             }
 
             unusedBarUI.Add(usedBarUI[i]);
