@@ -19,6 +19,7 @@ public class EnemySubPoolingController : PoolingController, IUpdate { [Header("C
     CyclopsNail RnailCyclops;
     CyclopsNail LnailCyclops;
     bool isCyclopsActive;
+    List<CaterpillarNail> spawnedCaterpillarNails = new List<CaterpillarNail>();
 
     public override void CreateObjectsPooling()
     {
@@ -73,8 +74,11 @@ public class EnemySubPoolingController : PoolingController, IUpdate { [Header("C
 
     void SpawnCaterpillar(Enemy obj)
     {
-        CaterpillarController temp = obj.gameObject.AddComponent<CaterpillarController>();
+        CaterpillarController temp = obj.gameObject.GetComponent<CaterpillarController>();
+        if (temp == null)
+            temp = obj.gameObject.AddComponent<CaterpillarController>();
         temp.Reset();
+        temp.nails.Clear();
 
         List<GameObject> BodyCaterpillar_GameObject = new List<GameObject>();
         BodyCaterpillar_GameObject.Add(obj.gameObject);
@@ -86,8 +90,9 @@ public class EnemySubPoolingController : PoolingController, IUpdate { [Header("C
             BodyCaterpillar_GameObject.Add(tempGameObject);
 
             CaterpillarNail temp2 = tempGameObject.GetComponent<CaterpillarNail>();
-            temp2.Init(obj, false, BodyCaterpillar_GameObject[i], i + 1, objectsRoot);
+            temp2.Init(obj, i == totalCaterpillarNails - 1, BodyCaterpillar_GameObject[i], i + 1, objectsRoot);
             temp.nails.Add(temp2);
+            spawnedCaterpillarNails.Add(temp2);
         }
     }
 
@@ -148,6 +153,12 @@ public class EnemySubPoolingController : PoolingController, IUpdate { [Header("C
             Destroy(RnailCyclops.gameObject);
             Destroy(LnailCyclops.gameObject);
         }
+        foreach (CaterpillarNail nail in spawnedCaterpillarNails)
+        {
+            if (nail != null)
+                Destroy(nail.gameObject);
+        }
+        spawnedCaterpillarNails.Clear();
         isDroseraActive = false;
         isCyclopsActive = false;
     }
