@@ -122,6 +122,7 @@ public class FastTravelUI : ChemistCustomUI
                 break;
         }
         WeatherManager.CHANGE_WEATHER_REGION(RegionDataManager.SelectedMapRegion, tempMapRegion);
+        RegionDataManager.SET_NEW_REGION(tempMapRegion);
 
         //update area info
         if (UIManager.GAME_HUD != null)
