@@ -20,6 +20,7 @@ public class FeatureUnlockUI : ChemistCustomUI
     [SerializeField] private GameObject buttonHint;
     private SpriteRenderer currentSprite;
     private FeatureEnum.FeatureID currentFeatureID;
+    private bool isRemoving;
 
     [SerializeField] private Material brightnessMaterial;
     [SerializeField] private float brightElapsed_1;
@@ -108,6 +109,7 @@ public class FeatureUnlockUI : ChemistCustomUI
         DisableControl();
 
         currentFeatureID = _featureID;
+        isRemoving = false;
         SetFeatureUnlockText(_featureID.ToString());
 
         //fitur text unlock
@@ -160,6 +162,8 @@ public class FeatureUnlockUI : ChemistCustomUI
 
     private void RemoveFeatureUnlockUI()
     {
+        if (isRemoving) return;
+        isRemoving = true;
         currentSprite.gameObject.SetActive(false);
         for (int i = 0; i < featureInfoFrame.Count; i++)
         {
