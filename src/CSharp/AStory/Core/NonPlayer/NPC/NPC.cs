@@ -760,16 +760,22 @@ public class NPC : MainCharacter, IInteractiveObject
             if (npcDatas.GetHealthData.isSick)
             {
                 Vector3 bedPos = CampTentManager.GetEmptyBed(GetNpcID);
-                waypointList[0].WAYPOINT_POSITION = bedPos;
+                if (bedPos != Vector3.zero)
+                {
+                    waypointList[0].WAYPOINT_POSITION = bedPos;
 
-                destPoint = waypointList[0];
+                    destPoint = waypointList[0];
+                }
             }
             else if (npcDatas.GetHealthData.isAway)
             {
                 Vector3 bedPos = CampTentManager.GetMatheoClinicEmptyBed(GetNpcID);
-                waypointList[0].WAYPOINT_POSITION = bedPos;
+                if (bedPos != Vector3.zero)
+                {
+                    waypointList[0].WAYPOINT_POSITION = bedPos;
 
-                destPoint = waypointList[0];
+                    destPoint = waypointList[0];
+                }
             }
 
             this.SetWaypoint(currentWaypointID);
