@@ -108,10 +108,12 @@ public class ChemistBarHUD : MonoBehaviour
 				break;
 				
 			case BarState.HEAL:
-				maskPos.x = (float)Tweening.Linear(timeOut, startY, destY, stateLength);
+				if (isVertical) { maskPos.y = (float)Tweening.Linear(timeOut, startY, destY, stateLength); }
+				else { maskPos.x = (float)Tweening.Linear(timeOut, startY, destY, stateLength); }
 				if (timeElapsed >= stateLength)
 				{
-					maskPos.x = startY + destY;
+					if (isVertical) { maskPos.y = startY + destY; }
+					else { maskPos.x = startY + destY; }
 					timeElapsed = 0f;
 					animationState = BarState.NONE;
 					LeanTween.value(0f, 1f, BRIGHTNESS_DELAY).setOnComplete(() => { overlay.gameObject.SetActive(false); });
@@ -270,12 +272,13 @@ public class ChemistBarHUD : MonoBehaviour
 		if (curChemHP + _value > curMaxHP) { _value = curMaxHP - curChemHP; }
 
 		//set bar position
-		startY = maskPos.x;
+		startY = isVertical ? maskPos.y : maskPos.x;
 		destY = (currentValue * BAR_SIZE_MULTIPLIER) - startY;
 
 		//set mask's width as before value -> go to new value
 		Vector3 newPos = maskObject.transform.localPosition;
-		newPos.x = startY;
+		if (isVertical) { newPos.y = startY; }
+		else { newPos.x = startY; }
 		maskObject.transform.localPosition = newPos;
 
 		maskPos = newPos;
@@ -331,7 +334,7 @@ public class ChemistBarHUD : MonoBehaviour
 		damage.transform.localPosition = damagePos;
 
 		//to get the initial mask position = maskPos.x, and the target position = currentValue (after the update value)
-		startY = maskPos.x;
+		startY = isVertical ? maskPos.y : maskPos.x;
 		destY = damagePos.x;
 		timeElapsed = 0f;
 		stateLength = 0.2f;
