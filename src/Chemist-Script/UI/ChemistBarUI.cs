@@ -64,13 +64,17 @@ public class ChemistBarUI : MonoBehaviour
 		barDimension = fillBar.dimensions;
 		barDefaultWidth = barDimension.x;
 
+		warningWithAlpha = warningColor;
+		warningZeroAlpha = warningColor;
+		warningZeroAlpha.a = 0f;
+
 		SetContentBar();
 		SetReduceBar();
 	}
 
 	public void ChangeBarValue(int _value)
 	{
-		updateValue += _value;
+		updateValue = Mathf.Clamp(updateValue + _value, 0f, maxValue);
 		targetValue = updateValue;
 		
 		modifyValue = Mathf.RoundToInt((targetValue - currentValue) / 15f);
