@@ -252,6 +252,10 @@ public class PlayerCharacter : MainCharacter, IControllable
 
     private void OnDestroy()
     {
+        TimeManager.OnDayStart -= OnDayStart;
+        TimeManager.OnDayEnd -= PassedOut;
+        TimeManager.OnDayStateChange -= OnDayStateChange;
+        TimeManager.OnSkipTime -= OnSkipTime;
         instance = null;
     }
 
@@ -675,8 +679,9 @@ public class PlayerCharacter : MainCharacter, IControllable
         characterAnimation.DATA_TOOLS_LIST = selectedTools.DataAnimatorList;
         characterAnimation.DATA_PARTICLE_LIST = selectedTools.DataAnimatorParticleList;
 
-        ToolsData_Weapon comboList = (ToolsData_Weapon)selectedTools;
-        Instance.characterAnimation.ComboAtk = comboList.ComboList;
+        ToolsData_Weapon comboList = selectedTools as ToolsData_Weapon;
+        if (comboList != null)
+            Instance.characterAnimation.ComboAtk = comboList.ComboList;
     }
     #endregion
 
@@ -837,7 +842,7 @@ public class PlayerCharacter : MainCharacter, IControllable
     {
         this.SetPosition(_pos);
         this.Move(0.1f, 0f);
-        World.GET_GAME_CAMERA.SetCameraPosition(newAreaSpawnPoint);
+        World.GET_GAME_CAMERA.SetCameraPosition(_pos);
     }
     #endregion
 
@@ -1164,6 +1169,7 @@ public class PlayerCharacter : MainCharacter, IControllable
 
         destPoint = tempWaypoint;
         idleDelay = tempWaypoint.WAYPOINT_WAIT_TIME;
+        timeElapsed = 0f;
         isNextMove = _isNextMove;
         eventDir = FungsiJagat.GetDirectionFromVector((destPoint.WAYPOINT_POSITION - (Vector2)transform.position).normalized);
 
@@ -1403,7 +1409,7 @@ public class PlayerCharacter : MainCharacter, IControllable
         else
         {
             var interactObjectList = GetInteractiveObject<IInteractiveObject>();
-            if (interactObjectList.Count > 0)
+            if (timeElapsed == 0f && interactObjectList.Count > 0)
             {
                 interactObjectList[0].Interact(this);
             }
