@@ -70,6 +70,8 @@ namespace ChemistBattleAI
         private GlobalEnum.BulletID projectileID;
         private int currentIndex;
         private float currentDelaySpawn;
+        private int currentIndex_2;
+        private float currentDelaySpawn_2;
         private Vector3 currentOffset_1;
         private Vector3 currentOffset_2;
         private List<Vector2> freeDir_1;
@@ -95,6 +97,7 @@ namespace ChemistBattleAI
             SetDirection(dir);
 
             currentIndex = 0;
+            currentIndex_2 = 0;
             
             // Pick the offsets and free dir lists for the facing direction
             switch (enemy.CurrentDirection)
@@ -183,17 +186,18 @@ namespace ChemistBattleAI
             projectileID = level == 1 ? projectileID_2 : projectileID_2_Lev2;
 
 
-            currentDelaySpawn -= Time.deltaTime;
+            currentDelaySpawn_2 -= Time.deltaTime;
             
-            if (currentDelaySpawn <= 0)
+            if (currentDelaySpawn_2 <= 0)
             {
-                currentDelaySpawn = level == 1 ? delaySpawn_LEVEL1 : delaySpawn_LEVEL2;
-                BattleController.Instance.bulletPoolingController.SpawnBullet(CharacterIDEnum.CharacterType.ENEMY, projectileID, enemy.POSITION + currentOffset_2, GlobalEnum.Direction.None, freeDir_2[currentIndex]);
-                currentIndex++;
+                currentDelaySpawn_2 = level == 1 ? delaySpawn_LEVEL1 : delaySpawn_LEVEL2;
+                BattleController.Instance.bulletPoolingController.SpawnBullet(CharacterIDEnum.CharacterType.ENEMY, projectileID, enemy.POSITION + currentOffset_2, GlobalEnum.Direction.None, freeDir_2[currentIndex_2]);
+                currentIndex_2++;
 
-                if (currentIndex >= freeDir_2.Count)
+                if (currentIndex_2 >= freeDir_2.Count)
                 {
-                    currentIndex = 0;
+                    currentDelaySpawn_2 = 0;
+                    currentIndex_2 = 0;
                     isFinishSpawnAProjectile_2 = true;
                 }
             }
@@ -235,6 +239,7 @@ namespace ChemistBattleAI
         public override void Reset()
         {
             currentIndex = 0;
+            currentIndex_2 = 0;
             isFinishSpawnAProjectile_1 = false;
             isFinishSpawnAProjectile_2 = false;
             isFinishSpawnAProjectile_3 = false;
