@@ -45,6 +45,10 @@ namespace ChemistBattleAI
         private void SpawnBullet(Enemy _enemy, PlayerCharacter _player)
         {
             Vector2 directBullet = FungsiJagat.GetDirectionV2From2Position(enemy.POSITION, _player.POSITION);
+            if (Mathf.Abs(directBullet.x) >= Mathf.Abs(directBullet.y))
+                currentOffset = directBullet.x >= 0 ? offsetRight : offsetLeft;
+            else
+                currentOffset = directBullet.y >= 0 ? offsetTop : offsetBottom;
             BattleController.Instance.bulletPoolingController.SpawnBullet(CharacterIDEnum.CharacterType.ENEMY, projectileID, enemy.POSITION + currentOffset, GlobalEnum.Direction.None, directBullet);
         }
 
