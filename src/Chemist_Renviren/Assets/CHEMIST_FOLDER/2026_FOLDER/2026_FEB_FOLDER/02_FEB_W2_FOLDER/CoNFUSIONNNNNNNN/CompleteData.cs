@@ -259,7 +259,7 @@ public class CompleteData
             string _afterSubString = commandUI.Substring(_charIndex);
 
             int _index = _afterSubString.IndexOf("#");
-            string _questID = _afterSubString.Substring(_index + 1);
+            string _questID = _afterSubString.Substring(_index + 1).Split(';')[0];
 
             QuestCompleteNotification(_npcID, _questID);
 
