@@ -4,8 +4,8 @@ using System;
 
 public class CharacterCreatorLayout : ChemistGridUILayout
 {
-    CharacterCreator hair;
-    CharacterCreator body;
+    [SerializeField] CharacterCreator hair;
+    [SerializeField] CharacterCreator body;
     PlayerCharacter character;
 
     [SerializeField] ChemistCustomButton confirmButton;
