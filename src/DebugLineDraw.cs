@@ -31,11 +31,11 @@ public class DrawColliders : MonoBehaviour
 
             if ((_boxTemp = col as BoxCollider2D) != null)
             {
-                Gizmos.DrawWireCube(_boxTemp.offset, _boxTemp.size);
+                Gizmos.DrawWireCube(transform.TransformPoint(_boxTemp.offset), _boxTemp.size);
             }
             else if ((_circleTemp = col as CircleCollider2D) != null)
             {
-                Gizmos.DrawWireSphere(_circleTemp.offset, _circleTemp.radius);
+                Gizmos.DrawWireSphere(transform.TransformPoint(_circleTemp.offset), _circleTemp.radius);
             }
 
             Gizmos.color = _prevColor;
