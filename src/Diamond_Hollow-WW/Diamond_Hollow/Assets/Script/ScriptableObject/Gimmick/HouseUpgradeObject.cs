@@ -5,7 +5,7 @@ public class HouseUpgradeObject : UpgradeObject
 {
     [SerializeField] private List<GameObject> postDropObjectList;
 
-    private List<ChemistEventEnum.ChemistEventID> postDropEventIDList;
+    [SerializeField] private List<ChemistEventEnum.ChemistEventID> postDropEventIDList;
 
     private void Awake()
     {
