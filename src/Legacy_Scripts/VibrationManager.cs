@@ -42,6 +42,7 @@ public class VibrationManager : MonoBehaviour
         if (routine != null)
         {
             StopCoroutine(routine);
+            GamePad.SetVibration(PlayerIndex.One, 0, 0);
             routine = null;
             isPlay = false;
         }
