@@ -195,6 +195,15 @@ namespace ChemistBattleAI
 
         public void CLEAR()
         {
+            if (enemy != null && enemy.useOriginalSO)
+            {
+                newAction = null;
+                newAnimation = null;
+                newConditions = new List<AICondition>();
+                newNextLogic = null;
+                return;
+            }
+
             if (newAction != null)
             {
                 Destroy(newAction);
