@@ -105,24 +105,27 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
         maxContainerSize = (totalList - 1) * listSpriteSize - (listOffset * listSpriteSize);
         
         pointerPosition = StaticParameter.VECTOR_ZERO;
-        pointerDefaultPosition = scrollBarPointer.transform.localPosition;
-        
-        var scrollBarDimension = scrollBarPointer.dimensions;
-        //Modifying pointer size based on total list row / column
-        scrollBarDimension.y = (listContainerSize / totalList) * (listOffset + 1);
-        if (scrollBarDimension.y > 184)
+        if (scrollBarPointer != null)
         {
-            scrollBarDimension.y = 184;
+            pointerDefaultPosition = scrollBarPointer.transform.localPosition;
+            
+            var scrollBarDimension = scrollBarPointer.dimensions;
+            //Modifying pointer size based on total list row / column
+            scrollBarDimension.y = (listContainerSize / totalList) * (listOffset + 1);
+            if (scrollBarDimension.y > 184)
+            {
+                scrollBarDimension.y = 184;
+            }
+            scrollBarPointer.dimensions = scrollBarDimension;
+            
+            
+            //pointer min position + pointer max position
+            float tempPointerSize = 184f - scrollBarDimension.y;
+            pointerPositionModify = tempPointerSize / (totalList - (listOffset + 1));
+            
+            pointerMaxPosition = scrollBarPointer.transform.localPosition;
+            pointerMaxPosition.y -= tempPointerSize;
         }
-        scrollBarPointer.dimensions = scrollBarDimension;
-        
-        
-        //pointer min position + pointer max position
-        float tempPointerSize = 184f - scrollBarDimension.y;
-        pointerPositionModify = tempPointerSize / (totalList - (listOffset + 1));
-        
-        pointerMaxPosition = scrollBarPointer.transform.localPosition;
-        pointerMaxPosition.y -= tempPointerSize;
 
         if (totalListNumberTxt != null)
         {
@@ -230,7 +233,7 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
             maxListOffset = listOffset;
             //back to top
             listContainer.transform.localPosition = StaticParameter.VECTOR_ZERO;
-            scrollBarPointer.transform.localPosition = pointerDefaultPosition;
+            if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerDefaultPosition;
         }
         else if (currentActiveListID < 0)
         {
@@ -247,7 +250,7 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
                 listLayoutMovementVector.x = -maxContainerSize;
             }
             
-            scrollBarPointer.transform.localPosition = pointerMaxPosition;
+            if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerMaxPosition;
             listContainer.transform.localPosition = listLayoutMovementVector;
         }
         
@@ -258,25 +261,25 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
             //move the layout 
             listContainer.transform.localPosition += listLayoutMovementVector;
             //move the pointer
-            scrollBarPointer.transform.localPosition -= pointerPosition;
+            if (scrollBarPointer != null) scrollBarPointer.transform.localPosition -= pointerPosition;
         }
 
         if (minListOffset <= 0)
         {
-            upArrow.Hide();
+            if (upArrow != null) upArrow.Hide();
         }
         else
         {
-            upArrow.Show();
+            if (upArrow != null) upArrow.Show();
         }
 
         if (maxListOffset >= totalList - 1)
         {
-            downArrow.Hide();
+            if (downArrow != null) downArrow.Hide();
         }
         else
         {
-            downArrow.Show();
+            if (downArrow != null) downArrow.Show();
         }
     }
     
@@ -304,7 +307,7 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
         //move the layout 
         listContainer.transform.localPosition += listLayoutMovementVector;
         //move the pointer
-        scrollBarPointer.transform.localPosition -= pointerPosition;
+        if (scrollBarPointer != null) scrollBarPointer.transform.localPosition -= pointerPosition;
 
         float tempCompareVar = 0;
         
@@ -340,14 +343,14 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
                 listContainer.transform.localPosition = listLayoutMovementVector;
                 maxListOffset = totalList - 1;
                 minListOffset = maxListOffset - listOffset;
-                scrollBarPointer.transform.localPosition = pointerMaxPosition;
+                if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerMaxPosition;
             }
             else if (tempCompareVar < 0)
             {
                 listContainer.transform.localPosition = StaticParameter.VECTOR_ZERO;
                 maxListOffset = listOffset;
                 minListOffset = 0;
-                scrollBarPointer.transform.localPosition = pointerDefaultPosition;
+                if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerDefaultPosition;
             }
         }
         else
@@ -358,33 +361,33 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
                 listContainer.transform.localPosition = listLayoutMovementVector;
                 maxListOffset = totalList - 1;
                 minListOffset = maxListOffset - listOffset;
-                scrollBarPointer.transform.localPosition = pointerMaxPosition;
+                if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerMaxPosition;
             }
             else if (tempCompareVar < 0)
             {
                 listContainer.transform.localPosition = StaticParameter.VECTOR_ZERO;
                 maxListOffset = listOffset;
                 minListOffset = 0;
-                scrollBarPointer.transform.localPosition = pointerDefaultPosition;
+                if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerDefaultPosition;
             }
         }
 
         if (minListOffset <= 0)
         {
-            upArrow.Hide();
+            if (upArrow != null) upArrow.Hide();
         }
         else
         {
-            upArrow.Show();
+            if (upArrow != null) upArrow.Show();
         }
 
         if (maxListOffset >= totalList - 1)
         {
-            downArrow.Hide();
+            if (downArrow != null) downArrow.Hide();
         }
         else
         {
-            downArrow.Show();
+            if (downArrow != null) downArrow.Show();
         }
     }
     
@@ -400,7 +403,7 @@ public class ChemistCustomListLayout : ChemistButtonLayoutData //This class to c
         maxListOffset = listOffset;
         minListOffset = 0;
         currentActiveListID = 0;
-        scrollBarPointer.transform.localPosition = pointerDefaultPosition;
+        if (scrollBarPointer != null) scrollBarPointer.transform.localPosition = pointerDefaultPosition;
     }
     
     //set list object image, name, effect
