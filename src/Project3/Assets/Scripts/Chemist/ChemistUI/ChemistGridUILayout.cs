@@ -230,20 +230,20 @@ public class ChemistGridUILayout : ChemistButtonLayoutData
     {
         if (minListOffset <= 0)
         {
-            upArrow.Hide();
+            if (upArrow != null) upArrow.Hide();
         }
         else
         {
-            upArrow.Show();
+            if (upArrow != null) upArrow.Show();
         }
 
         if (maxListOffset >= totalList - 1)
         {
-            downArrow.Hide();
+            if (downArrow != null) downArrow.Hide();
         }
         else
         {
-            downArrow.Show();
+            if (downArrow != null) downArrow.Show();
         }
     }
     
@@ -324,9 +324,9 @@ public class ChemistGridUILayout : ChemistButtonLayoutData
         //reset min point and max point
         minListOffset = 0;
         
-        if(row <= listOffset)
+        if(totalList <= listOffset)
         {
-            maxListOffset = row;
+            maxListOffset = totalList;
         }
         else
         {
@@ -365,7 +365,7 @@ public class ChemistGridUILayout : ChemistButtonLayoutData
             containerMaxPosition.y += maxContainerSize;
         }
 
-        if (row - 1 <= listOffset)
+        if (totalList - 1 <= listOffset)
         {
             scrollBarPointer.gameObject.SetActive(false);
             if (scrollBarBG != null)
