@@ -26,6 +26,7 @@ public class NpcInteractionUI : ChemistCustomUI {
     private List<DialogData> dialogDataList;
     private bool isAngryDialog;
     private NPCEnum.FPIncreaseType fpIncreaseType;
+    private List<NPCEnum.NpcID> relatedNpcList;
 
     private InteractionLayout interactionLayout;
     private List<QuestData> questDataList;
@@ -374,12 +375,20 @@ public class NpcInteractionUI : ChemistCustomUI {
     private void ResumeAllRelatedNpc() {
         NPC _mainNpc = NPCManager.GET_NPC(currentNpcID);
         _mainNpc.ReturnLastActivity();
+
+        if (relatedNpcList == null) return;
+        for (int i = 0; i < relatedNpcList.Count; i++) {
+            if (relatedNpcList[i] == currentNpcID) continue;
+            NPCManager.GET_NPC(relatedNpcList[i]).onInteract = false;
+        }
+        relatedNpcList = null;
     }
 
     private void StopAllRelatedNpc() {
         if (dialogDataList == null) return;
 
         List<NPCEnum.NpcID> _relatedNpc = dialogDataList.Select(x => x.GetNpcID).ToList();
+        relatedNpcList = _relatedNpc;
 
         for (int i = 0; i < _relatedNpc.Count; i++) {
             NPC _npc = NPCManager.GET_NPC(_relatedNpc[i]);
