@@ -47,6 +47,16 @@ public class QuestHUD : MonoBehaviour
         isAnimating2        = false;
     }
 
+    private void OnDestroy()
+    {
+        QuestDataManager.OnQuestAdded         -= this.OnQuestAdded;
+        QuestDataManager.OnQuestUpdate        -= this.OnQuestUpdate;
+        QuestDataManager.OnQuestComplete      -= this.OnQuestComplete;
+        QuestDataManager.OnTargetQuestChange  -= this.OnTargetQuestChange;
+        QuestDataManager.OnQuestFail          -= this.OnQuestFail;
+        PlayerData.OnTrustPointChange         -= this.OnTrustPointChange;
+    }
+
     private void OnQuestAdded(object s, EventArgs e)
     {
         QuestData     _data         = (QuestData)s;

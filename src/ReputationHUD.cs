@@ -11,6 +11,11 @@ public class ReputationHUD : MonoBehaviour
         PlayerData.OnTrustPointChange += this.SetReputationHUD;
     }
 
+    private void OnDestroy()
+    {
+        PlayerData.OnTrustPointChange -= this.SetReputationHUD;
+    }
+
     public void Refresh()
     {
         bool _trust = PlayerData.GetTrustLevel;
