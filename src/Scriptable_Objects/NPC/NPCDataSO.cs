@@ -368,6 +368,24 @@ public class NPCDataSO : SerializedScriptableObject
         npcID = npc.npcID;
         npcGender = npc.npcGender;
         npcTypingSound = npc.npcTypingSound;
+        isDateable = npc.isDateable;
+        npcMovementSpeed = npc.npcMovementSpeed;
+        npcTalkingSpeed = npc.npcTalkingSpeed;
+        npcGiftDialogData = new List<NPCDialogGift>();
+        for (int i = 0; i < npc.npcGiftDialogData.Count; i++)
+        {
+            NPCDialogGift g = new NPCDialogGift(i + 1);
+            g.dialogList = CloneDialogList(npc.npcGiftDialogData[i].dialogList);
+            npcGiftDialogData.Add(g);
+        }
+        npcRejectionDialogData = CloneVariantList(npc.npcRejectionDialogData);
+        npcAngryDialogData = CloneVariantList(npc.npcAngryDialogData);
+        npcGreetingDialogData = CloneVariantList(npc.npcGreetingDialogData);
+        npcDiagnoseCompleteData = CloneVariantList(npc.npcDiagnoseCompleteData);
+        sickPlanList = ClonePlanList(npc.sickPlanList);
+        defaultPlanList = ClonePlanList(npc.defaultPlanList);
+        rainWorkPlanList = ClonePlanList(npc.rainWorkPlanList);
+        rainFreePlanList = ClonePlanList(npc.rainFreePlanList);
         npcDialogData = new List<NPCDialogRandom>();
         for (int i = 0; i < npc.npcDialogData.Count; i++)
         {
@@ -408,5 +426,45 @@ public class NPCDataSO : SerializedScriptableObject
             }
             npcSchedule.Add(s1);
         }
+    }
+
+    private List<DialogData> CloneDialogList(List<DialogData> src)
+    {
+        List<DialogData> list = new List<DialogData>();
+        foreach (var v in src)
+        {
+            DialogData d1 = new DialogData(NPCEnum.NpcID.NONE, "");
+            d1.Clone(v);
+            list.Add(d1);
+        }
+        return list;
+    }
+
+    private List<NPCDialogVariant> CloneVariantList(List<NPCDialogVariant> src)
+    {
+        List<NPCDialogVariant> list = new List<NPCDialogVariant>();
+        foreach (var sv in src)
+        {
+            NPCDialogVariant v1 = new NPCDialogVariant(sv.variant);
+            v1.variant = sv.variant;
+            v1.dialogList = CloneDialogList(sv.dialogList);
+            list.Add(v1);
+        }
+        return list;
+    }
+
+    private NPCPlanDay_List ClonePlanList(NPCPlanDay_List src)
+    {
+        NPCPlanDay_List dayList = new NPCPlanDay_List { day = src.day, plan = new List<NPCPlan>() };
+        if (src.plan != null)
+        {
+            foreach (var p in src.plan)
+            {
+                NPCPlan plan = new NPCPlan();
+                plan.Clone(p);
+                dayList.plan.Add(plan);
+            }
+        }
+        return dayList;
     }
 }
