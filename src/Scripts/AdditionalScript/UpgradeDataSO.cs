@@ -17,6 +17,7 @@ public class UpgradeData
     public void CloneData(UpgradeDataSO _data)
     {
         upgradeID = _data.GetUpgradeID;
+        withEvent = _data.withEvent;
 
         upgradeGold = _data.upgradeGold;
         upgradeWood = _data.upgradeWood;
