@@ -399,7 +399,7 @@ public class QuestDataManager : ISerializable
 
     public static void UPDATE_QUEUEING_QUEST(object s, EventArgs e)
     {
-        QuestData _data = new QuestData();
+        QuestData _data;
         QuestDataSO _questData;
         for (int i = 0; i < queueQuestList.Count; i++)
         {
@@ -407,6 +407,7 @@ public class QuestDataManager : ISerializable
             if (queueQuestList[i].dayDelay <= 0)
             {
                 _questData = questDataList.Find(_questData => _questData.GetQuestID == queueQuestList[i].GetQuestIDEnum);
+                _data = new QuestData();
                 _data.CloneQuestData(_questData, _questData.GetQuestGiver);
                 // Save Active quest id locally
                 if (!activeQuestList.Exists(x => x.GetQuestID == _data.GetQuestID))
@@ -422,6 +423,7 @@ public class QuestDataManager : ISerializable
                 }
                 ASSIGN_QUEST_TO_PLAYER(queueQuestList[i]);
                 queueQuestList.Remove(queueQuestList[i]);
+                i--;
             }
         }
     }
@@ -678,7 +680,11 @@ public class QuestDataManager : ISerializable
         {
             if (_data.GetQuestRequirementType == QuestEnum.QuestRequirementType.TALK_TO_NPC)
             {
-                return _data.questTalkReq.GetNPCTalkDialog(npc);
+                DialogData _dialog = _data.questTalkReq.GetNPCTalkDialog(npc);
+                if (_dialog != null)
+                {
+                    return _dialog;
+                }
             }
         }
         return null;

@@ -136,6 +136,6 @@ public class QuestTalkRequirement : QuestRequirement
         {
             return null;
         }
-        return DIALOG_TALK_WITH_NPC.Find(x => x.GetNPC == npc).dialog;
+        return DIALOG_TALK_WITH_NPC.Find(x => x.GetNPC == npc)?.dialog;
     }
 }
