@@ -42,7 +42,7 @@ namespace CharacterChemist
 
         public void IsShowCollider(GlobalEnum.Direction dir, int frame, SpriteDataSettingsDetail selectedSetting)
         {
-            if (curSetting == null || curSetting.typeAnimation != selectedSetting.typeAnimation)
+            if (curSetting == null || selectedSetting == null || curSetting.typeAnimation != selectedSetting.typeAnimation)
             {
                 curSetting = selectedSetting;
                 isHasHit = false;
