@@ -14,7 +14,10 @@ public class DummyPixelMove : MonoBehaviour
     
     void Start()
     {
-        texture = GetComponent<SpriteRenderer>().sprite.texture;
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
+        Sprite sourceSprite = spriteRenderer.sprite;
+        texture = Instantiate(sourceSprite.texture);
+        spriteRenderer.sprite = Sprite.Create(texture, sourceSprite.rect, new Vector2(sourceSprite.pivot.x / sourceSprite.rect.width, sourceSprite.pivot.y / sourceSprite.rect.height), sourceSprite.pixelsPerUnit);
         _x = texture.width-1;
         _y = texture.height-1;
     }
@@ -45,7 +48,7 @@ public class DummyPixelMove : MonoBehaviour
         int yy = y+height;
         if(yy >= texture.height)
         {
-            yy = yy - texture.height - (texture.height - y);
+            yy = yy % texture.height;
         }
         Debug.Log("before =  " + x + " _ " + y);
         Debug.Log("agter =  " + x + " _ " + yy);
