@@ -511,6 +511,11 @@ public class BubbleText : MonoBehaviour
                         currentDialog += sentence.Substring(charCnt, 8);
                         charCnt += 8;
                     }
+                    else
+                    {
+                        currentDialog += s;
+                        charCnt++;
+                    }
                 }
                 else
                 {
