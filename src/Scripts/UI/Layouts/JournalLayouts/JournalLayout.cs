@@ -27,6 +27,7 @@ public class JournalLayout : ChemistGridUILayout
         spriteList = new List<tk2dBaseSprite>();
         textList = new List<TextMeshProUGUI>();
         defaultPos = journalLeftContainer.transform.localPosition;
+        modifyMove = defaultPos;
         hidePos = journalLeftContainer.transform.localPosition;
         hidePos.x -= 50;
         stateLength = 0.1f;
