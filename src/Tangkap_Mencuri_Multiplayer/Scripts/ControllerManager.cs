@@ -785,7 +785,8 @@ public static class ControllerManager
 
         LAST_ACTIVE_CONTROL_TYPE = _controlType;
 
-        UIManager.GAME_HUD.GetLeftBot.SetActive(_controlType == ControllerEnum.ControlType.GAME);
+        if (UIManager.GAME_HUD != null)
+            UIManager.GAME_HUD.GetLeftBot.SetActive(_controlType == ControllerEnum.ControlType.GAME);
     }
 
     public static void ASSIGN_CONTROLLER(IControllable _controller)
