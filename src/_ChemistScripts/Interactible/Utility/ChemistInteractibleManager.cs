@@ -26,7 +26,7 @@ public class ChemistInteractibleManager
                 // Condition to reset/reactivate PlayerCharacter
                 if (chair.Character is PlayerCharacter)
                 {
-                    if (npcList.Exists(x => x == NPCEnum.NpcID.NONE))
+                    if (npcList == null || npcList.Exists(x => x == NPCEnum.NpcID.NONE))
                     {
                         chair.Reset(null);
                     }
@@ -37,7 +37,7 @@ public class ChemistInteractibleManager
                 if(chair.Character is NPC)
                 {
                     var npc = chair.Character as NPC;
-                    if (npcList.Exists(x => x == npc.GetNpcID))
+                    if (npcList == null || npcList.Exists(x => x == npc.GetNpcID))
                     {
                         chair.Reset(null);
                         continue;
