@@ -105,7 +105,8 @@ public class ActionStepWork : ActionStep
 
     void RunWorkState()
     {
-        workPointTime = 0;
+        if (!backtrackWork)
+            workPointTime = 0;
         CheckBacktrackTime();
 
         switch (workState)
@@ -346,7 +347,7 @@ public class ActionStepWork : ActionStep
     {
         // revert offset
         if (workState == WorkState.RETURN)
-            npc.SetPosition(npc.transform.position - lastWorkPointOffset - new Vector3(0, 0, workPointList.Last().workDepth));
+            npc.SetPosition(npc.transform.position - workPointOffset - new Vector3(0, 0, workPointList.Last().workDepth));
         else if (workState == WorkState.WORK)
         {
             if (workPointList.Last().GetWorkType == WorkType.SIT || workPointList.Last().GetWorkType == WorkType.SIT_ANIM)
