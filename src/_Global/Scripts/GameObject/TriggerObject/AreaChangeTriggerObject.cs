@@ -107,6 +107,8 @@ public class AreaChangeTriggerObject : TriggerObject
             UIManager.GAME_HUD.Hide();
             ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.EVENT);
             eventTriggerPortal.TriggerEvent();
+
+            return true;
         }
 
         return false;
