@@ -193,7 +193,7 @@ public class CookingUI : ChemistCustomUI
 	{
 		// Eventhandler apabila salah satu dari Recipe button ditekan.
 		ItemData recipeData = ((RecipeItemBox)s).GetItemData;
-		if (RecipeDataManager.GET_RECIPE_LOCK_STATE(recipeData.itemID))
+		if (recipeData != null && RecipeDataManager.GET_RECIPE_LOCK_STATE(recipeData.itemID))
 		{
 			Chemist_SFX.PLAY_SFX_UI(errorSFX);
 			return;
