@@ -55,6 +55,10 @@ public class PotionIngredient : MonoBehaviour
 
 	public bool active
 	{
+		get
+		{
+			return ingredientIcon.gameObject.activeSelf;
+		}
 		set
 		{
 			ingredientIcon.gameObject.SetActive(value);

@@ -72,7 +72,7 @@ public class PotionRecipeTest : ChemistCustomButton
 			bool status = false;
 			for (int i = 0; i < ingredientList.Count; i++)
 			{
-				if (ingredientList[i].notEnoughIngredients)
+				if (ingredientList[i].active && ingredientList[i].notEnoughIngredients)
 				{
 					status = true;
 					break;
