@@ -21,6 +21,15 @@ public class DeliveryBoxObject : ChemistCustomObject, IInteractiveObject
         questHint.SetActive(QuestDataManager.IS_HAVE_QUEST_BOARD_DELIVERY_BOX);
     }
 
+    void OnDestroy()
+    {
+        TimeManager.OnDayStart -= OnQuestUpdate;
+        QuestDataManager.OnQuestAdded -= OnQuestUpdate;
+        QuestDataManager.OnQuestUpdate -= OnQuestUpdate;
+        QuestDataManager.OnQuestComplete -= OnQuestUpdate;
+        QuestDataManager.OnQuestFail -= OnQuestUpdate;
+    }
+
     void OnQuestUpdate(object s, System.EventArgs e)
     {
         questHint.SetActive(QuestDataManager.IS_HAVE_QUEST_BOARD_DELIVERY_BOX);
