@@ -93,6 +93,7 @@ public class NPCPlan : ScriptableObject
         npcDialogRoomID = plan.npcDialogRoomID;
         npcNapAnim = plan.npcNapAnim;
         npcActionOffset = plan.npcActionOffset;
+        npcWorkWaypoint = plan.npcWorkWaypoint == null ? null : new List<WorkSequence>(plan.npcWorkWaypoint);
 
         foreach (NPCWaypoint item in plan.npcWaypointList)
         {
