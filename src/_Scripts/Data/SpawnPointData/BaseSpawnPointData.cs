@@ -184,6 +184,7 @@ public abstract class BaseSpawnPointData : ScriptableObject
                 }
             }
 
+            int lootStartMonster = loots.Count;
             for (int i = 0; i < monsterMax; i++)
             {
                 spawnPerDay_Monsters2.Add(item.Key);
@@ -195,7 +196,7 @@ public abstract class BaseSpawnPointData : ScriptableObject
             int iSpawnMonster = 0;
             foreach(KeyValuePair<ItemIDData, int> lootItem in item.Value.AllLoots)
             {
-                spawnCountMonster = 0;
+                spawnCountMonster = lootStartMonster;
                 int monsterLootCount = 0;
                 if (iSpawnMonster < item.Value.MedianLoots.Count)
                     monsterLootCount = Random.Range(lootItem.Value, lootItem.Value + item.Value.MedianLoots[iSpawnMonster] + 1);
@@ -218,9 +219,9 @@ public abstract class BaseSpawnPointData : ScriptableObject
 
                     spawnCountMonster++;
 
-                    if (spawnCountMonster >= spawnPerDay_Monsters.Count)
+                    if (spawnCountMonster >= loots.Count)
                     {
-                        spawnCountMonster = 0;
+                        spawnCountMonster = lootStartMonster;
                     }
                 }
 
@@ -231,7 +232,7 @@ public abstract class BaseSpawnPointData : ScriptableObject
             totalMaxMonster += item.Value.Max;
         }
 
-        spawnPerDay_Monsters = ShuffleList<MonsterID>(spawnPerDay_Monsters);
+        ShuffleMonstersAndLoots();
     }
 
     protected void GeneratePerDay_Resources(SpawnPoint_DICT_Resources resources_dict)
@@ -323,7 +324,7 @@ public abstract class BaseSpawnPointData : ScriptableObject
             totalResourcesPerDay += resourcesMax;
             totalMaxResources += item.Value.Max;
 
-            temp_IndexLoot = resourcesMax;
+            temp_IndexLoot = temp_IndexLoot_Start + resourcesMax;
             temp_IndexLoot_Start += resourcesMax;
         }
 
@@ -389,6 +390,21 @@ public abstract class BaseSpawnPointData : ScriptableObject
         else
         {
             spawnPerDay_Resources2.Clear();
+        }
+    }
+
+    private void ShuffleMonstersAndLoots()
+    {
+        int count = Mathf.Min(spawnPerDay_Monsters.Count, loots.Count);
+        for (int i = 0; i < count; i++)
+        {
+            int randomIndex = UnityEngine.Random.Range(i, count);
+            MonsterID tempID = spawnPerDay_Monsters[i];
+            spawnPerDay_Monsters[i] = spawnPerDay_Monsters[randomIndex];
+            spawnPerDay_Monsters[randomIndex] = tempID;
+            CollectItems_Dict tempLoot = loots[i];
+            loots[i] = loots[randomIndex];
+            loots[randomIndex] = tempLoot;
         }
     }
 
