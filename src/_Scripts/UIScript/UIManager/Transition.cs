@@ -84,7 +84,7 @@ public class Transition : MonoBehaviour
             });
 
         LeanTween.value(1, 0, fadeOutLength)
-            .setDelay(delay)
+            .setDelay(Mathf.Max(delay, fadeInLength))
             .setOnUpdate(
             (float _a) =>
             {
