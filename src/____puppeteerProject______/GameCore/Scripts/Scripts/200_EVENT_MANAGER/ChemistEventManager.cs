@@ -218,7 +218,7 @@ public class ChemistEventManager {
             if (_chemistEventSO.isTriggerOnWake) {
                 eventTriggerWakeUpStack.Remove(_chemistEventSO.GetEventID);
                 Debug.Log("REMOVE TRIGGER ON WAKE UP : " + _id);
-                return;
+                continue;
             }
 
             foreach (var n in _chemistEventSO.chemistEventTrigger) {
@@ -231,7 +231,7 @@ public class ChemistEventManager {
                         break;
                     case GlobalEnum.TriggerType.NPC:
                         if (NPCManager.GET_NPC(n.GetTriggerNPC) == null) {
-                            return;
+                            break;
                         }
                         REMOVE_TRIGGER(_id, n.GetTriggerNPC);
                         break;
@@ -604,7 +604,7 @@ public class ChemistEventManager {
                     }
                     else if (v1.GetEventState == EventState.PENDING) {
                         REMOVE_TRIGGER(_state.GetEventID);
-                        ACTIVATE_EVENT(_state.GetEventID, v1.eventDelay);
+                        _state.eventDelay = v1.eventDelay;
                     }
                     else {
                         ACTIVATE_TRIGGER(_state.GetEventID);
@@ -621,7 +621,9 @@ public class ChemistEventManager {
 
                 switch (v1.GetEventState) {
                     case EventState.ACTIVE:
-                        ACTIVATE_EVENT(_data.GetEventID);
+                        if (GET_EVENT_BY_ID(_data.GetEventID) == null) break;
+                        chemistEventActiveStack.Add(_data);
+                        ACTIVATE_TRIGGER(_data.GetEventID);
                         break;
                     case EventState.PENDING:
                         ACTIVATE_EVENT(_data.GetEventID, _data.eventDelay);
