@@ -270,4 +270,32 @@ public class DiagnoseTests
         Assert.Equal("[potionCnt] 1", Assert.Single(counts));
         Assert.Contains("[potionCnt] 1\n[buttonTxt] Item/POTION_RELAXING_BALM_NAME", game.Screen);
     }
+
+    [Fact]
+    public void The_journal_lists_the_requests_below_the_patients_and_their_title_and_tracks_the_request_chosen()
+    {
+        // a patient talked to, and two requests taken at the board: the first taken is tracked
+        using var game = ClinicOpenedAndSlept();
+        ToThePatient(game, Bed(MiniGameEnum.MiniGameID.DODGE));
+        game.Press("CANCEL_BUTTON", 1f);
+        game.WalkTo(PlayerCharacter.Instance.POSITION.x, 4650);
+        game.WalkTo(-10450, 4650);
+        game.WalkTo(-10450, 4290);
+        game.WalkTo(-9600, 4290);
+        game.WalkTo(-9600, 4235);
+        ObjectsTests.TakeTheFirstRequest(game);
+        game.Press("CONFIRM_BUTTON", 2f);
+        game.Press("Down");
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.Press("CONFIRM_BUTTON", 1f);
+        game.Press("CANCEL_BUTTON", 1f);
+        Assert.Equal(ChemistQuestEnum.ChemistQuestID.QUEST_BOARD_DELIVERY_MATERIAL_01, QuestDataManager.GET_TARGET_QUEST.GetQuestIDEnum);
+
+        // the journal: past the patients and the requests' title to the second request, which is shown and tracked
+        game.Press("START_BUTTON", 1f);
+        for (int i = 0; i < DiseaseDataManager.GET_ALL_NPC_DIAGNOSE_DATA.Count + 2; i++) game.Press("Down");
+        Assert.Contains("[questDetailTxt] Quest/QUEST_BOARD_PUBLIC_SERVICE_01_DETAIL", game.Screen);
+        game.Press("CONFIRM_BUTTON", 1f);
+        Assert.Equal(ChemistQuestEnum.ChemistQuestID.QUEST_BOARD_PUBLIC_SERVICE_01, QuestDataManager.GET_TARGET_QUEST.GetQuestIDEnum);
+    }
 }

@@ -33,7 +33,7 @@ public class ObjectsTests
     static string Interactions => string.Join(",", PlayerCharacter.Instance.characterInteractible.GetInteractStringList);
 
     /// <summary>At the board: its tutorial read, the first request shown and taken.</summary>
-    static QuestData TakeTheFirstRequest(GameRun game)
+    internal static QuestData TakeTheFirstRequest(GameRun game)
     {
         game.Press("CONFIRM_BUTTON", 2f);
         Assert.Contains("Take a request from the board", game.Screen);
