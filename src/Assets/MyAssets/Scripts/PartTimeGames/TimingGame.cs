@@ -12,6 +12,7 @@ public class TimingGame : PartTimeGame, IControllable
     [SerializeField] private float speed;
     [SerializeField] private float snapDelay;
     private int direction;
+    private bool isInitialized;
 
     [SerializeField] private SpriteAnimator inputFX;
 
@@ -24,6 +25,8 @@ public class TimingGame : PartTimeGame, IControllable
 
     protected override void Init()
     {
+        if (isInitialized) return;
+        isInitialized = true;
         base.Init();
         InitController();
     }
@@ -31,6 +34,7 @@ public class TimingGame : PartTimeGame, IControllable
     public void Call()
     {
         base.Call(separateObject);
+        separateObject.OnSetObjectComplete = new EventHandler(OnSetObjectComplete);
 
         ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.PART_TIME_TIMING);
         direction = 1;
@@ -43,8 +47,8 @@ public class TimingGame : PartTimeGame, IControllable
         if (separateObject == null)
         {
             separateObject = (SeparateObject)_partTimeObject;
-            separateObject.OnSetObjectComplete = new EventHandler(OnSetObjectComplete);
         }
+        separateObject.OnSetObjectComplete = new EventHandler(OnSetObjectComplete);
         ControllerManager.SWITCH_CONTROL(ControllerEnum.ControlType.PART_TIME_SEPARATE);
     }
 
