@@ -101,14 +101,14 @@ public class DummyDummyan : MonoBehaviour
     #endregion
 
     [ContextMenu("UnlockEnemy")]
-    void asdadasdss()
+    void UnlockEnemy()
     {
         BattleManager.ADD_LOG_MONSTER(monsterID);
     }
 
     #region UNLOCK ALL ENEMY
         [ContextMenu("Unlock All Enemy")]
-        void asdadasds()
+        void UnlockAllEnemies()
         {
             foreach (MonsterEnum.MonsterID item in System.Enum.GetValues(typeof(MonsterEnum.MonsterID))) 
             {
@@ -152,11 +152,11 @@ public class DummyDummyan : MonoBehaviour
 
     #region CHANGE ANIMATION TOOL
         [ContextMenu("Add Quest Monster")]
-        public void asdasdaasda()
+        public void AddQuestMonster()
         {
         }
         [ContextMenu("check tilemap")]
-        void asddas()
+        void CheckTilemap()
         {
             Tilemap mp = GetComponent<Tilemap>();
 
@@ -240,7 +240,7 @@ public class DummyDummyan : MonoBehaviour
         }
 
         [ContextMenu("hapus anak mu")]
-        void askda()
+        void DeleteChildren()
         {
             for (int i = transform.childCount-1; i > 0; i--)
             {
@@ -258,7 +258,7 @@ public class DummyDummyan : MonoBehaviour
 
 
     [ContextMenu("get")]
-    void asdasdsd()
+    void LogDirection()
     {
         dir = FungsiJagat.GetDirectionV2From2Position(currentTrans.position, targetTrans.position);
         Debug.Log(dir);
@@ -295,7 +295,7 @@ public class DummyDummyan : MonoBehaviour
 
 
     [ContextMenu("random list")]
-    void asdjklalskd()
+    void ShuffleTestList()
     {
         Shuffle(testint);
     }
@@ -312,7 +312,7 @@ public class DummyDummyan : MonoBehaviour
     }
 
     [ContextMenu("update time sec")]
-    public void ajksdlaskdj()
+    public void UpdateTime()
     {
         TimeManager.SET_TIME(jam);
     }
@@ -342,14 +342,14 @@ public class DummyDummyan : MonoBehaviour
 
     #region CALL BIRD
     [ContextMenu("call all bird")]
-    void asdja()
+    void CallAllBirds()
     {
         BirdManager.Instance.Call_Birds(indexPosBird);
     }
     #endregion
 
     [ContextMenu("add event ID")]
-    public void asdsSas()
+    public void AddEventID()
     {
     }
 
@@ -359,7 +359,7 @@ public class DummyDummyan : MonoBehaviour
         public GlobalEnum.TypeAnimation animMC;
 
         [ContextMenu("Apply Animation MC")]
-        public void ahajksd()
+        public void ApplyAnimationMC()
         {
             PlayerCharacter.Instance.SetDirection(GlobalEnum.Direction.Bottom);
             PlayerCharacter.Instance.characterAnimation.PlayAnimation(GlobalEnum.TypeAnimation.Grooming);

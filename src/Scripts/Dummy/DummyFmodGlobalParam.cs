@@ -9,7 +9,7 @@ public class DummyFmodGlobalParam : MonoBehaviour
     public float val;
 
     [ContextMenu("change")]
-    public void asdasd()
+    public void SetGlobalParameter()
     {
         RuntimeManager.StudioSystem.setParameterByName(param, val);
     }

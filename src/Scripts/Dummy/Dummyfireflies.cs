@@ -15,14 +15,14 @@ public class dummyfireflies : MonoBehaviour
     }
 
     [ContextMenu("Play")]
-    void aklsdjaklsdksajdkasdjajsdkalsadklsdasdasdlasdkasdkljaklsdjalskdjdklaasdasdsdasdasdasdasdasdsadasdasdasanfhlaksjdhjkadskasdhaklsdhaskldjasds()
+    void Play()
     {
         obj.Init(data, Vector3.zero);
         hasInit = true;
     }
 
     [ContextMenu("Stop")]
-    void aklsdjakdsflsdksajdkasdjajsdkalsadklsdasdasdlasdkasdkljaklsdjalskdjdklaasdasdsdasdasdasdasdasdsadasdasdasanfhlaksjdhjkadskasdhaklsdhaskldjasds()
+    void Stop()
     {
         hasInit = false;
         obj.Reset();
