@@ -20,7 +20,7 @@ public class DummyXMLManager : MonoBehaviour
 
     public void SaveItem()
     {
-        TestClass newdakas = new TestClass();
+        TestClass testObject = new TestClass();
 
         // set the serializer to know to serialize the ItemDatabase type.
         XmlSerializer serializer = new XmlSerializer(typeof(TestClass));
@@ -29,7 +29,7 @@ public class DummyXMLManager : MonoBehaviour
         FileStream stream = new FileStream(Application.persistentDataPath + "dummyDB.xml", FileMode.Create);
 
         // pass the database class to the XmlSerializer.
-        serializer.Serialize(stream, newdakas);
+        serializer.Serialize(stream, testObject);
 
         // close the stream and ensure disk flush.
         stream.Close();

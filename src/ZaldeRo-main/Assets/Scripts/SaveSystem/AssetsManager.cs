@@ -152,7 +152,7 @@ public class AssetsManager : MonoBehaviour
 
     }
 
-    IEnumerator Gototo()
+    IEnumerator GoToMainMenu()
     {
         yield return new WaitForSeconds(3f);
         SceneManager.LoadScene("MainMenu");
