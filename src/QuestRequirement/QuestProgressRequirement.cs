@@ -26,6 +26,10 @@ public class QuestProgressRequirement : QuestRequirement
         {
             this.CURRENT_FP_COUNT = NPCManager.GET_FP_LEVEL_COUNT(TARGET_FP_LEVEL);
         }
+        if (TARGET_CAULDRON_LEVEL > 0)
+        {
+            this.CURRENT_CAULDRON_LEVEL = ChemistUpgradeManager.GET_CAULDRON_LEVEL;
+        }
     }
 
     public override void LOAD(QuestData quest)
@@ -96,12 +100,14 @@ public class QuestProgressRequirement : QuestRequirement
     public override void SetQuestTrackerEvent()
     {
         NPCManager.OnFPLevelUp += EventFPLevelUP;
+        ChemistUpgradeManager.OnUpgradeComplete += CauldronLevelUP;
         ChemistEventPlayer.eventProgressTrigger += EventProgressTriggered;
     }
 
     public override void RemoveQuestTrackerEvent()
     {
         NPCManager.OnFPLevelUp -= EventFPLevelUP;
+        ChemistUpgradeManager.OnUpgradeComplete -= CauldronLevelUP;
         ChemistEventPlayer.eventProgressTrigger -= EventProgressTriggered;
     }
 
@@ -117,10 +123,11 @@ public class QuestProgressRequirement : QuestRequirement
         }
     }
 
-    private void CauldronLevelUP()
+    private void CauldronLevelUP(object sender, System.EventArgs e)
     {
         if (TARGET_CAULDRON_LEVEL > 0)
         {
+            this.CURRENT_CAULDRON_LEVEL = ChemistUpgradeManager.GET_CAULDRON_LEVEL;
             UpdateQuest();
         }
     }

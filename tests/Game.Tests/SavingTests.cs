@@ -72,6 +72,7 @@ public class SavingTests
         WorldMapManager.DISCOVER_MAP_RESOURCE(MapResourceEnum.MapResourceID.PLANT_BASIL_0);
         SaveSystemManager.SAVE();
         string saved = SavedJson(game, 1);
+        Assert.DoesNotContain("\"itemIconName\": \"CURRENCY_STONE_PIECE_A\"", saved);
 
         World.GAME.RESET_MANAGER();
         Assert.NotEqual(123 + 500, PlayerData.GetGold);

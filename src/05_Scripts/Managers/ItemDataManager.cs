@@ -18,9 +18,6 @@ public class ItemDataManager : ISerializable
         itemDataList = new List<ItemDataSO>();
         itemDataPool = AssetsManager.Instance.itemDataPool;
         itemDataSetting = Resources.Load<ItemDataSetting>("Settings/ITEM_DATA_SETTING");
-        emptyData = new ItemData();
-        emptyData.itemQty = 0;
-        emptyData.CloneItem(GET_ITEM_DATA_BY_ID(ItemID.EMPTY));
 
         string itemDataName = "";
         ItemID itemID = ItemID.EMPTY;
@@ -31,6 +28,9 @@ public class ItemDataManager : ISerializable
             itemDataPool[i].SetItemID(itemID);
             itemDataList.Add(itemDataPool[i]);
         }
+        emptyData = new ItemData();
+        emptyData.itemQty = 0;
+        emptyData.CloneItem(GET_ITEM_DATA_BY_ID(ItemID.EMPTY));
         RESET();
     }
 

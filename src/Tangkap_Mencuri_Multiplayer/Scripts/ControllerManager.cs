@@ -800,7 +800,13 @@ public static class ControllerManager
 
     public static void RETURN_TO_LAST_CONTROL()
     {
-        SWITCH_CONTROL(LAST_ACTIVE_CONTROL_TYPE);
+        for (int i = 0; i < CONTROLLER_LIST.Count; i++)
+        {
+            if (CONTROLLER_LIST[i].GetControllerType == LAST_ACTIVE_CONTROL_TYPE)
+            {
+                CONTROLLER_LIST[i].EnableController();
+            }
+        }
     }
 
     // THERES A CASE WHERE IF THE UI IS NOT BEING INIT, THIS WILL POINT TO GAME

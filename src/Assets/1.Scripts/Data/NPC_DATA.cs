@@ -774,6 +774,8 @@ public class NPCDatas
                     break;
 
                 case 3:
+                case 4:
+                case 5:
                     _fpThreshold = NPCManager.GET_FP3_THRESHOLD;
                     break;
             }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class EventStepForcedAnim : EventStep {
@@ -16,7 +17,7 @@ public class EventStepForcedAnim : EventStep {
 		simultant = eventSimultant;
 		simultant.AddActorSimultant(actorEvent.GetNPCID);
 		actorEvent.SetForcedAnimation(anim, dir, depth, offset);
-		simultant.StepSimultantReach(actorEvent.GetNPCID);
+		ChemistEventPlayer.Instance.StartCoroutine(ReachOnNextFrame());
 	}
 
 	public override void Set(ChemistEventStep step) {
@@ -29,5 +30,10 @@ public class EventStepForcedAnim : EventStep {
 
 	public override void SkipStepHandle() {
 		actorEvent.SkipHandle();
+	}
+
+	private IEnumerator ReachOnNextFrame() {
+		yield return null;
+		simultant.StepSimultantReach(actorEvent.GetNPCID);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class EventStepStopForcedAnim : EventStep {
@@ -15,11 +16,16 @@ public class EventStepStopForcedAnim : EventStep {
 		simultant.AddActorSimultant(actorEvent.GetNPCID);
 		actorEvent.SetActorDirection(direction);
 		actorEvent.StopForcedAnimation();
-		simultant.StepSimultantReach(actorEvent.GetNPCID);
+		ChemistEventPlayer.Instance.StartCoroutine(ReachOnNextFrame());
 	}
 
 	public override void Set(ChemistEventStep step) {
 		base.Set(step);
 		direction = step.eventDirection;
+	}
+
+	private IEnumerator ReachOnNextFrame() {
+		yield return null;
+		simultant.StepSimultantReach(actorEvent.GetNPCID);
 	}
 }

@@ -107,6 +107,8 @@ namespace ChemistBattleAI {
             if (controller == null) {
                 controller = enemy.GetComponent<CaterpillarController>();
             }
+            targetPoint = PlayerCharacter.Instance.POSITION;
+            MoveToPoint();
         }
         public override void Run(Enemy _enemy, PlayerCharacter _player) {
             if (enemy.ExtraSpeed != extraSpeed) {

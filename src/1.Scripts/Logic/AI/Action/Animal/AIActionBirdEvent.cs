@@ -61,6 +61,7 @@ namespace ChemistBattleAI
             heightSprite = new Vector3(0, 0 + flyHeight, -50);
 
             ((Animal)enemy).ExtraSpeed = 25f;
+            posBack = BirdManager.Instance.GET_RANDOM_POSITION_IN_AREA(BirdManager.Instance.INDEX_POINT_EVENT);
             currentAngle = Mathf.Atan2(posBack.y - enemy.POSITION.y, posBack.x - enemy.POSITION.x) * 180 / Mathf.PI;
             lastP = new Vector3(enemy.POSITION.x, enemy.POSITION.y, enemy.POSITION.z);
             dir = DegreeToVector2(currentAngle);

@@ -88,9 +88,6 @@ public class TransactionLayout : ChemistButtonLayoutData
     {
         totalPriceText.color = StaticParameter.DEFAULT_COLOR;
 
-        currentItemQuantity = 1;
-        SetItemQuantity(0);
-
         itemIcon.SetSprite(_itemData.itemIconName); ;
         itemNameText.text = _itemData.GetLocalizeItemName;
 
@@ -110,6 +107,9 @@ public class TransactionLayout : ChemistButtonLayoutData
         totalPriceText.color = StaticParameter.DEFAULT_COLOR;
 
         transactionData.CloneItem(_itemData);
+
+        currentItemQuantity = 1;
+        SetItemQuantity(0);
     }
 
     public ItemData GetTransactionData { get { return transactionData; } }

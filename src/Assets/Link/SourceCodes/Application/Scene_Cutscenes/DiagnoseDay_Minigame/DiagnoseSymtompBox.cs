@@ -57,7 +57,7 @@ public class DiagnoseSymtompBox : MonoBehaviour
         
         symtompData = _symtompData;
         
-        symptompText.text = I2.Loc.LocalizationManager.GetTranslation("Symtomp/");
+        symptompText.text = I2.Loc.LocalizationManager.GetTranslation("Symptom/" + _symtompData.symptomID);
         
         checklistBox.gameObject.SetActive(true);
         
